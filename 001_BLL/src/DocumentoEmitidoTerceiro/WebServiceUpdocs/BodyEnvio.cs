@@ -1,0 +1,7 @@
+namespace BLL.DocumentoEmitidoTerceiro.WebServiceUpdocs
+{
+    public class BodyEnvio
+    {
+        public dataConsulta data { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BLL.DocumentoEmitidoTerceiro.WebServiceUpdocs
+{
+    public class dataConsulta
+    {
+        public string data { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace BLL.DocumentoEmitidoTerceiro.WebServiceUpdocs
+{
+    public class retornoWsConsultaDocumento
+    {
+        public bool success { get; set; }
+        public string message { get; set; }
+    }
+}

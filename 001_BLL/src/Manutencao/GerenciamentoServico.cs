@@ -1,0 +1,77 @@
+using DAL;
+using DAL.Repositorio.Base;
+using Logger;
+using Model.Manutencao;
+using System;
+using System.Collections.Generic;
+
+namespace BLL.Manutencao
+{
+    /// <summary>
+    /// Business wrapper over the service repository; it adds the transaction and the choice between
+    /// insert and update.
+    /// </summary>
+    public class GerenciamentoServico
+    {
+        public List<Model.Manutencao.GerenciamentoServico> buscaListaServico()
+        {
+            return new DAL.Repositorio.Manutencao.GerenciamentoServico().buscarTodosAtivoInativo();
+        }
+
+        /// <summary>
+        /// Upserts each item by key inside one transaction; a failure on one item is logged and the
+        /// loop moves on to the next item.
+        /// </summary>
+        public void incluirAtualizarRegistros(List<Model.Manutencao.GerenciamentoServico> gerenciamentoServicoList)
+        {
+            var trans = new DAL.Transacao();
+            using (trans.begin())
+            {
+
+                DAL.Repositorio.Manutencao.GerenciamentoServico _gerenciamentoServico = new DAL.Repositorio.Manutencao.GerenciamentoServico(trans);
+                try
+                {
+                    foreach (var gerenciamentoServico in gerenciamentoServicoList)
+                    {
+                        // The existence check uses a repository built without the transaction, so
+                        // it does not see rows written earlier in this loop.
+                        var obj = (new DAL.Repositorio.Manutencao.GerenciamentoServico() as Repositorio<Model.Manutencao.GerenciamentoServico>)?.get(gerenciamentoServico.key());
+
+                        if (obj != null)
+                        {
+                            try
+                            {
+                                _gerenciamentoServico?.updateAll(gerenciamentoServico);
+                            }
+                            catch (Exception e)
+                            {
+                                Logger.Logger.error(ToString(), e);
+                            }
+                            // An existing key is only updated; continue skips the insert below.
+                            continue;
+                        }
+
+                        try
+                        {
+                            _gerenciamentoServico.inserir(gerenciamentoServico);
+                        }
+                        catch (Exception e)
+                        {
+                            Logger.Logger.error(ToString(), e);
+                        }
+                    }
+                    // Commit runs even when some items failed, because per-item exceptions are
+                    // caught above and never reach the outer catch.
+                    trans.commit();
+                }
+                catch (Exception e)
+                {
+                    trans.rollback();
+                    Logger.Logger.error(ToString(), e);
+                }
+            }
+
+
+        }
+    }
+}

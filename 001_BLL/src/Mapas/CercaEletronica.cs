@@ -1,0 +1,242 @@
+using GoogleMapsApi;
+using GoogleMapsApi.Entities.Common;
+using GoogleMapsApi.Entities.Directions.Request;
+using GoogleMapsApi.Entities.Directions.Response;
+using Logger;
+using Model.FuncaoSchema.Saida;
+using Model.Mapas;
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using System.Linq;
+using System.Net;
+using System.Web.Script.Serialization;
+
+namespace BLL.Mapas
+{
+    public class CercaEletronica
+    {
+        public RetornoCercaEletronica calcularCercaRota(List<PontoCercaEletronica> pontos)
+        {
+            ArrayList locationsRetorno;
+            string pontoOrigem;
+            string pontoFim;
+            string[] waypoints;
+            int totalWaypoints;
+            string[] waypointsOrig;
+            DirectionsResponse directions2 = null;
+            
+            int MaxWindowPoints = 23;
+
+            montaRequest(pontos, out locationsRetorno, out pontoOrigem, out pontoFim, out waypoints, out totalWaypoints, out waypointsOrig);
+
+            if (waypoints.Count(s => s != null) <= MaxWindowPoints)
+            {
+                DirectionsRequest directionsRequest = realizarRequest(pontoOrigem, pontoFim, waypoints);
+
+                directions2 = GoogleMaps.Directions.Query(directionsRequest);
+
+                adicionarPontosRota(locationsRetorno, directions2);
+
+                return processaResult(locationsRetorno, directions2);
+            }
+           
+            bool Loop = true;
+            int SkipedPoints = 0;
+            int windowSkip = 0;
+            int windowQtd = 0;
+
+            while (Loop)
+            {
+                if (waypoints.Count(s => s != null) > MaxWindowPoints && totalWaypoints > SkipedPoints)
+                {
+                    
+                    if (windowQtd != 0)
+                    {
+                        pontoOrigem = waypoints[windowSkip - 1];
+                        pontoFim = waypoints.Skip((windowSkip + MaxWindowPoints) + 1).Take(1).ToString();
+                    }
+
+                    waypoints = waypoints.Skip(windowSkip).Take(MaxWindowPoints).ToArray();
+
+                    windowSkip += MaxWindowPoints;
+
+                    DirectionsRequest directionsRequest = realizarRequest(pontoOrigem, pontoFim, waypoints);
+
+                    directions2 = GoogleMaps.Directions.Query(directionsRequest);
+
+                    adicionarPontosRota(locationsRetorno, directions2);
+
+                    SkipedPoints += MaxWindowPoints;
+
+                    windowQtd++;
+
+                    continue;
+                }               
+
+                if (waypoints.Count(s => s != null) == 0 || totalWaypoints < SkipedPoints)
+                {
+                    Loop = false;
+                    break;
+                }
+
+                if (windowQtd != 0)
+                {
+                    pontoOrigem = waypoints[windowSkip - 1];
+                }
+
+                waypoints = waypointsOrig.Skip(SkipedPoints).Take(totalWaypoints - SkipedPoints).ToArray();
+                pontoFim = waypoints[waypoints.Length - 1];
+
+                DirectionsRequest directionsRequest2 = realizarRequest(pontoOrigem, pontoFim, waypoints);
+
+                directions2 = GoogleMaps.Directions.Query(directionsRequest2);
+
+                adicionarPontosRota(locationsRetorno, directions2);
+                
+                SkipedPoints += MaxWindowPoints;
+
+                windowQtd++;
+            }
+
+            return processaResult(locationsRetorno, directions2);
+        }
+
+        private DirectionsRequest realizarRequest(string pontoOrigem, string pontoFim, string[] waypoints)
+        {
+            string chaveApiGoogle = null;
+
+            AboutValsalio aboutJet = new AboutValsalio();
+
+            GoogleAPIGeocodeRetornar googleAPIGeocode = aboutJet.GoogleAPIGeocodeRetornar(1, 0, 0);
+                                
+            if (googleAPIGeocode == null)
+            {
+                Logger.Logger.error("realizarRequest", "Processo Abortado! Ocorreu um erro ao carregar as configurações do Google APIGeocode.");
+
+                return null;
+            }
+
+            if (googleAPIGeocode.erro)
+            {
+                Logger.Logger.error("realizarRequest", googleAPIGeocode.mensagem);
+
+                return null;
+            }
+
+            chaveApiGoogle = googleAPIGeocode.chaveapigoogle;
+            var urlGoogle = googleAPIGeocode.urlgoogleapidirections;
+
+            string hostNameRequest = null;
+
+            try
+            {
+                hostNameRequest = Dns.GetHostName()?.ToString();
+            }
+            catch
+            {
+
+            }
+
+            Model.FuncaoSchema.Saida.GoogleAPIGeocodeProcessar googleAPIGeocodeProcessar = aboutJet.GoogleAPIGeocodeProcessar(1, 0, 0, googleAPIGeocode.idgoogleapigeocode.Value, "IxlaNorWS", "realizarRequest", null, hostNameRequest);
+
+            if (googleAPIGeocodeProcessar == null)
+            {
+                Logger.Logger.error("realizarRequest", "Processo Abortado! Ocorreu um erro ao atualizar o consumo do Google APIGeocode.");
+
+                return null;
+            }
+
+            if (googleAPIGeocodeProcessar.erro)
+            {
+                Logger.Logger.error("realizarRequest", googleAPIGeocodeProcessar.mensagem);
+
+                return null;
+            }
+
+            DirectionsRequest rota = new DirectionsRequest
+            {
+                ApiKey = chaveApiGoogle,
+                Waypoints = waypoints,
+                TravelMode = TravelMode.Driving,            
+                Origin = pontoOrigem,
+                Destination = pontoFim
+            };
+            
+            return rota;
+        }
+
+        private RetornoCercaEletronica processaResult(ArrayList locationsRetorno, DirectionsResponse directions2)
+        {
+            RetornoCercaEletronica retorno = new RetornoCercaEletronica();
+            
+            if (directions2.StatusStr.Equals("OK"))
+            {
+
+                JavaScriptSerializer oSerializer = new JavaScriptSerializer();
+                oSerializer.MaxJsonLength = Int32.MaxValue;
+                retorno.erro = false;
+                string jSons = oSerializer.Serialize(locationsRetorno);
+
+                retorno.pontos = jSons;
+            }
+            else
+            {
+                retorno.erro = true;
+                retorno.mensagemErro = directions2.StatusStr;
+
+                if (directions2.ErrorMessage != null)
+                {                    
+                    retorno.mensagemErro += directions2.ErrorMessage;                 
+                }
+            }
+
+            return retorno;
+        }
+
+        private void adicionarPontosRota(ArrayList locationsRetorno, DirectionsResponse directions)
+        {
+            if (directions.Routes.Count() > 0)
+            {
+                var legs = directions.Routes[0].Legs;
+                foreach (var leg in legs)
+                {
+                    var steps = leg.Steps;
+                    foreach (var step in steps)
+                    {
+                        var points = step.PolyLine.Points;
+                        foreach (var point in points)
+                        {
+
+                            locationsRetorno.Add(new GoogleMapsApi.Entities.Common.Location(point.Latitude, point.Longitude));
+
+                        }
+                    }
+                }
+            }
+        }
+
+        private static void montaRequest(List<PontoCercaEletronica> pontosRota, out ArrayList locationsRetorno, out string pontoOrigem, out string pontoFim, out string[] waypoints, out int totalWaypoints, out string[] waypointsOrig)
+        {
+            locationsRetorno = new ArrayList();
+            pontoOrigem = pontosRota[0].latitude.ToString().Replace(",", ".") + "," + pontosRota[0].longitude.ToString().Replace(",", ".");
+            pontoFim = pontosRota[pontosRota.Count - 1].latitude.ToString().Replace(",", ".") + "," + pontosRota[pontosRota.Count - 1].longitude.ToString().Replace(",", ".");
+
+            pontosRota.RemoveAt(pontosRota.Count - 1);
+            pontosRota.RemoveAt(0);
+
+            waypoints = new string[30];
+            waypointsOrig = new string[30];
+
+            var cnt = 0;
+            foreach (var item in pontosRota)
+            {
+                waypoints[cnt] = item.latitude.ToString().Replace(",", ".") + "," + item.longitude.ToString().Replace(",", ".");
+                cnt++;
+            }
+
+            totalWaypoints = waypoints.Count(s => s != null);
+            waypointsOrig = waypoints;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace DAL.Repositorio.FuncaoSchema.Ixlanor
+{
+    public class AtualizaSenhaConfiguracaoRastreadora : Funcao
+    {
+        public AtualizaSenhaConfiguracaoRastreadora(Int32? pIdConfigRastreadora, String pSenha)
+        {
+            execute(pIdConfigRastreadora, pSenha);
+        }
+
+        private void execute(Int32? pIdConfigRastreadora, String pSenha)
+        {
+            nome = @"ixlanor.fnc_atualizasenha_rastreadoraconfiguracao";
+            parametros = new object[] { pIdConfigRastreadora, pSenha };
+        }
+    }
+}
