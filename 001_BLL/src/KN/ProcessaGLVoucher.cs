@@ -34,7 +34,7 @@ namespace BLL.KN
 
 
         public List<Model.Exportacao.AconKN.DadosXmlExportacao> GerarXml(int pGrupo, int pEmpresa, int pFilial, int pNumeroDocumento, DateTime pDataInicial, DateTime pDataFinal
-           , Model.Enums.TipoExportacao pTipoExportacao, String pCaminhoPastaFtp, Model.Enums.Ambiente pAmbiente, Model.Enums.GerarComErro pGerarComErro)
+           , Model.TipoExportacao pTipoExportacao, String pCaminhoPastaFtp, Model.Enums.Ambiente pAmbiente, Model.Enums.GerarComErro pGerarComErro)
 
         {
             List<Model.FuncaoSchema.IntegracaoKNQueryGLVoucherInterface> resultado = null;
@@ -222,7 +222,7 @@ namespace BLL.KN
             , int pEmpresa
             , int pFilial
             , int pUnidade
-            , Model.Enums.TipoExportacao pTipoGeracao
+            , Model.TipoExportacao pTipoGeracao
             , String pDiretorioFtp
             , String pNomeArquivo
             , Model.FuncaoSchema.IntegracaoKNQueryGLVoucherInterface pGLInterface

@@ -54,7 +54,7 @@ namespace BLL.KN
         /// Builds one invoice XML per distinct Pk_Documento, in the order the documents first
         /// appear. The result is empty when the query failed or returned nothing.
         /// </summary>
-        public List<Model.Exportacao.AconKN.DadosXmlExportacao> GerarXmlAP(int pGrupo, int pEmpresa, int pFilial, int pTipoDocumento, int pNumeroDocumento, DateTime pDataInicial, DateTime pDataFinal, Model.Enums.TipoExportacao pTipoExportacao, string pCaminhoPastaFtp, Model.Enums.Ambiente pAmbiente, Model.Enums.GerarComErro pGerarComErro)
+        public List<Model.Exportacao.AconKN.DadosXmlExportacao> GerarXmlAP(int pGrupo, int pEmpresa, int pFilial, int pTipoDocumento, int pNumeroDocumento, DateTime pDataInicial, DateTime pDataFinal, Model.TipoExportacao pTipoExportacao, string pCaminhoPastaFtp, Model.Enums.Ambiente pAmbiente, Model.Enums.GerarComErro pGerarComErro)
         {
             List<ExportaRegistroAP154> LstExportaRegistro = null;
             InvoiceAP Invoice = null;
@@ -345,7 +345,7 @@ namespace BLL.KN
         /// Always records a batch, with the error flag set when pErros has any entry, warnings
         /// included. It returns the batch number when there were entries and 0 otherwise.
         /// </summary>
-        public int GravarLoteAP(int pGrupo, int pEmpresa, int pFilial, int pUnidade, Model.Enums.TipoExportacao pTipoGeracao, string pDiretorioFtp, string pNomeArquivo, ExportaRegistroAP154 pAPInterface, List<LogErro> pErros, Model.Enums.Ambiente pAmbiente, int pUsuarioInclusao = 1)
+        public int GravarLoteAP(int pGrupo, int pEmpresa, int pFilial, int pUnidade, Model.TipoExportacao pTipoGeracao, string pDiretorioFtp, string pNomeArquivo, ExportaRegistroAP154 pAPInterface, List<LogErro> pErros, Model.Enums.Ambiente pAmbiente, int pUsuarioInclusao = 1)
         {
             int CodigoRetorno = 0;
 

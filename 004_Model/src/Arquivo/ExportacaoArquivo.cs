@@ -2,6 +2,7 @@ using Model.Base;
 using Model.Enums;
 using System;
 using System.Text;
+using TipoEnvio = Model.TipoExportacao;
 
 namespace Model.Arquivo
 {

@@ -39,7 +39,7 @@ namespace DAL.Repositorio.Arquivo
         /// Overload that passes a starting id, a specific id and a send type to the database
         /// function.
         /// </summary>
-        public List<ExportacaoArquivoBuscaRegistroTipoEnvio> ExportacaoArquivoBuscaRegistroTipoEnvio(long apartIRdoid, long idespeCifico, Model.Enums.TipoEnvio tipoEnvio)
+        public List<ExportacaoArquivoBuscaRegistroTipoEnvio> ExportacaoArquivoBuscaRegistroTipoEnvio(long apartIRdoid, long idespeCifico, Model.TipoExportacao tipoEnvio)
         {            
             return this.executaFuncao<ExportacaoArquivoBuscaRegistroTipoEnvio>(new DAL.Repositorio.FuncaoSchema.ExportacaoArquivoBuscaRegistroTipoEnvio(apartIRdoid, idespeCifico ,tipoEnvio));
         }    

@@ -1,0 +1,25 @@
+using System;
+using System.Text;
+
+namespace Model
+{
+    public class TipoDocumento : Model.Base.IModel
+    {
+        public int codigo { get; set; }
+
+        public String keyToString()
+        {
+            StringBuilder s = new StringBuilder();
+            s.AppendFormat("Codigo {0}, ", codigo);
+
+            return s.ToString();
+        }
+
+        public object[] key()
+        {
+            Object[] key = new Object[1];
+            key.SetValue(codigo, 0);
+            return key;
+        }
+    }
+}

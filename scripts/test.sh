@@ -1,0 +1,14 @@
+#!/bin/sh
+# Builds everything and runs the tests under Mono on a throwaway database.
+# Installs Debian's mono-devel where mono is missing.
+set -e
+cd "$(dirname "$0")/.."
+if ! command -v mono >/dev/null 2>&1; then
+    SUDO=; [ "$(id -u)" = 0 ] || SUDO=sudo
+    $SUDO apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq mono-devel >/dev/null
+fi
+export MONO_EVENTLOG_TYPE="local:${TMPDIR:-/tmp}/transporte-eventlog"
+scripts/db.sh start
+trap 'scripts/db.sh stop' EXIT
+dotnet test Transporte.sln
