@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using Npgsql;
 using Xunit;
 
@@ -11,7 +12,7 @@ namespace Tests
     [CollectionDefinition("banco")]
     public class Banco : ICollectionFixture<Banco>
     {
-        public const string Conexao = "Host=127.0.0.1;Port=55432;Database=transporte;Username=postgres";
+        public static readonly string Conexao = ConfigurationManager.ConnectionStrings["Context"].ConnectionString;
 
         public static void executa(string sql)
         {

@@ -1,5 +1,5 @@
 #!/bin/sh
-# Builds everything and runs the tests under Mono on a throwaway database.
+# Builds everything and runs the tests under Mono on a throwaway database (PGPORT, default 55432).
 # Installs Debian's mono-devel where mono is missing.
 set -e
 cd "$(dirname "$0")/.."
@@ -11,4 +11,6 @@ fi
 export MONO_EVENTLOG_TYPE="local:${TMPDIR:-/tmp}/transporte-eventlog"
 scripts/db.sh start
 trap 'scripts/db.sh stop' EXIT
-dotnet test Transporte.sln
+dotnet build Transporte.sln
+sed -i "s/Port=55432/Port=${PGPORT:-55432}/g" Tests/bin/Debug/net48/Tests.dll.config
+dotnet test Transporte.sln --no-build "$@"

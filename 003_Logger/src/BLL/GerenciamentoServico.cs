@@ -1,7 +1,7 @@
 namespace Logger.BLL
 {
-    using Logger.DAL.Repositorio;
-    using Logger.Util.Enums;
+    using global::Logger.DAL.Repositorio;
+    using global::Logger.Util.Enums;
     using System;
 
     /// <summary>
@@ -13,7 +13,7 @@ namespace Logger.BLL
         /// Inserir um novo registro de GerenciamentoServico.cs no repositário
         /// </summary>
         /// <param name="gerenciamentoServico">Classe de Dados com os dados.</param>
-        public void insert(Logger.Model.GerenciamentoServico gerenciamentoServico)
+        public void insert(global::Logger.Model.GerenciamentoServico gerenciamentoServico)
         {
             // Each call uses its own repository and context, and the row is saved immediately.
             DAL.Repositorio.GerenciamentoServico repositorio = new DAL.Repositorio.GerenciamentoServico();
@@ -25,7 +25,7 @@ namespace Logger.BLL
         /// </summary>
         /// <param name="serviceCode">Código do Serviço</param>
         /// <returns>Dados da classe de GerenciamentoServico.cs localizada</returns>
-        public Logger.Model.GerenciamentoServico get(int serviceCode)
+        public global::Logger.Model.GerenciamentoServico get(int serviceCode)
         {
             DAL.Repositorio.GerenciamentoServico repositorio = new DAL.Repositorio.GerenciamentoServico();
             // The key is built through the model's key() helper, so the lookup follows the mapped
@@ -46,8 +46,8 @@ namespace Logger.BLL
             {
                 // Reading and updating through the same repository keeps the entity attached to
                 // one context, which update needs to detect the changed fields.
-                Logger.DAL.Repositorio.GerenciamentoServico repositorio = new DAL.Repositorio.GerenciamentoServico();
-                Logger.Model.GerenciamentoServico gerenciadorServico = repositorio.get(codigo);
+                global::Logger.DAL.Repositorio.GerenciamentoServico repositorio = new DAL.Repositorio.GerenciamentoServico();
+                global::Logger.Model.GerenciamentoServico gerenciadorServico = repositorio.get(codigo);
                 // Name, description and version are overwritten with the given values, even when
                 // they are null.
                 gerenciadorServico.nome = nome;
@@ -71,10 +71,10 @@ namespace Logger.BLL
         {
             try
             {
-                Logger.DAL.Repositorio.GerenciamentoServico repositorio = new DAL.Repositorio.GerenciamentoServico();
+                global::Logger.DAL.Repositorio.GerenciamentoServico repositorio = new DAL.Repositorio.GerenciamentoServico();
                 // An unknown code makes the next line throw, and the catch below ignores that
                 // failure.
-                Logger.Model.GerenciamentoServico gerenciadorServico = repositorio.get(codigo);
+                global::Logger.Model.GerenciamentoServico gerenciadorServico = repositorio.get(codigo);
                 gerenciadorServico.status = status;
                 // A status change also counts as an execution, so the last-run time moves forward
                 // too.

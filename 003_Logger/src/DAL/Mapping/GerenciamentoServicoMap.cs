@@ -1,13 +1,13 @@
 namespace Logger.DAL.Mapping
 {
-    using Logger.Util.Enums;
+    using global::Logger.Util.Enums;
     using System.ComponentModel.DataAnnotations.Schema;
     using System.Data.Entity.ModelConfiguration;
 
     /// <summary>
     /// Registry of services, one row per service code, in the manutencao schema.
     /// </summary>
-    public class GerenciamentoServicoMap : EntityTypeConfiguration<Logger.Model.GerenciamentoServico>, IMapping
+    public class GerenciamentoServicoMap : EntityTypeConfiguration<global::Logger.Model.GerenciamentoServico>, IMapping
     {
         public GerenciamentoServicoMap()
         {

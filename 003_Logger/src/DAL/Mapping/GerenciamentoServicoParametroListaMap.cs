@@ -1,6 +1,6 @@
 namespace Logger.DAL.Mapping
 {
-    using Logger.Util.Enums;
+    using global::Logger.Util.Enums;
     using System.ComponentModel.DataAnnotations.Schema;
     using System.Data.Entity.ModelConfiguration;
 
@@ -8,7 +8,7 @@ namespace Logger.DAL.Mapping
     /// Allowed values for a list parameter. The three-part key forbids the same value twice for one
     /// parameter.
     /// </summary>
-    public class GerenciamentoServicoParametroListaMap : EntityTypeConfiguration<Logger.Model.GerenciamentoServicoParametroLista>, IMapping
+    public class GerenciamentoServicoParametroListaMap : EntityTypeConfiguration<global::Logger.Model.GerenciamentoServicoParametroLista>, IMapping
     {
         public GerenciamentoServicoParametroListaMap()
         {

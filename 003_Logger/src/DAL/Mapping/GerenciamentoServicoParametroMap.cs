@@ -1,6 +1,6 @@
 namespace Logger.DAL.Mapping
 {
-    using Logger.Util.Enums;
+    using global::Logger.Util.Enums;
     using System.ComponentModel.DataAnnotations.Schema;
     using System.Data.Entity.ModelConfiguration;
 
@@ -8,7 +8,7 @@ namespace Logger.DAL.Mapping
     /// One row per parameter of a service. The composite key means a parameter name may appear only
     /// once per service.
     /// </summary>
-    public class GerenciamentoServicoParametroMap : EntityTypeConfiguration<Logger.Model.GerenciamentoServicoParametro>, IMapping
+    public class GerenciamentoServicoParametroMap : EntityTypeConfiguration<global::Logger.Model.GerenciamentoServicoParametro>, IMapping
     {
         public GerenciamentoServicoParametroMap()
         {

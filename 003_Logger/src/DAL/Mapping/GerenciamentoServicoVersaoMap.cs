@@ -1,12 +1,12 @@
 namespace Logger.DAL.Mapping
 {
-    using Logger.Util.Enums;
+    using global::Logger.Util.Enums;
     using System.Data.Entity.ModelConfiguration;
 
     /// <summary>
     /// Version history of a service. Each version is its own row, keyed by sequencia.
     /// </summary>
-    public class GerenciamentoServicoVersaoMap : EntityTypeConfiguration<Logger.Model.GerenciamentoServicoVersao>, IMapping
+    public class GerenciamentoServicoVersaoMap : EntityTypeConfiguration<global::Logger.Model.GerenciamentoServicoVersao>, IMapping
     {
         public GerenciamentoServicoVersaoMap()
         {

@@ -6,7 +6,7 @@ namespace Logger.DAL.Mapping
     /// <summary>
     /// Activity log rows, stored in the manutencao schema.
     /// </summary>
-    public class LogServicoMap : EntityTypeConfiguration<Logger.Model.LogServico>, IMapping
+    public class LogServicoMap : EntityTypeConfiguration<global::Logger.Model.LogServico>, IMapping
     {
         public LogServicoMap()
         {

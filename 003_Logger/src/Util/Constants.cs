@@ -1,0 +1,9 @@
+namespace Logger.Util.Constants.Servicos
+{
+    /// <summary>
+    /// Constants of the registered services.
+    /// </summary>
+    public static class Servico
+    {
+    }
+}
