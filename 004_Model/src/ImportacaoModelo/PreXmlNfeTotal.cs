@@ -1,0 +1,30 @@
+using System;
+using System.Text;
+
+namespace Model.ImportacaoModelo
+{
+    /// <summary>
+    /// Totals part of a pre-imported NF-e XML.
+    /// </summary>
+    public class PreXmlNfeTotal : Model.Base.IModel
+    {
+        public long id { get; set; }
+
+        public String keyToString()
+        {
+            StringBuilder s = new StringBuilder();
+            s.AppendFormat("Id {0}, ", id);
+            return s.ToString();
+        }
+
+        /// <summary>
+        /// Key order: id.
+        /// </summary>
+        public object[] key()
+        {
+            Object[] key = new Object[1];
+            key.SetValue(id, 0);
+            return key;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Text;
+
+namespace Model.Integracao
+{
+    /// <summary>
+    /// Address of an integration web service.
+    /// </summary>
+    public class Url : Model.Base.IModel
+    {
+        public long id { get; set; }
+        public string url { get; set; }
+
+        public String keyToString()
+        {
+            StringBuilder s = new StringBuilder();
+            s.AppendFormat("Id {0}, ", id);
+            return s.ToString();
+        }
+
+        /// <summary>
+        /// Key order: id.
+        /// </summary>
+        public object[] key()
+        {
+            Object[] key = new Object[1];
+            key.SetValue(id, 0);
+            return key;
+        }
+    }
+}

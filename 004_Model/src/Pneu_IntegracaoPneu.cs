@@ -1,0 +1,37 @@
+using System;
+using System.Text;
+
+namespace Model
+{
+    /// <summary>
+    /// External code of a tyre under one tyre integration configuration (pneu_integracaopneu).
+    /// </summary>
+    public class Pneu_IntegracaoPneu : Model.Base.IModel
+    {
+        public int id { get; set; }
+        public int idintegpneucfg { get; set; }
+        public int grupo { get; set; }
+        public int empresa { get; set; }
+        public string numerofogo { get; set; }
+        public string codigoexterno { get; set; }
+        public DateTime dtinc { get; set; }
+        public DateTime? dtalt { get; set; }
+
+        public String keyToString()
+        {
+            StringBuilder s = new StringBuilder();
+            s.AppendFormat("Id {0}, ", id);
+            return s.ToString();
+        }
+
+        /// <summary>
+        /// Key order: id.
+        /// </summary>
+        public object[] key()
+        {
+            Object[] key = new Object[1];
+            key.SetValue(id, 0);
+            return key;
+        }
+    }
+}
