@@ -136,7 +136,7 @@ namespace DAL.Repositorio
                 agenciaDepositoFrete = buscaDadosPef.agenciadeposito,
                 contaDepositoFrete = buscaDadosPef.contadeposito,
                 CnpjCpfCodigoAdministradoraPef = buscaDadosPef.cnpjcpfcodigoadministradorapefpadrao,
-                vinculoAdministradoraPef = (int)Enum.TipoVinculoAdministradoraPef.FRETE,
+                vinculoAdministradoraPef = (int)Model.Enums.TipoVinculoAdministradoraPef.FRETE,
                 numeroCartao = buscaDadosPef.NumeroCartaoAdiantamento,
                 administradoraPef = buscaDadosPef.codigoadministradorapef ?? 0,
                 tipoFavorecidoAdiantamento = buscaDadosPef.CodInternoTipoFavorecidoAdiantamento ?? 0,
@@ -179,7 +179,7 @@ namespace DAL.Repositorio
             // The balance payee is always the owner; only the advance payee switches to the driver
             // when the administrator's favored type is Motorista.
             pef.cnpjCpfCodigoFavorecido = cnpjCpfCodigoProprietario;
-            if (administradoraPefTipoFavorecido.codigoInterno == (int)Enum.TipoFavorecido.Motorista) { pef.cnpjCpfCodigoFavorecidoAdiantamento_id = cnpjCpfCodigoMotorista; }
+            if (administradoraPefTipoFavorecido.codigoInterno == (int)Model.Enums.TipoFavorecido.Motorista) { pef.cnpjCpfCodigoFavorecidoAdiantamento_id = cnpjCpfCodigoMotorista; }
             else { pef.cnpjCpfCodigoFavorecidoAdiantamento_id = cnpjCpfCodigoProprietario; }
             pef.numeroCiot = numeroCiot;
             pef.veiculo = placa;
