@@ -16,7 +16,7 @@ namespace DAL.Repositorio
         {
         }
 
-        public IntegracaoPneu_RetornoWS(DAL.Repositorio.Base.ITransacao trx)
+        public IntegracaoPneu_RetornoWS(DAL.ITransacao trx)
             : base(trx)
         {
         }

@@ -16,7 +16,7 @@ namespace DAL.Repositorio
         {
         }
 
-        public IntegracaoPneu_TipoVeiculo(DAL.Repositorio.Base.ITransacao trx)
+        public IntegracaoPneu_TipoVeiculo(DAL.ITransacao trx)
             : base(trx)
         {
         }

@@ -16,7 +16,7 @@ namespace DAL.Repositorio
         {
         }
 
-        public IntegracaoPneu_TipoVeiculoPneu(DAL.Repositorio.Base.ITransacao trx)
+        public IntegracaoPneu_TipoVeiculoPneu(DAL.ITransacao trx)
             : base(trx)
         {
         }

@@ -16,7 +16,7 @@ namespace DAL.Repositorio
         {
         }
 
-        public IntegracaoPneu_UrlWebService(DAL.Repositorio.Base.ITransacao trx)
+        public IntegracaoPneu_UrlWebService(DAL.ITransacao trx)
             : base(trx)
         {
         }

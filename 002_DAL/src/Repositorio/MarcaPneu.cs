@@ -16,7 +16,7 @@ namespace DAL.Repositorio
         {
         }
 
-        public MarcaPneu(DAL.Repositorio.Base.ITransacao trx)
+        public MarcaPneu(DAL.ITransacao trx)
             : base(trx)
         {
         }

@@ -52,7 +52,7 @@ namespace DAL.Repositorio
             int sequence = int.MinValue;
             try
             {
-                sequence = executaFuncao(new Sequence("pagamentoeletronicofrete", grupo, empresa)).FirstOrDefault();
+                sequence = executaFuncao<int>(new Sequence("pagamentoeletronicofrete", grupo, empresa)).FirstOrDefault();
             }
             catch (Exception e)
             {
@@ -71,7 +71,7 @@ namespace DAL.Repositorio
             Model.FuncaoSchema.BuscaDadosPef retorno = null;
             try
             {
-                retorno = executaFuncao(new BuscaDadosPef(tipoDocumento, grupo, empresa, filial, unidade, diferenciadorNumero, serie, numero)).FirstOrDefault();
+                retorno = executaFuncao<Model.FuncaoSchema.BuscaDadosPef>(new BuscaDadosPef(tipoDocumento, grupo, empresa, filial, unidade, diferenciadorNumero, serie, numero)).FirstOrDefault();
             }
             catch (Exception e)
             {
@@ -91,7 +91,7 @@ namespace DAL.Repositorio
             int retorno = int.MinValue;
             try
             {
-                retorno = executaFuncao(new EmitirPef(entrada)).FirstOrDefault();
+                retorno = executaFuncao<int>(new EmitirPef(entrada)).FirstOrDefault();
             }
             catch (Exception e)
             {

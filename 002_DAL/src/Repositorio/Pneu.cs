@@ -33,7 +33,7 @@ namespace DAL.Repositorio
             mensagemLog.AppendFormat("pIdIntegPneuCfg {0}, ", pIdIntegPneuCfg);
             try
             {
-                retorno = executaFuncao(new FuncaoSchema.Ixlanor.PneuRetornarPosicoes(pGrupo, pEmpresa, pPlaca, pIdIntegPneuCfg));
+                retorno = executaFuncao<PneuRetornarPosicoes>(new FuncaoSchema.Ixlanor.PneuRetornarPosicoes(pGrupo, pEmpresa, pPlaca, pIdIntegPneuCfg));
                 // Parameters are logged only after a successful call, so failures leave no record
                 // of their inputs.
                 Logger.Logger.debug(this.ToString(), "PneuRetornarPosicoes " + mensagemLog.ToString());
@@ -58,7 +58,7 @@ namespace DAL.Repositorio
             mensagemLog.AppendFormat("pcJSON {0}, ", pcJSON);
             try
             {
-                retorno = executaFuncao(new FuncaoSchema.Ixlanor.IntegracaoPneuTipoVeiculoPneuProcessarJson(pnIdIntegPneuTpVeic, pcJSON));
+                retorno = executaFuncao<IntegracaoPneuTipoVeiculoPneuProcessarJson>(new FuncaoSchema.Ixlanor.IntegracaoPneuTipoVeiculoPneuProcessarJson(pnIdIntegPneuTpVeic, pcJSON));
                 Logger.Logger.debug(this.ToString(), "IntegracaoPneuTipoVeiculoPneuProcessarJson " + mensagemLog.ToString());
             }
             catch (Exception e)

@@ -26,7 +26,7 @@ namespace DAL.Repositorio
             int sequence = int.MinValue;
             try
             {
-                sequence = executaFuncao(new Sequence("public.pneu_integracaopneu")).FirstOrDefault();
+                sequence = executaFuncao<int>(new Sequence("public.pneu_integracaopneu")).FirstOrDefault();
             }
             catch (Exception e)
             {

@@ -30,7 +30,7 @@ namespace DAL.Repositorio
             int sequence = int.MinValue;
             try
             {
-                sequence = executaFuncao(new Sequence("public.tipoVeiculo_integracaopneu")).FirstOrDefault();
+                sequence = executaFuncao<int>(new Sequence("public.tipoVeiculo_integracaopneu")).FirstOrDefault();
             }
             catch (Exception ex)
             {

@@ -102,7 +102,7 @@ namespace DAL.Repositorio
         /// </summary>
         public Model.FuncaoSchema.Saida.ManifestoBuscaUltimoVeiculo buscaUltimoVeiculo(int grupo, int emPresa, int filial, int unidade, string veiculo, DateTime periodo)
         {
-            return executaFuncao(new FuncaoSchema.ManifestoBuscaUltimoVeiculo(grupo, emPresa, filial, unidade, veiculo, periodo)).FirstOrDefault();
+            return executaFuncao<Model.FuncaoSchema.Saida.ManifestoBuscaUltimoVeiculo>(new FuncaoSchema.ManifestoBuscaUltimoVeiculo(grupo, emPresa, filial, unidade, veiculo, periodo)).FirstOrDefault();
         }
     }
 }

@@ -70,7 +70,7 @@ namespace DAL.Repositorio
             InfracaoTransitoRegistroProcessarImportacao retorno = null;
             try
             {
-                retorno = executaFuncao(new FuncaoSchema.Ixlanor.InfracaoTransitoRegistroProcessarImportacao(grupo, empresa, placa, renavam, datainfracao, vencimentoinfracao, codigoexterno, descricao, valorpagar, valorcomdesconto, valordesconto, localinfracao, municipio, guia, ait, codorgao, boleto)).FirstOrDefault();
+                retorno = executaFuncao<InfracaoTransitoRegistroProcessarImportacao>(new FuncaoSchema.Ixlanor.InfracaoTransitoRegistroProcessarImportacao(grupo, empresa, placa, renavam, datainfracao, vencimentoinfracao, codigoexterno, descricao, valorpagar, valorcomdesconto, valordesconto, localinfracao, municipio, guia, ait, codorgao, boleto)).FirstOrDefault();
             }
             catch (Exception ex)
             {

@@ -29,7 +29,7 @@ namespace DAL.Repositorio
             int sequence = int.MinValue;
             try
             {
-                sequence = executaFuncao(new Sequence("public.veiculo_integracaopneu")).FirstOrDefault();
+                sequence = executaFuncao<int>(new Sequence("public.veiculo_integracaopneu")).FirstOrDefault();
             }
             catch (Exception ex)
             {

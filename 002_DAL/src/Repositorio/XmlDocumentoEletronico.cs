@@ -34,7 +34,7 @@ namespace DAL.Repositorio
             // insert fails.
             if (xmlDocumentoEletronico.sequencia == 0)
             {
-                xmlDocumentoEletronico.sequencia = executaFuncao(new Sequence("xmldocumentoeletronico", (int)xmlDocumentoEletronico.Grupo, (int)xmlDocumentoEletronico.Empresa, (int)xmlDocumentoEletronico.Filial)).FirstOrDefault();
+                xmlDocumentoEletronico.sequencia = executaFuncao<int>(new Sequence("xmldocumentoeletronico", (int)xmlDocumentoEletronico.Grupo, (int)xmlDocumentoEletronico.Empresa, (int)xmlDocumentoEletronico.Filial)).FirstOrDefault();
             }
 
             // Returns the stored record when the key already exists; a failed insert is logged and

@@ -18,7 +18,6 @@ using DAL.Base;
 using DAL.Repositorio;
 using DAL.Repositorio.FuncaoSchema;
 using Npgsql;
-using Model.Sistema;
 using System.Data.Entity.Core.Objects;
 
 namespace DAL.Repositorio.Base
@@ -34,7 +33,7 @@ namespace DAL.Repositorio.Base
 
         public Repositorio()
         {
-            this.trx = new Repositorio.Transacao();
+            this.trx = new Transacao();
         }
 
         public TEntity get(params object[] key)

@@ -117,7 +117,7 @@ namespace DAL.Repositorio.Manutencao
 
                 logParametros.AppendFormat("ID {0}, ", pIdIntegracaoColeta);
 
-                retorno = executaFuncao(new IntegracaoIntechlogColetaSelect((int)pIdIntegracaoColeta)).FirstOrDefault();
+                retorno = executaFuncao<IntegracaoIntechLogColetaSelect>(new IntegracaoIntechlogColetaSelect((int)pIdIntegracaoColeta)).FirstOrDefault();
 
                 // Logged after the call, so a failing call leaves only the error entry.
                 Logger.Logger.debug(this.ToString(), "Integração Intechlog Coleta Select" + logParametros.ToString(), null);

@@ -118,7 +118,7 @@ namespace DAL.Repositorio.Manutencao
 
                 logParametros.AppendFormat("ID {0}, ", pIdIntegracaoProgramacaoEmbarque);
 
-                retorno = executaFuncao(new IntegracaoIntechlogProgramacaoEmbarqueSelect(pIdIntegracaoProgramacaoEmbarque)).FirstOrDefault();
+                retorno = executaFuncao<IntegracaoIntechLogProgramacaoEmbarqueSelect>(new IntegracaoIntechlogProgramacaoEmbarqueSelect(pIdIntegracaoProgramacaoEmbarque)).FirstOrDefault();
 
                 // Written only after a successful call.
                 Logger.Logger.debug(this.ToString(), "Integração Intechlog ProgramacaoEmbarque Select" + logParametros.ToString(), null);

@@ -120,7 +120,7 @@ namespace DAL.Repositorio.Manutencao
 
                 logParametros.AppendFormat("ID {0}, ", pIdIntegracao);
 
-                retorno = executaFuncao(new IntegracaoIntechlogProgramacaoMotCliForSelect((int)pIdIntegracao)).FirstOrDefault();
+                retorno = executaFuncao<IntegracaoIntechlogMotCliForSelect>(new IntegracaoIntechlogProgramacaoMotCliForSelect((int)pIdIntegracao)).FirstOrDefault();
 
                 Logger.Logger.debug(this.ToString(), "Integração Intechlog Motorista Cliente Fornecedor Select" + logParametros.ToString(), null);
             }

@@ -117,7 +117,7 @@ namespace DAL.Repositorio.Manutencao
 
                 logParametros.AppendFormat("ID {0}, ", pIdIntegracao);
 
-                retorno = executaFuncao(new IntegracaoIntechlogProgramacaoVeiculoSelect((int)pIdIntegracao)).FirstOrDefault();
+                retorno = executaFuncao<IntegracaoIntechlogVeiculoSelect>(new IntegracaoIntechlogProgramacaoVeiculoSelect((int)pIdIntegracao)).FirstOrDefault();
 
                 Logger.Logger.debug(this.ToString(), "Integração Intechlog Veiculo Select" + logParametros.ToString(), null);
             }

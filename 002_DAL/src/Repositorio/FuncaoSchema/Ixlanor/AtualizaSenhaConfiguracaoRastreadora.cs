@@ -2,7 +2,7 @@ using System;
 
 namespace DAL.Repositorio.FuncaoSchema.Ixlanor
 {
-    public class AtualizaSenhaConfiguracaoRastreadora : Funcao
+    public class AtualizaSenhaConfiguracaoRastreadora : Funcao, Base.FuncaoBase<Model.FuncaoSchema.Ixlanor.RetPadrao>
     {
         public AtualizaSenhaConfiguracaoRastreadora(Int32? pIdConfigRastreadora, String pSenha)
         {

@@ -2,7 +2,7 @@ using System;
 
 namespace DAL.Repositorio.FuncaoSchema.Ixlanor
 {
-    public class GeraDadosMacroRastreadora : Funcao
+    public class GeraDadosMacroRastreadora : Funcao, Base.FuncaoBase<Model.FuncaoSchema.Ixlanor.RetGeraDadosMacroRastreadora>
     {
         public GeraDadosMacroRastreadora(Int32? grupo, Int32? empresa, Int32? idRastreadora)
         {

@@ -1,4 +1,3 @@
-using Model.Cte;
 using System;
 
 namespace DAL.Repositorio.FuncaoSchema.Ixlanor

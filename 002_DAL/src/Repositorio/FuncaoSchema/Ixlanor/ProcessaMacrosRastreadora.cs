@@ -2,7 +2,7 @@ using System;
 
 namespace DAL.Repositorio.FuncaoSchema.Ixlanor
 {
-    public class ProcessaMacrosRastreadora : Funcao
+    public class ProcessaMacrosRastreadora : Funcao, Base.FuncaoBase<Model.FuncaoSchema.Ixlanor.RetPadrao>
     {
         public ProcessaMacrosRastreadora(Int32? pIdRastreadora, Int32? pCodigoMacro, String pDescricaoMacro, Boolean pDeletarRegistros)
         {

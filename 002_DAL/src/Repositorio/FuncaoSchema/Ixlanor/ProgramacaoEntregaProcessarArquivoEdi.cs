@@ -1,8 +1,7 @@
-using Model.PessoaSchema.Ixlanor;
 
 namespace DAL.Repositorio.FuncaoSchema.Ixlanor
 {
-    public class ProgramacaoEntregaProcessarArquivoEdi : Funcao
+    public class ProgramacaoEntregaProcessarArquivoEdi : Funcao, Base.FuncaoBase<Model.FuncaoSchema.Ixlanor.ProgramacaoEntregaProcessarArquivoEdi>
     {
         public ProgramacaoEntregaProcessarArquivoEdi(int codigoUsuario, int grupo, int empresa, int filial, int unidade, string embarcadora, int? idarquivoedi, string parametrosadd)
         {

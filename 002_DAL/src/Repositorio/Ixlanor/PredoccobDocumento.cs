@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace DAL.Repositorio.IxlaNor
+namespace DAL.Repositorio.Ixlanor
 {
 
     public class PredoccobDocumento : Repositorio<Model.ImportacaoModelo.PredoccobDocumento>, IDisposable
