@@ -181,7 +181,7 @@ namespace BLL
             {
                 transacao = new Transacao(false,conexao);
                 Model.AboutValsalio aboutValsalio = new DAL.Repositorio.AboutValsalio(transacao).getAll().FirstOrDefault();
-                RestCliente restCliente = new RestCliente(aboutValsalio.urlNorveTor, HttpVerb.POST, "application/json", "setcliente");
+                RestCliente restCliente = new RestCliente(aboutValsalio.urlNorveTor, Model.MetodoEnvio.POST, "application/json", "setcliente");
                 restCliente.login(aboutValsalio.usuarioNorveTor, aboutValsalio.senhaNorveTor);
                 NorveTor.Entrada.Cliente cliente = new NorveTor.Entrada.Cliente();
                 NorveTor.Entrada.ClienteAmbiente clienteAmbiente = new NorveTor.Entrada.ClienteAmbiente();

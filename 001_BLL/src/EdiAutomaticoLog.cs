@@ -86,7 +86,7 @@ namespace BLL
             catch (Exception ex)
             {
                 // Failures go to both the Windows event log and the application logger.
-                Util.EventoWindows.GravarEvento(Logger.Logger.service.nome, Logger.Logger.service.nome, ex, System.Diagnostics.EventLogEntryType.Error);
+                Logger.Util.WindowsEventLog.Evento(Logger.Logger.service.nome, Logger.Logger.service.nome, ex, System.Diagnostics.EventLogEntryType.Error);
                 Logger.Logger.error(this.ToString() + ".atualizaSituacaoEdiAutomaticoLog", ex);
                 return false;
             }

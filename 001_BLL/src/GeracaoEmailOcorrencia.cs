@@ -702,12 +702,12 @@ namespace BLL {
                 {
                     if (Logger.Logger.buscaParametro("URLIXLANOR") != "" && url.like("%" + Logger.Logger.buscaParametro("URLIXLANOR") + "%") && url.like("%" + Logger.Logger.buscaParametro("URLIXLANORANONIMO") + "%"))
                     {
-                        RestCliente client = new RestCliente(Logger.Logger.buscaParametro("URLIXLANOR") +"/web/services/cryptoprovider.svc/rest/",HttpVerb.GET, "application/json", "EncryptUrl");
+                        RestCliente client = new RestCliente(Logger.Logger.buscaParametro("URLIXLANOR") +"/web/services/cryptoprovider.svc/rest/",MetodoEnvio.GET, "application/json", "EncryptUrl");
                         client.postDados = "{url:"+url+"} ";
                         
                         RestRetorno retorno = client.MakeRequest();
 
-                        if (retorno.situacao == SituacaoRetorno.SUCESSO) {
+                        if (retorno.situacao == SituacaoRetorno.Sucesso) {
                             JObject result = JObject.Parse(retorno.retorno);
                             // The replaced text is used as a regular expression pattern, so its
                             // characters are read as regex syntax. A failed or unsuccessful call

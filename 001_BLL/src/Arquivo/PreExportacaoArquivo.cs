@@ -946,7 +946,7 @@ namespace BLL.Arquivo
                         BLL.RPT.Imprimir bllConcat = new RPT.Imprimir();
                         bllConcat.Merge(PDFagrupado, arquivoBinarioPDF, false);
 
-                        var arquivoBuscado = Util.Arquivo.buscaArquivoByte(PDFagrupado);
+                        var arquivoBuscado = Util.Arquivo.FileToByteArray(PDFagrupado);
 
                         // With compActar 2, the merged PDF is attached directly as
                         // "Documentos.pdf". Any other value puts it into the zip under that name.

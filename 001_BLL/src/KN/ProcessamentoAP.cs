@@ -18,7 +18,6 @@ namespace BLL.KN
     using System.Xml;
 
     using Util;
-    using utils;
     using System.Data;
     using System.Data.SqlClient;
 

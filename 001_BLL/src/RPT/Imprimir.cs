@@ -20,7 +20,6 @@ using System.ServiceProcess;
 using CrystalDecisions.Shared;
 using Newtonsoft.Json;
 using System.Net.Http;
-using RestSharp;
 using CrystalDecisions.ReportAppServer;
 using DAL.Repositorio.Arquivo;
 using System.Web.UI;

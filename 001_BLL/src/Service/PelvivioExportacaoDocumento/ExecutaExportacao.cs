@@ -334,8 +334,8 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                                 // The content is written to disk and read back, and the bytes read
                                 // are what get stored. The temporary file is deleted once the
                                 // binary is inserted.
-                                Arquivo.gravarArquivo(pathArquivo, arquivoExportacao.arquivo);
-                                var exportacaoBinary = Arquivo.FileToByteArray(pathArquivo);
+                                Util.Arquivo.gravarArquivo(pathArquivo, arquivoExportacao.arquivo);
+                                var exportacaoBinary = Util.Arquivo.FileToByteArray(pathArquivo);
 
                                 arquivoBinario = new Model.Arquivo.ArquivoBinario();
                                 arquivoBinario.id = (long)arquivoBinarioRepositorio.sequence();
@@ -353,7 +353,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                                 arquivoBinario.dtinc = DateTime.Now;
                                 arquivoBinario.idconfiguracaoarmazenamento = 1;
                                 arquivoBinario = arquivoBinarioRepositorio.inserir(arquivoBinario);
-                                Arquivo.excluirArquivo(pathArquivo);
+                                Util.Arquivo.excluirArquivo(pathArquivo);
                             }
                             exportacaoArquivo.descricao = exportacaoDocumento.descricao;
                             if (exportacaoDocumentoDestino.tipo == Model.TipoExportacao.Email)
@@ -387,7 +387,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                                     if (url != "")
                                     {
                                         RestCliente rest = new RestCliente(url + "/web/services/cryptoprovider.svc/rest/",
-                                            HttpVerb.POST, "application/json", "EncryptUrl");
+                                            MetodoEnvio.POST, "application/json", "EncryptUrl");
                                         rest.postDados = "{url:" + arquivoExportacao.LinkArquivo + "} ";
 
                                         RestRetorno rr = rest.MakeRequest();
@@ -575,8 +575,8 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                                     AppDomain.CurrentDomain.BaseDirectory.ToString(), "arquivosgerados",
                                     nomeArquivo);
 
-                            Arquivo.gravarArquivo(pathArquivo, arquivoExportacao.arquivo);
-                            var exportacaoBinary = Arquivo.FileToByteArray(pathArquivo);
+                            Util.Arquivo.gravarArquivo(pathArquivo, arquivoExportacao.arquivo);
+                            var exportacaoBinary = Util.Arquivo.FileToByteArray(pathArquivo);
 
                             arquivoBinario = new ArquivoBinario();
                             arquivoBinario.id = (long)arquivoBinarioRepositorio.sequence();
@@ -595,7 +595,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                             // the group load this binary instead of storing it again.
                             arquivoExportacao.idArquivoBinario = arquivoBinario.id;
 
-                            Arquivo.excluirArquivo(pathArquivo);
+                            Util.Arquivo.excluirArquivo(pathArquivo);
                         }
                         exportacaoArquivo.descricao = exportacaoDocumento.descricao;
                         if (exportacaoDocumentoDestino.tipo == Model.TipoExportacao.Email)

@@ -1,0 +1,11 @@
+namespace Util
+{
+    /// <summary>
+    /// Outcome of a RestCliente request.
+    /// </summary>
+    public enum SituacaoRetorno
+    {
+        Sucesso,
+        Erro
+    }
+}
