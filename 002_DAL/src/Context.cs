@@ -1,6 +1,7 @@
 using DAL.Mapping.Base;
 using DAL.Repositorio.Base;
 using System;
+using System.Collections.Generic;
 using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration.Conventions;
 using System.Linq;
@@ -41,13 +42,28 @@ namespace DAL
             modelBuilder.Properties().Configure(p => p.HasColumnName(coluna(p.ClrPropertyInfo.Name)));
 
             Type[] tipos = typeof(Context).Assembly.GetTypes();
-            foreach (Type tipo in tipos.Where(t => typeof(IMapping).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract))
+            Type[] mapeamentos = tipos.Where(t => typeof(IMapping).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract).ToArray();
+            foreach (Type tipo in mapeamentos)
             {
                 modelBuilder.Configurations.Add((dynamic)Activator.CreateInstance(tipo));
             }
-            foreach (Type entidade in tipos.Select(entidadeRepositorio).Where(t => t != null).Distinct())
+            Type[] entidades = tipos.Select(entidadeRepositorio).Where(t => t != null).Distinct().ToArray();
+            foreach (Type entidade in entidades)
             {
                 modelBuilder.RegisterEntityType(entidade);
+            }
+
+            // A base class of entities (Model.Base.Documento) is no entity: its properties go into
+            // the table of each entity.
+            Type[] todas = entidades.Union(mapeamentos.Select(t => t.BaseType.GetGenericArguments()[0])).ToArray();
+            modelBuilder.Ignore(todas.SelectMany(classesBase).Except(todas).Distinct());
+        }
+
+        private static IEnumerable<Type> classesBase(Type entidade)
+        {
+            for (Type b = entidade.BaseType; b != null && b != typeof(object); b = b.BaseType)
+            {
+                yield return b;
             }
         }
 
