@@ -4,7 +4,7 @@ namespace BLL.IntegracaoPneu.Aferineu
 {
     public class PostOrganizations
     {
-        public Model.ModelIntegracaoPneu.Aferineu.envPostOrganizations GerarPostOrganizations(Filial pFilial)
+        public Model.ModelIntegracaoPneu.Aferineu.envPostOrganizations GerarPostOrganizations(Model.Filial pFilial)
         {
             Model.ModelIntegracaoPneu.Aferineu.envPostOrganizations envPost = new Model.ModelIntegracaoPneu.Aferineu.envPostOrganizations();
 

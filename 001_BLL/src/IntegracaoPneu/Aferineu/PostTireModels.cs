@@ -4,7 +4,7 @@ namespace BLL.IntegracaoPneu.Aferineu
 {
     public class PostTireModels
     {
-        public Model.ModelIntegracaoPneu.Aferineu.envPostTire_Models GerarPostTireModels(ModeloPneu pModeloPneu, string pMarcaPneuCodigoExterno)
+        public Model.ModelIntegracaoPneu.Aferineu.envPostTire_Models GerarPostTireModels(Model.ModeloPneu pModeloPneu, string pMarcaPneuCodigoExterno)
         {
             Model.ModelIntegracaoPneu.Aferineu.envPostTire_Models envPost = new Model.ModelIntegracaoPneu.Aferineu.envPostTire_Models();
 

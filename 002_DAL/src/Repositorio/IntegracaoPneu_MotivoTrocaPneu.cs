@@ -1,0 +1,53 @@
+using DAL.Repositorio.FuncaoSchema;
+using Model;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DAL.Repositorio
+{
+    /// <summary>
+    /// Repository for the tyre change reasons of a tyre integration.
+    /// </summary>
+    public class IntegracaoPneu_MotivoTrocaPneu : DAL.Repositorio.Base.Repositorio<Model.IntegracaoPneu_MotivoTrocaPneu>, IDisposable
+    {
+        public IntegracaoPneu_MotivoTrocaPneu()
+            : base()
+        {
+        }
+
+        public IntegracaoPneu_MotivoTrocaPneu(DAL.ITransacao trx)
+            : base(trx)
+        {
+        }
+
+        /// <summary>
+        /// Returns the rows that match the predicate, as a list.
+        /// </summary>
+        public List<Model.IntegracaoPneu_MotivoTrocaPneu> Select(System.Linq.Expressions.Expression<Func<Model.IntegracaoPneu_MotivoTrocaPneu, Boolean>> predicate)
+        {
+            return getWhere(predicate).ToList();
+        }
+
+        /// <summary>
+        /// Gets the next number for the public.integracaopneu_motivotrocapneu table; an error is logged and
+        /// rethrown.
+        /// </summary>
+        public int sequence()
+        {
+            Int32 iSequence = Int32.MinValue;
+
+            try
+            {
+                iSequence = this.executaFuncao<Int32>(new Sequence("public.integracaopneu_motivotrocapneu")).FirstOrDefault();
+            }
+            catch (Exception erro)
+            {
+                Logger.Logger.error(ToString(), erro);
+                throw new Exception(erro.Message);
+            }
+
+            return iSequence;
+        }
+    }
+}
