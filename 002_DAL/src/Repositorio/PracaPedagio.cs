@@ -16,6 +16,8 @@ namespace DAL.Repositorio
         /// </summary>
         public List<Model.PracaPedagio> buscarTodos(DateTime dataUltimaBusca)
         {
+            // The caller fills the values changed since the same date; they are not loaded here.
+            trx.getContext().Configuration.LazyLoadingEnabled = false;
             return getWhere(x => x.dtAlt >= dataUltimaBusca || x.dtinc >= dataUltimaBusca).ToList();
         }
 

@@ -21,16 +21,18 @@ namespace Model.Manutencao
         {
             StringBuilder s = new StringBuilder();
             s.AppendFormat("Codigoservico {0}, ", codigoservico);
+            s.AppendFormat("Nomeparametro {0}, ", nomeparametro);
             return s.ToString();
         }
 
         /// <summary>
-        /// Key order: codigoservico.
+        /// Key order: codigoservico, nomeparametro.
         /// </summary>
         public object[] key()
         {
-            Object[] key = new Object[1];
+            Object[] key = new Object[2];
             key.SetValue(codigoservico, 0);
+            key.SetValue(nomeparametro, 1);
             return key;
         }
     }

@@ -4,14 +4,13 @@ using System.Data.Entity.ModelConfiguration;
 namespace DAL.Mapping.Manutencao
 {
     /// <summary>
-    /// Parameters of a managed service; keyed on codigoservico alone, so each service can hold only
-    /// one parameter row here.
+    /// Parameters of a managed service, one row per parameter name of a service.
     /// </summary>
     public class GerenciamentoServicoParametroMap : EntityTypeConfiguration<GerenciamentoServico_Parametro>, DAL.Mapping.Base.IMapping
     {
         public GerenciamentoServicoParametroMap()
         {
-            HasKey(t => t.codigoservico);
+            HasKey(t => new { t.codigoservico, t.nomeparametro });
             ToTable("gerenciamentoservico_parametro", "manutencao");
 
 

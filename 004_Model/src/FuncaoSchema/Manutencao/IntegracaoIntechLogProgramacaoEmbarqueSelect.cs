@@ -1,3 +1,5 @@
+using System;
+
 namespace Model.FuncaoSchema.Manutencao
 {
     /// <summary>
@@ -7,5 +9,13 @@ namespace Model.FuncaoSchema.Manutencao
     public class IntegracaoIntechLogProgramacaoEmbarqueSelect
     {
         public long id { get; set; }
+        public int grupo { get; set; }
+        public int empresa { get; set; }
+        public int diferenciadornumero { get; set; }
+        public int numero { get; set; }
+        public DateTime? dtembarque { get; set; }
+        public string veiculo { get; set; }
+        public string motorista { get; set; }
+        public string cliente { get; set; }
     }
 }
