@@ -7,6 +7,7 @@ namespace Model
     {
         Estrutura = 1,
         RegraNegocio = 2,
-        Aviso = 3
+        Aviso = 3,
+        Erro = 4
     }
 }

@@ -44,9 +44,9 @@ namespace BLL.KN
             {
                 try
                 {
-                    var exportacaoArquivoRepositorio = new DAL.Repositorio.Arquivo.ExportacaoArquivo();
-                    var arquivoBinarioRepositorio = new DAL.Repositorio.Arquivo.ArquivoBinario();
-                    var exportacaoArquivoArquivoBinarioRepositorio = new DAL.Repositorio.Arquivo.ExportacaoArquivoArquivoBinario();
+                    var exportacaoArquivoRepositorio = new DAL.Repositorio.Arquivo.ExportacaoArquivo(transacao);
+                    var arquivoBinarioRepositorio = new DAL.Repositorio.Arquivo.ArquivoBinario(transacao);
+                    var exportacaoArquivoArquivoBinarioRepositorio = new DAL.Repositorio.Arquivo.ExportacaoArquivoArquivoBinario(transacao);
 
                     var exportacaoArquivoModel = new Model.Arquivo.ExportacaoArquivo
                     {
@@ -172,7 +172,7 @@ namespace BLL.KN
             edi.diretorioDestino = pTipoGeracao == 2 ? pDiretorioFtp : string.Empty;
             edi.ediExportacao = (long)pSequenciaEdi;
             
-            loteExportacaoEdi.Incluir(edi);
+            loteExportacaoEdi.Inserir(edi);
 
             return edi;
         }
@@ -215,9 +215,7 @@ namespace BLL.KN
             registro.DiferenciadorNumeroDocumento1 = pRegistroEdi.DiferenciadorNumeroDocumento1;
             registro.SerieDocumento1 = pRegistroEdi.SerieDocumento1;
             registro.NumeroSequenciaDocumento1 = pRegistroEdi.NumeroSequenciaDocumento1;
-            // The item sequence receives the same value as the first related document's sequence
-            // number.
-            registro.NumeroSequenciaItemItem = pRegistroEdi.NumeroSequenciaDocumento1;
+            registro.NumeroSequenciaItemItem = pRegistroEdi.NumeroSequenciaItem1;
             registro.TipoDocumento2 = pRegistroEdi.TipoDocumento2;
             registro.GrupoDocumento2 = pRegistroEdi.GrupoDocumento2;
             registro.EmpresaDocumento2 = pRegistroEdi.EmpresaDocumento2;
@@ -237,7 +235,7 @@ namespace BLL.KN
             registro.EdiExportacao = pRegistroEdi.EdiExportacao == null ? (long?)null : (long)pRegistroEdi.EdiExportacao;
             registro.SituacaoEnvio = pRegistroEdi.SituacaoEnvio;
 
-            loteExportacaoEdiRegistro.Incluir(registro);
+            loteExportacaoEdiRegistro.Inserir(registro);
 
             // A cancellation looks up the earlier record by the full document key; every key part
             // must be non-null or .Value throws after the new record is already inserted.
@@ -253,7 +251,7 @@ namespace BLL.KN
                     registroCancelado.EmpresaCancelamento = registro.EmpresaDocumento;
                     registroCancelado.SequenciaCancelamento = registro.Sequencia;
                     registroCancelado.SequenciaRegistroCancelamento = 1;
-                    loteExportacaoEdiRegistro.Atualizar(registroCancelado);
+                    loteExportacaoEdiRegistro.Alterar(registroCancelado);
                 }
             }
         }
@@ -287,7 +285,7 @@ namespace BLL.KN
                    pDocumento,
                    pNumerSequenciaDocumento,
                    pCnpjCpf);
-                edi.Incluir(log);
+                edi.Inserir(log);
             }
         }
 
@@ -306,7 +304,7 @@ namespace BLL.KN
             }
             catch (Exception ex)
             {
-                Logger.Logger.error(this.ToString(), ex);
+                global::Logger.Logger.error(this.ToString(), ex);
             }
         }
     }

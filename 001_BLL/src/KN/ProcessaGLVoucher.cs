@@ -20,7 +20,7 @@ namespace BLL.KN
             List<Model.FuncaoSchema.IntegracaoKNQueryGLVoucherInterface> resultado = null;
             try
             {
-                using (Conhecimento docConhecimento = new Conhecimento())
+                using (DAL.Repositorio.Conhecimento docConhecimento = new DAL.Repositorio.Conhecimento())
                 {
                     resultado = docConhecimento.IntegracaoKnQueryGLVoucher(pGrupo, pEmpresa, pFilial, pNumeroDocumento, pDataInicial, pDataFinal);
                 }

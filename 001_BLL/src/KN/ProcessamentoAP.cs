@@ -36,7 +36,7 @@ namespace BLL.KN
             List<ExportaRegistroAP154> lstExporta = null;
             try
             {
-                using(Conhecimento cteRepositorio = new Conhecimento())
+                using(DAL.Repositorio.Conhecimento cteRepositorio = new DAL.Repositorio.Conhecimento())
                 {
                     lstExporta = cteRepositorio.ExportaRegistroAP154(pGrupo, pEmpresa, pFilial, pTipoDocumento, pNumeroDocumento, pDataInicial, pDataFinal);
                 }
@@ -352,7 +352,7 @@ namespace BLL.KN
 
             Apoio cApoio = new Apoio();
 
-            LoteExportacaoEdi lote = cApoio.GravarLote(pGrupo, pEmpresa, pFilial, pUnidade, (int)pTipoGeracao, pDiretorioFtp, pNomeArquivo, pUsuarioInclusao, ExisteErro, 719);
+            Model.LoteExportacaoEdi lote = cApoio.GravarLote(pGrupo, pEmpresa, pFilial, pUnidade, (int)pTipoGeracao, pDiretorioFtp, pNomeArquivo, pUsuarioInclusao, ExisteErro, 719);
 
             Model.Exportacao.AconKN.RegistroEdi registroINV = PreencheRegistroAP(pGrupo, pEmpresa, lote.sequencia, pAPInterface);
 

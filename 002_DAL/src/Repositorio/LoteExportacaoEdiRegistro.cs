@@ -30,6 +30,16 @@ namespace DAL.Repositorio
             return getWhere(x => x.Grupo == pGrupo && x.Empresa == pEmpresa && x.Sequencia == pSequencia && x.SequenciaRegistro == pSequenciaRegistro).FirstOrDefault();
         }
 
+        /// <summary>
+        /// The latest issue record (CancelamentoEnviado 2) of the document with this key; null when
+        /// the document was never sent.
+        /// </summary>
+        public Model.LoteExportacaoEdiRegistro SelectChaveDocumento(int pGrupoDocumento, int pEmpresaDocumento, int pFilialDocumento, int pUnidadeDocumento, DateTime pDtEmissaoDocumento, int pDiferenciadorNumeroDocumento, int pSerieDocumento, int pNumeroSequenciaDocumento)
+        {
+            return getWhere(x => x.GrupoDocumento == pGrupoDocumento && x.EmpresaDocumento == pEmpresaDocumento && x.FilialDocumento == pFilialDocumento && x.UnidadeDocumento == pUnidadeDocumento && x.DtEmissaoDocumento == pDtEmissaoDocumento && x.DiferenciadorNumeroDocumento == pDiferenciadorNumeroDocumento && x.SerieDocumento == pSerieDocumento && x.NumeroSequenciaDocumento == pNumeroSequenciaDocumento && x.CancelamentoEnviado == 2)
+                .OrderByDescending(x => x.Sequencia).FirstOrDefault();
+        }
+
         #endregion
 
         #region Insere, Altera, Deleta

@@ -6,6 +6,8 @@ namespace Model.Enums
     public enum Ambiente
     {
         PRODUCAO = 0,
-        HOMOLOGACAO = 1
+        HOMOLOGACAO = 1,
+        Normal = 2,
+        Integracao = 3
     }
 }

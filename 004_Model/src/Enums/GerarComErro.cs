@@ -6,6 +6,10 @@ namespace Model.Enums
     public enum GerarComErro
     {
         SIM = 0,
-        NAO = 1
+        NAO = 1,
+        Gerar = 2,
+        NaoGerar = 3,
+        NaoGerarComErro = 4,
+        Normal = 5
     }
 }
