@@ -17,7 +17,7 @@ namespace BLL
         /// Counts log rows whose grupo, empresa and sequencia_id match the given EdiAutomatico;
         /// returns zero when none match.
         /// </summary>
-        public int quantidadeLog(EdiAutomatico ediAutomatico)
+        public int quantidadeLog(Model.EdiAutomatico ediAutomatico)
         {
             return new DAL.Repositorio.EdiAutomaticoLog().getWhere(x => x.grupo == ediAutomatico.grupo && x.empresa == ediAutomatico.empresa && x.sequencia_id == ediAutomatico.sequencia).Count();
         }
@@ -68,10 +68,10 @@ namespace BLL
             try
             {
                 // Any exception this lookup raises is caught below, so the method returns false.
-                new DAL.Repositorio.EdiAutomatico().get(ediAutomaticoLog.grupo, ediAutomaticoLog.empresa, ediAutomaticoLog.sequencia);
+                new DAL.Repositorio.EdiAutomatico().get(ediAutomaticoLog.grupo, ediAutomaticoLog.empresa, ediAutomaticoLog.sequencia_id);
                 // The stored row replaces the argument, so only situacaoArquivo and nomeArquivo
                 // come from the caller.
-                ediAutomaticoLog = dao.get(ediAutomaticoLog.grupo, ediAutomaticoLog.empresa, ediAutomaticoLog.sequencia, ediAutomaticoLog.sequenciaProgramacao);
+                ediAutomaticoLog = dao.get(ediAutomaticoLog.grupo, ediAutomaticoLog.empresa, ediAutomaticoLog.sequencia_id, ediAutomaticoLog.sequenciaProgramacao);
                 if (ediAutomaticoLog.situacaoArquivo == SituacaoArquivoEdiAutomatico.Executando)
                 {
                     string mensagem = String.Format("Procedimento em processamento. {0}", ediAutomaticoLog.keyToString());

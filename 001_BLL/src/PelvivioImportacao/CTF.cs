@@ -115,7 +115,7 @@ namespace BLL.PelvivioImportacao
                         // Round-tripping through "yyyy-MM-dd HH:mm:ss" drops the sub-second part.
                         // For example, 10:15:30.742 is stored as 10:15:30.
                         doc.dtinc = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-                        doc.TipoDocumento = Model.Enums.TipoDeDocumento.Pre_Nota_Fiscal_Simples;
+                        doc.TipoDocumento = (int)Model.Enums.TipoDeDocumento.Pre_Nota_Fiscal_Simples;
                         doc.codigoUsuario = usuario;
                         doc.usuarioEmissor = usuario;
                         doc.semaforo = 0;

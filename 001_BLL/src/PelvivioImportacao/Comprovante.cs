@@ -1,4 +1,3 @@
-using Model.PelvivioCTe;
 using Model.EdiImportacao;
 using System;
 using System.IO;

@@ -15,6 +15,12 @@ namespace Model.Arquivo
         }
 
         public int id { get; set; }
+        public long idEdiImportacao_id { get; set; }
+        public int ativo { get; set; }
+        public DateTime? dtinc { get; set; }
+        public DateTime? dtAlt { get; set; }
+        public DateTime? dtUltimaGeracao { get; set; }
+        public virtual EdiImportacao ediImportacao_idEdiImportacao { get; set; }
         public virtual ICollection<EdiImportacaoHorarioParametro> ediImportacaoHorarioParametro_idImportacaoHorario { get; set; }
 
         public String keyToString()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DAL.Repositorio.Base;
 
@@ -21,6 +22,22 @@ namespace DAL.Repositorio.Arquivo
         public long sequence()
         {
             return executaFuncao<int>(new DAL.Repositorio.FuncaoSchema.Sequence("arquivo.arquivobinario")).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Files of the documents of the download request identificadorDownload.
+        /// </summary>
+        public List<Model.FuncaoSchema.Manutencao.SacSolicitacaoDownloadBuscaDocumento> BuscaDocumentodownload(string identificadorDownload)
+        {
+            return executaFuncao<Model.FuncaoSchema.Manutencao.SacSolicitacaoDownloadBuscaDocumento>(new DAL.Repositorio.FuncaoSchema.Manutencao.SacSolicitacaoDownloadBuscaDocumento(identificadorDownload));
+        }
+
+        /// <summary>
+        /// Stamps the proof-of-delivery date on the invoices of the document.
+        /// </summary>
+        public List<Model.FuncaoSchema.Saida.DocumentoNotaFiscalProcessarComprovanteDigital> AtualizaDtComprovanteDigital(int pUsuario, int pTipoDocumento, int pGrupo, int pEmpresa, int pFilial, int pUnidade, int pDiferenciadorNumero, int pSerie, int pNumero)
+        {
+            return executaFuncao<Model.FuncaoSchema.Saida.DocumentoNotaFiscalProcessarComprovanteDigital>(new DAL.Repositorio.FuncaoSchema.Ixlanor.DocumentoNotaFiscalProcessarComprovanteDigital(pUsuario, pTipoDocumento, pGrupo, pEmpresa, pFilial, pUnidade, pDiferenciadorNumero, pSerie, pNumero));
         }
     }
 }

@@ -1,0 +1,17 @@
+using System.Data.Entity.ModelConfiguration;
+using DAL.Mapping.Base;
+
+namespace DAL.Mapping
+{
+    /// <summary>
+    /// Maps public.cadastro, keyed by codigo.
+    /// </summary>
+    public class CadastroMap : EntityTypeConfiguration<Model.Cadastro>, IMapping
+    {
+        public CadastroMap()
+        {
+            HasKey(t => t.codigo);
+            ToTable("cadastro", "public");
+        }
+    }
+}
