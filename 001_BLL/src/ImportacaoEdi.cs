@@ -87,10 +87,9 @@ namespace BLL
                 case "IIBE":
                     { // Extrato Bancário
                         BLL.ImportacaoEdi cImportacaoEdi = new BLL.ImportacaoEdi();
-                        // The specific routines get only the user. The import, the file id and
-                        // parametrosAdicionais are passed as null here, so they are ignored for
-                        // these four types.
-                        Model.FuncaoSchema.Ixlanor.ExtratoBancarioProcessarImportacaoArquivoEdi retProc = cImportacaoEdi.extratoBancarioProcessarImportacaoArquivoEdi(codigoUsuario, null, null, null);
+                        // The specific routines get the user, the import, the stored file and
+                        // parametrosAdicionais.
+                        Model.FuncaoSchema.Ixlanor.ExtratoBancarioProcessarImportacaoArquivoEdi retProc = cImportacaoEdi.extratoBancarioProcessarImportacaoArquivoEdi(codigoUsuario, importacaoEdi.id, idArquivoEdiImportado, parametrosAdicionais);
 
                         retArq.situacaoArquivo = ((retProc.erro) ? Model.Enums.SituacaoArquivo.Erro : Model.Enums.SituacaoArquivo.Finalizado);
                         retArq.erroImportacao = ((retProc.erro) ? retProc.mensagem : "");
@@ -99,7 +98,7 @@ namespace BLL
                 case "CNAB":
                     { // Débito Direto Autorizado
                         BLL.ImportacaoEdi cImportacaoEdi = new BLL.ImportacaoEdi();
-                        Model.FuncaoSchema.Ixlanor.DebitoDiretoAutorizadoProcessarImportacaoArquivoEdi retProc = cImportacaoEdi.debitoDiretoAutorizadoProcessarImportacaoArquivoEdi(codigoUsuario, null, null, null);
+                        Model.FuncaoSchema.Ixlanor.DebitoDiretoAutorizadoProcessarImportacaoArquivoEdi retProc = cImportacaoEdi.debitoDiretoAutorizadoProcessarImportacaoArquivoEdi(codigoUsuario, importacaoEdi.id, idArquivoEdiImportado, parametrosAdicionais);
 
                         retArq.situacaoArquivo = ((retProc.erro) ? Model.Enums.SituacaoArquivo.Erro : Model.Enums.SituacaoArquivo.Finalizado);
                         retArq.erroImportacao = ((retProc.erro) ? retProc.mensagem : "");
@@ -108,7 +107,7 @@ namespace BLL
                 case "VINNF":
                     { // Emissão Nota Fiscal Entrada
                         BLL.ImportacaoEdi cImportacaoEdi = new BLL.ImportacaoEdi();
-                        Model.FuncaoSchema.Ixlanor.XmlEmissaoNotaFiscalEntradaProcessarVinculoEdi retProc = cImportacaoEdi.xmlEmissaoNotaFiscalEntradaProcessarVinculoEdi(codigoUsuario, null, null, null);
+                        Model.FuncaoSchema.Ixlanor.XmlEmissaoNotaFiscalEntradaProcessarVinculoEdi retProc = cImportacaoEdi.xmlEmissaoNotaFiscalEntradaProcessarVinculoEdi(codigoUsuario, idArquivoEdiImportado, null, parametrosAdicionais);
 
                         retArq.situacaoArquivo = ((retProc.erro) ? Model.Enums.SituacaoArquivo.Erro : Model.Enums.SituacaoArquivo.Finalizado);
                         retArq.erroImportacao = ((retProc.erro) ? retProc.mensagem : "");
@@ -117,14 +116,13 @@ namespace BLL
                 case "TARIF":
                     { // Conta-Corrente
                         BLL.ImportacaoEdi cImportacaoEdi = new BLL.ImportacaoEdi();
-                        Model.FuncaoSchema.Ixlanor.ContaCorrenteProcessarImportacaoArquivoEdi retProc = cImportacaoEdi.contaCorrenteProcessarImportacaoArquivoEdi(codigoUsuario, null, null, null);
+                        Model.FuncaoSchema.Ixlanor.ContaCorrenteProcessarImportacaoArquivoEdi retProc = cImportacaoEdi.contaCorrenteProcessarImportacaoArquivoEdi(codigoUsuario, importacaoEdi.id, idArquivoEdiImportado, parametrosAdicionais);
 
                         retArq.situacaoArquivo = ((retProc.erro) ? Model.Enums.SituacaoArquivo.Erro : Model.Enums.SituacaoArquivo.Finalizado);
                         retArq.erroImportacao = ((retProc.erro) ? retProc.mensagem : "");
                     }
                     break;
-                // Only this branch passes the import id, the imported file id and
-                // parametrosAdicionais. The record id is always null.
+                // The record id is always null.
                 default:
                     { // Todos os outros tipos de arquivo que não tem função "especial"
                         BLL.ImportacaoEdi cImportacaoEdi = new BLL.ImportacaoEdi();

@@ -181,7 +181,7 @@ declare
     q int := 0;
 begin
     if not exists (select 1 from arquivo.arquivobinario where id = p_idarquivoediimportado) then
-        return query select true, 'Arquivo ' || coalesce(p_idarquivoediimportado::text, 'não informado') || ' não encontrado';
+        return query select true, coalesce('Arquivo ' || p_idarquivoediimportado || ' não encontrado', 'Arquivo não informado');
         return;
     end if;
     begin
@@ -213,7 +213,7 @@ declare
     q int := 0;
 begin
     if not exists (select 1 from arquivo.arquivobinario where id = p_idarquivoediimportado) then
-        return query select true, 'Arquivo ' || coalesce(p_idarquivoediimportado::text, 'não informado') || ' não encontrado';
+        return query select true, coalesce('Arquivo ' || p_idarquivoediimportado || ' não encontrado', 'Arquivo não informado');
         return;
     end if;
     begin
@@ -245,7 +245,7 @@ declare
     q int := 0;
 begin
     if not exists (select 1 from arquivo.arquivobinario where id = p_idarquivoediimportado) then
-        return query select true, 'Arquivo ' || coalesce(p_idarquivoediimportado::text, 'não informado') || ' não encontrado';
+        return query select true, coalesce('Arquivo ' || p_idarquivoediimportado || ' não encontrado', 'Arquivo não informado');
         return;
     end if;
     begin
@@ -276,7 +276,7 @@ declare
     q int := 0;
 begin
     if not exists (select 1 from arquivo.arquivobinario where id = p_idarquivoedi) then
-        return query select true, 'Arquivo ' || coalesce(p_idarquivoedi::text, 'não informado') || ' não encontrado';
+        return query select true, coalesce('Arquivo ' || p_idarquivoedi || ' não encontrado', 'Arquivo não informado');
         return;
     end if;
     begin
@@ -307,7 +307,7 @@ declare
     n int;
 begin
     if not exists (select 1 from arquivo.arquivobinario where id = p_idarquivoedi) then
-        return query select true, 'Arquivo ' || coalesce(p_idarquivoedi::text, 'não informado') || ' não encontrado';
+        return query select true, coalesce('Arquivo ' || p_idarquivoedi || ' não encontrado', 'Arquivo não informado');
         return;
     end if;
     insert into ixlanor.arquivoedi (idimportacaoedi, idarquivobinario, idregistro, linha, conteudo, usuario, dtinc)

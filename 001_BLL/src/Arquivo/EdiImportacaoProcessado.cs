@@ -110,6 +110,7 @@ namespace BLL.Arquivo {
                             arquivoBinario.extensao = fileInfo.Extension;
                             arquivoBinario.tamanho = fileInfo.Length;
                             arquivoBinario.idconfiguracaoarmazenamento = 1;
+                            arquivoBinario.id = repositorioArquivoBinario.sequence();
                             repositorioArquivoBinario.insert(arquivoBinario);
 
 
