@@ -1,6 +1,6 @@
 -- Issue 12: proof-of-delivery images (comprovante) and fuel-card/toll pre-invoices (CTF).
 
--- Waybills: the columns of Model.Conhecimento; chaveacessocte is the CT-e access key.
+-- Waybills: the columns of Model.Conhecimento (chaveacessocte: the CT-e access key).
 create table if not exists public.conhecimento (
     tipodocumento int,
     grupo int not null,
@@ -247,6 +247,7 @@ create table if not exists public.conhecimento (
     usuariomarkprotocolo int,
     emissaoeletronica int not null default 0,
     ufemissorcte text,
+    chaveacessocte text,
     numerolotecte bigint,
     ambienteemissaocte int,
     contingenciacte int,
@@ -357,8 +358,6 @@ create table if not exists public.conhecimento (
     ixlanor int not null default 0,
     primary key (grupo, empresa, filial, unidade, diferenciadornumerosequencia, serie, numerosequencia)
 );
-
-alter table public.conhecimento add column if not exists chaveacessocte text;
 
 create table if not exists public.conhecimento_notafiscal (
     grupo int,

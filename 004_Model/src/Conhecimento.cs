@@ -263,6 +263,10 @@ namespace Model
         public int emissaoEletronica { get; set; }
         public string ufEmissorCte { get; set; }
         /// <summary>
+        /// Access key of the CT-e (44 digits).
+        /// </summary>
+        public string chaveAcessoCte { get; set; }
+        /// <summary>
         /// Filing identifiers such as lot and protocol numbers use Int64 because they may exceed
         /// the int range.
         /// </summary>

@@ -224,7 +224,6 @@ namespace BLL.PelvivioImportacao
                 catch (Exception)
                 {
                 }
-                arquivo.largura = conteudoArquivo.Length;
                 arquivo.tipoArquivo_id = 105;
                 arquivo.idconfiguracaoarmazenamento = 1;
                 arquivo = repoArquivo.inserir(arquivo);

@@ -1,5 +1,4 @@
 using DAL.Repositorio.Base;
-using Npgsql;
 using System;
 using System.Linq;
 
@@ -15,13 +14,11 @@ namespace DAL.Repositorio
         public Conhecimento(ITransacao trx) : base(trx) { }
 
         /// <summary>
-        /// The waybill whose CT-e access key (chaveacessocte) is the one given; null when none.
+        /// The waybill with this CT-e access key; null when none.
         /// </summary>
         public Model.Conhecimento buscarPorChave(string chaveAcesso)
         {
-            return trx.getContext().Set<Model.Conhecimento>()
-                .SqlQuery("select * from public.conhecimento where chaveacessocte = @chave", new NpgsqlParameter("chave", chaveAcesso))
-                .FirstOrDefault();
+            return getWhere(x => x.chaveAcessoCte == chaveAcesso).FirstOrDefault();
         }
     }
 }
