@@ -67,6 +67,17 @@ namespace Tests
         }
 
         [Fact]
+        public void conhecimentoPelaChaveENotaPelaChaveDaNfe()
+        {
+            Banco.executa("update public.conhecimento_notafiscal set chaveacessonfe = '3526051234567800019955001000007002' where grupo = 405 and sequencianotafiscal = 2");
+
+            Assert.Equal(5001, new BLL.Conhecimento().BuscaPorChave(Chave).NumeroSequencia);
+            Assert.Null(new BLL.Conhecimento().BuscaPorChave("0"));
+            Assert.Equal(7002, new BLL.Conhecimento_NotaFiscal().BuscaNotaPkConhecimentoChaveAcessoNF(405, 1, 2, 3, 0, 1, 5001, "3526051234567800019955001000007002").NumeroNotaFiscal);
+            Assert.Null(new BLL.Conhecimento_NotaFiscal().BuscaNotaPkConhecimentoChaveAcessoNF(405, 1, 2, 3, 0, 1, 5002, "3526051234567800019955001000007002"));
+        }
+
+        [Fact]
         public void nomeSemChaveDocumentoDesconhecidoOuArquivoGrandeSaoErro()
         {
             RetornoProcessamentoArquivo curto = importa(arquivo("comprovante.png", Convert.FromBase64String(Png)));

@@ -108,6 +108,18 @@ namespace Tests
         }
 
         [Fact]
+        public void centroDeCustoDaUltimaRotaDoVeiculoOuDoFornecedor()
+        {
+            Banco.executa("update public.empresaparametro set utilizarcentrocustoedictf = 4 where grupo = 406; " +
+                "delete from public.manifesto where grupo = 406; delete from public.trajeto where grupo = 406; insert into public.trajeto (grupo, empresa, codigo, ativoinativo, centrocusto) values (406, 1, 31, 1, 88), (406, 1, 32, 1, 99); " +
+                "insert into public.manifesto (grupo, empresa, numero, dtemissao, veiculo, carreta1, semaforo, trajeto) values (406, 1, 1, '2026-03-01', 'XYZ0001', 'ABC4061', 1, 31), (406, 1, 2, '2026-03-20', 'ABC4061', null, 1, 32)");
+
+            importa(TipoImportacao.CTF, recibo("F406", 1009, new DateTime(2026, 3, 16)), recibo("F406", 1010, new DateTime(2026, 2, 1)));
+
+            Assert.Equal("1009:88|1010:15", Banco.valor("select string_agg(p.numerosequencia || ':' || i.centrocusto, '|' order by p.numerosequencia) from public.prenotafiscalsimplesitem i join public.prenotafiscalsimples p on p.id = i.idnota where p.grupo = 406"));
+        }
+
+        [Fact]
         public void processamentoRegistraPorQueNaoGerouANota()
         {
             importa(TipoImportacao.CTF, recibo("F406", 1008, new DateTime(2026, 3, 15)));
