@@ -1,4 +1,3 @@
-using Model.PelvivioCTe;
 using Model.EdiImportacao;
 using System;
 using System.IO;
@@ -225,7 +224,6 @@ namespace BLL.PelvivioImportacao
                 catch (Exception)
                 {
                 }
-                arquivo.largura = conteudoArquivo.Length;
                 arquivo.tipoArquivo_id = 105;
                 arquivo.idconfiguracaoarmazenamento = 1;
                 arquivo = repoArquivo.inserir(arquivo);

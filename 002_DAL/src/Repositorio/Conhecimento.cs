@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DAL.Repositorio.Base;
 
 namespace DAL.Repositorio
@@ -37,6 +38,14 @@ namespace DAL.Repositorio
         public void GravaErroDeParaAccountCode(int pGrupo, int pEmpresa, string pCnpjCpfCodigo)
         {
             executaFuncao<int>(new FuncaoSchema.CadastroDeparapendenteAcon(pGrupo, pEmpresa, pCnpjCpfCodigo));
+        }
+
+        /// <summary>
+        /// The waybill with this CT-e access key; null when none.
+        /// </summary>
+        public Model.Conhecimento buscarPorChave(string chaveAcesso)
+        {
+            return getWhere(x => x.chaveAcessoCte == chaveAcesso).FirstOrDefault();
         }
     }
 }
