@@ -4,11 +4,12 @@ using System.Text;
 namespace Model.Integracao
 {
     /// <summary>
-    /// Address of an integration web service.
+    /// Address of the web service of an integration registration (idCadastroIntegracao_id).
     /// </summary>
     public class Url : Model.Base.IModel
     {
         public long id { get; set; }
+        public long idCadastroIntegracao_id { get; set; }
         public string url { get; set; }
 
         public String keyToString()

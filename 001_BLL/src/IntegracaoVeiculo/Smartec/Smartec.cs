@@ -113,10 +113,9 @@ namespace BLL.IntegracaoVeiculo.Smartec
             retIntegracaoVeiculo retorno = new retIntegracaoVeiculo();
             try
             {
-                // An empty array makes FirstOrDefault return null, and the null access that
-                // follows falls into the catch below as a deserialization error.
+                // An empty array (no fines in the period) is no error.
                 retImportarInfracao jsonRetorno = new JavaScriptSerializer().Deserialize<List<retImportarInfracao>>(pJsonRetorno).FirstOrDefault();
-                if (jsonRetorno.IdErro != null)
+                if (jsonRetorno != null && jsonRetorno.IdErro != null)
                 {
                     retorno.erro = true;
                     retorno.mensagem = $"RENAVAM {renavam}: {jsonRetorno.Message}";
@@ -146,8 +145,8 @@ namespace BLL.IntegracaoVeiculo.Smartec
                                                empresa,
                                                result.placa,
                                                result.renavam,
-                                               Convert.ToDateTime(DateTime.Parse(result.data_infracao).Add(TimeSpan.Parse(result.hora_infracao)), cultura),
-                                               Convert.ToDateTime(DateTime.Parse(result.vencimento_infracao), cultura),
+                                               Convert.ToDateTime(DateTime.Parse(result.data_infracao, cultura).Add(TimeSpan.Parse(result.hora_infracao)), cultura),
+                                               Convert.ToDateTime(DateTime.Parse(result.vencimento_infracao, cultura), cultura),
                                                Convert.ToInt32(result.codigo_infracao, cultura),
                                                result.descricao,
                                                Convert.ToDecimal(result.valor_a_pagar, cultura),
