@@ -16,5 +16,13 @@ namespace DAL.Repositorio
         {
             return getWhere(pPredicate).ToList();
         }
+
+        /// <summary>
+        /// The first branch with this CNPJ; null when none has it.
+        /// </summary>
+        public Model.Filial buscaFilialPorCNPJ(string cnpj)
+        {
+            return getWhere(x => x.cnpj == cnpj).FirstOrDefault();
+        }
     }
 }
