@@ -9,6 +9,7 @@ namespace Model.Integracao
     public class XmlImportacaoNfse : Model.Base.IModel
     {
         public long id { get; set; }
+        public string conteudoXml { get; set; }
 
         public String keyToString()
         {
