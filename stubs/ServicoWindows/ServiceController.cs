@@ -16,13 +16,13 @@ namespace BLL
         public ServiceControllerStatus Status { get; private set; }
 
         /// <summary>
-        /// Registers a service (or changes the status of one registered under this name).
+        /// Registers a service (or changes the status of the one registered under this name, in any case).
         /// </summary>
         public static void registra(string serviceName, ServiceControllerStatus status)
         {
             lock (servicos)
             {
-                servicos.RemoveAll(s => s.ServiceName == serviceName);
+                servicos.RemoveAll(s => string.Equals(s.ServiceName, serviceName, System.StringComparison.OrdinalIgnoreCase));
                 servicos.Add(new ServiceController() { ServiceName = serviceName, Status = status });
             }
         }
