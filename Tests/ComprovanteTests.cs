@@ -21,9 +21,10 @@ namespace Tests
             Banco.executa("insert into manutencao.gerenciamentoservico (codigoservico, nome) values (440, 'ServicoJ4'), (25, 'Comprovante') on conflict do nothing; " +
                 "delete from manutencao.gerenciamentoservico_parametro where codigoservico = 25 and nomeparametro = 'TamanhoArquivoComprovante'; " +
                 "delete from public.ocorrencia where grupo = 405; delete from arquivo.arquivobinario where grupo = 405; " +
-                "delete from public.conhecimento_notafiscal where grupo = 405; delete from public.conhecimento where grupo = 405; " +
-                "insert into public.conhecimento (tipodocumento, grupo, empresa, filial, unidade, diferenciadornumerosequencia, serie, numerosequencia, codigousuario, cnpjcpfcodigopagadorfrete, chaveacessocte) " +
-                "values (6, 405, 1, 2, 3, 0, 1, 5001, 9, '12345678000199', '" + Chave + "'); " +
+                "delete from public.conhecimento_notafiscal where grupo = 405; delete from public.conhecimento where grupo = 405; delete from public.filial where grupo = 405; " +
+                "insert into public.filial (grupo, empresa, codigo, cnpj) values (405, 1, 2, '12345678000199'); " +
+                "insert into public.conhecimento (tipodocumento, grupo, empresa, filial, unidade, diferenciadornumerosequencia, serie, numerosequencia, codigousuario, cnpjcpfcodigopagadorfrete) " +
+                "values (6, 405, 1, 2, 3, 0, 1, 5001, 9, '12345678000199'); " +
                 "insert into public.conhecimento_notafiscal (grupo, empresa, filial, unidade, diferenciadornumero, serie, numero, sequencianotafiscal, numeronotafiscal, serienotafiscal) " +
                 "values (405, 1, 2, 3, 0, 1, 5001, 1, 7001, '1'), (405, 1, 2, 3, 0, 1, 5001, 2, 7002, '2')");
             Logger.Logger.service = new Logger.Util.Service() { codigo = 440, nome = "ServicoJ4" };

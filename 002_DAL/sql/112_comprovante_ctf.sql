@@ -1,6 +1,6 @@
 -- Issue 12: proof-of-delivery images (comprovante) and fuel-card/toll pre-invoices (CTF).
 
--- Waybills: the columns of Model.Conhecimento (chaveacessocte: the CT-e access key).
+-- Waybills: the columns of Model.Conhecimento.
 create table if not exists public.conhecimento (
     tipodocumento int,
     grupo int not null,
@@ -247,7 +247,6 @@ create table if not exists public.conhecimento (
     usuariomarkprotocolo int,
     emissaoeletronica int not null default 0,
     ufemissorcte text,
-    chaveacessocte text,
     numerolotecte bigint,
     ambienteemissaocte int,
     contingenciacte int,

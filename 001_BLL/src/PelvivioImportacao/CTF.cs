@@ -78,7 +78,7 @@ namespace BLL.PelvivioImportacao
                 int verificaDuplicidadeNotaFiscalEntrada = repEmpresaConfiguracao.getWhere(x => x.grupo == grupo && x.empresa_id == empresa).Select(x => x.checarDuplicidadeNotaFiscalEntrada).FirstOrDefault();
 
                 Veiculo veiculo = null;
-                Cadastro cadstro = null;
+                Model.Cadastro cadstro = null;
                 CadastroVinculoParametroTipoDocumento cadastroVinculoParametroTipoDocumento = null;
                 int SequenciaLog = 0;
 
