@@ -190,7 +190,7 @@ namespace BLL.Arquivo
                         if (preExportacaoArquivoComposicao.tipoDocumentoGerar == Model.Enums.TipoDocumentoGerarPreDocumento.PDF || preExportacaoArquivoComposicao.tipoDocumentoGerar == Model.Enums.TipoDocumentoGerarPreDocumento.PDF_XML)
                         {
                             //Caso o arquivo já tenha sido gerado, vai apenas agrupar o mesmo
-                            ArquivoBinario PDFArquivoBinario = null;
+                            Model.Arquivo.ArquivoBinario PDFArquivoBinario = null;
                             // An id that is already stored means an earlier run saved this PDF, so
                             // it is reused instead of regenerated. If the id points to a record
                             // that no longer exists, the PDF is generated again.
@@ -265,7 +265,7 @@ namespace BLL.Arquivo
                         if (preExportacaoArquivoComposicao.tipoDocumentoGerar == Model.Enums.TipoDocumentoGerarPreDocumento.XML || preExportacaoArquivoComposicao.tipoDocumentoGerar == Model.Enums.TipoDocumentoGerarPreDocumento.PDF_XML)
                         {
                             //Caso o arquivo já tenha sido gerado, vai apenas agrupar o mesmo
-                            ArquivoBinario XMLArquivoBinario = null;
+                            Model.Arquivo.ArquivoBinario XMLArquivoBinario = null;
                             // The same reuse rule applies to the XML: a stored id with an existing
                             // record skips generation.
                             if (preExportacaoArquivoComposicao.idArquivoBinarioXml != null)
@@ -354,7 +354,7 @@ namespace BLL.Arquivo
                         //Quando o arquivo eh em texto
                         if (preExportacaoArquivoComposicao.tipoDocumentoGerar == Model.Enums.TipoDocumentoGerarPreDocumento.TEXTO)
                         {
-                            ArquivoBinario TextoArquivoBinario = null;
+                            Model.Arquivo.ArquivoBinario TextoArquivoBinario = null;
                             // The same reuse rule applies to the text file.
                             if (preExportacaoArquivoComposicao.idArquivoBinarioText != null)
                             {
@@ -726,11 +726,11 @@ namespace BLL.Arquivo
         /// record inside the caller's transaction. The temporary file is deleted only after the
         /// insert succeeds.
         /// </summary>
-        private ArquivoBinario InseriArquivoBinario(ITransacao trx, byte[] arquivo, string arquivoString, string nomeArquivo,
+        private Model.Arquivo.ArquivoBinario InseriArquivoBinario(ITransacao trx, byte[] arquivo, string arquivoString, string nomeArquivo,
             int? grupo, int? empresa, int? filial, int? unidade, int? serie, int? diferenciadorNumero, string cnpjCpfCodigoEmissor, DateTime? dtEmissao, int? numeroSequencia, int? tipodocumento)
         {
             DAL.Repositorio.Arquivo.ArquivoBinario arquivoBinarioDAL = new DAL.Repositorio.Arquivo.ArquivoBinario(trx);
-            ArquivoBinario arquivoBinarioSalvo = null;
+            Model.Arquivo.ArquivoBinario arquivoBinarioSalvo = null;
 
             // A GUID goes between the name and the extension so that concurrent tasks never share
             // a temporary path. For example, "NF-e_1.pdf" becomes "NF-e_1" followed by a new GUID
@@ -749,7 +749,7 @@ namespace BLL.Arquivo
 
             byte[] conteudoArq = Util.Arquivo.FileToByteArray(arquivoPath);
 
-            arquivoBinarioSalvo = new ArquivoBinario();
+            arquivoBinarioSalvo = new Model.Arquivo.ArquivoBinario();
             arquivoBinarioSalvo.id = arquivoBinarioDAL.sequence();
             arquivoBinarioSalvo.dtinc = DateTime.Now;
             arquivoBinarioSalvo.grupo = grupo;
@@ -834,18 +834,18 @@ namespace BLL.Arquivo
                         exportacaoArquivo.ExportacaoArquivoSFTP(preExportacaoArquivo.ftpServidor, preExportacaoArquivo.ftpCaminhoPasta, preExportacaoArquivo.ftpPorta, preExportacaoArquivo.ftpTipoConexao, preExportacaoArquivo.ftpUsuario, preExportacaoArquivo.ftpSenha);
                     }
 
-                    List<ArquivoBinario> arquivoBinarioPDF = new List<ArquivoBinario>();
-                    List<ArquivoBinario> arquivoBinarioXML = new List<ArquivoBinario>();
-                    List<ArquivoBinario> arquivoBinarioText = new List<ArquivoBinario>();
-                    List<ArquivoBinario> arquivoBinario = new List<ArquivoBinario>();
+                    List<Model.Arquivo.ArquivoBinario> arquivoBinarioPDF = new List<Model.Arquivo.ArquivoBinario>();
+                    List<Model.Arquivo.ArquivoBinario> arquivoBinarioXML = new List<Model.Arquivo.ArquivoBinario>();
+                    List<Model.Arquivo.ArquivoBinario> arquivoBinarioText = new List<Model.Arquivo.ArquivoBinario>();
+                    List<Model.Arquivo.ArquivoBinario> arquivoBinario = new List<Model.Arquivo.ArquivoBinario>();
                     List<ArquivoParaCompactar> arquivoParaCompactar = new List<ArquivoParaCompactar>();
                     // Only components already generated are read, in id order, so files are
                     // attached and merged in that order.
                     foreach (var preExportacaoArquivoComposicao in preExportacaoArquivoComposicaoDAL.buscaFilaGerada(preExportacaoArquivo.id).OrderBy(x => x.id))
                     {
-                        ArquivoBinario PDFArquivoBinario = null;
-                        ArquivoBinario XMLArquivoBinario = null;
-                        ArquivoBinario TEXTOArquivoBinario = null;
+                        Model.Arquivo.ArquivoBinario PDFArquivoBinario = null;
+                        Model.Arquivo.ArquivoBinario XMLArquivoBinario = null;
+                        Model.Arquivo.ArquivoBinario TEXTOArquivoBinario = null;
 
                         if (preExportacaoArquivoComposicao.idArquivoBinarioPdf != null)
                         {
@@ -1004,7 +1004,7 @@ namespace BLL.Arquivo
 
                     foreach (var arquivoBinaryBr in arquivoBinario)
                     {
-                        ExportacaoArquivoArquivoBinario exportacaoArquivoArquivoBinario = new ExportacaoArquivoArquivoBinario();
+                        Model.Arquivo.ExportacaoArquivoArquivoBinario exportacaoArquivoArquivoBinario = new Model.Arquivo.ExportacaoArquivoArquivoBinario();
                         exportacaoArquivoArquivoBinario.idArquivoBinario = arquivoBinaryBr.id;
                         exportacaoArquivoArquivoBinario.idExportacaoArquivo = exportacaoArquivo.id;
                         // Each link records the file name rebuilt from the stored name and

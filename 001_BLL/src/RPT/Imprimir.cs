@@ -136,7 +136,7 @@ namespace BLL.RPT
                 string caminhoPastaRPT = "";
                 string caminhoPastaImpressao = "";
 
-                retorno.situacaoProcessamentoDocumentos = Model.RPT.SituacaoProcessamento.Sucesso;
+                retorno.situacaoProcessamentoDocumentos = Model.RPT.SituacaoProcessamento.ObtidoSucesso;
 
                 // A null request is the only case rejected before any folder is created.
                 if (solicitacaoImpressao == null)
@@ -198,7 +198,7 @@ namespace BLL.RPT
 
                     RetornoImpressaoDocumento retornoImpressaoDocumento = new RetornoImpressaoDocumento();
 
-                    retornoImpressaoDocumento.situacaoProcessamentoDocumento = Model.RPT.SituacaoProcessamentoDocumento.Processado;
+                    retornoImpressaoDocumento.situacaoProcessamentoDocumento = Model.RPT.SituacaoProcessamentoDocumento.ObtidoSucesso;
                     Model.Arquivo.TipoPapelImpressora tipoPapelImpressora = null;
 
                     // The entry is added before processing, so a failing RPT still shows up in the
@@ -221,7 +221,7 @@ namespace BLL.RPT
                         }
 
                         // A missing template sets only the overall message and status; the
-                        // per-document entry stays marked Processado.
+                        // per-document entry stays marked ObtidoSucesso.
                         if (relatorioUpload == null)
                         {
                             if (!rpt.idRelatorioUpload.Equals(0))
@@ -674,7 +674,7 @@ namespace BLL.RPT
                             // The text export is CSV with an empty quote delimiter and CRLF as the
                             // separator, so each field lands on its own line. Report and group
                             // sections are exported in isolation.
-                            if (rpt.tipoArquivo == Model.RPT.tipoGeracao.Texto)
+                            if (rpt.tipoArquivo == Model.RPT.tipoGeracao.TEXTO)
                             {
                                 var delimitador = "\r\n";
 
@@ -786,7 +786,7 @@ namespace BLL.RPT
 
                             // The success message is written only while no earlier RPT has set an
                             // error status.
-                            if (retorno.situacaoProcessamentoDocumentos == Model.RPT.SituacaoProcessamento.Sucesso)
+                            if (retorno.situacaoProcessamentoDocumentos == Model.RPT.SituacaoProcessamento.ObtidoSucesso)
                             {
                                 retorno.mensagemResposta = "Arquivo(s) gerado(s) com sucesso";
                             }
@@ -897,14 +897,14 @@ namespace BLL.RPT
         /// filial, unidade, diferenciadorNumero, serie, then numeroSequencia. OrderBy is stable, so
         /// ties keep their input order.
         /// </summary>
-        public void Merge(string caminhoNovoArquivoPDF, List<ArquivoBinario> arquivosOrigem, bool pOrderTipoInclusao = false)
+        public void Merge(string caminhoNovoArquivoPDF, List<Model.Arquivo.ArquivoBinario> arquivosOrigem, bool pOrderTipoInclusao = false)
         {
             using (var fs = new FileStream(caminhoNovoArquivoPDF, FileMode.Create))
             {
                 var document = new Document();
                 var pdfCopy = new PdfCopy(document, fs);
                 document.Open();
-                List<ArquivoBinario> lstArquivoBinario;
+                List<Model.Arquivo.ArquivoBinario> lstArquivoBinario;
 
                 if (pOrderTipoInclusao)
                 {

@@ -598,7 +598,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                         // format agree.
                         if (Path.GetExtension(nomeArquivo).ToUpper() != ".PDF")
                         {
-                            RPTNovo.tipoArquivo = tipoGeracao.TXT;
+                            RPTNovo.tipoArquivo = tipoGeracao.TEXTO;
                         }
                         else
                         {
@@ -615,7 +615,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                         // Two levels of status are checked: the request as a whole, then the
                         // single document. Either one failing raises an exception with that
                         // level's message.
-                        if (resultado.situacaoProcessamentoDocumentos != SituacaoProcessamento.SUCESSO)
+                        if (resultado.situacaoProcessamentoDocumentos != SituacaoProcessamento.ObtidoSucesso)
                         {
                             throw new Exception(resultado.mensagemResposta);
                         }
@@ -624,7 +624,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                         // document is examined.
                         var retornoImpressaoDocumento = resultado.retornoImpressaoDocumento.FirstOrDefault();
 
-                        if (retornoImpressaoDocumento.situacaoProcessamentoDocumento != SituacaoProcessamentoDocumento.SUCESSO)
+                        if (retornoImpressaoDocumento.situacaoProcessamentoDocumento != SituacaoProcessamentoDocumento.ObtidoSucesso)
                         {
                             throw new Exception(retornoImpressaoDocumento.mensagemResposta);
                         }
@@ -832,7 +832,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                     // was derived above.
                     if (Path.GetExtension(exportacaoDocumentoDestinoHorarioStatus.nomeArquivo).ToUpper() != ".PDF")
                     {
-                        RPTNovo.tipoArquivo = tipoGeracao.TXT;
+                        RPTNovo.tipoArquivo = tipoGeracao.TEXTO;
                     }
                     else
                     {
@@ -846,14 +846,14 @@ namespace BLL.Service.PelvivioExportacaoDocumento
 
                     // Both the request-level and the document-level status must be SUCCESS before
                     // the bytes are used.
-                    if (resultado.situacaoProcessamentoDocumentos != SituacaoProcessamento.SUCESSO)
+                    if (resultado.situacaoProcessamentoDocumentos != SituacaoProcessamento.ObtidoSucesso)
                     {
                         throw new Exception(resultado.mensagemResposta);
                     }
 
                     var retornoImpressaoDocumento = resultado.retornoImpressaoDocumento.FirstOrDefault();
 
-                    if (retornoImpressaoDocumento.situacaoProcessamentoDocumento != SituacaoProcessamentoDocumento.SUCESSO)
+                    if (retornoImpressaoDocumento.situacaoProcessamentoDocumento != SituacaoProcessamentoDocumento.ObtidoSucesso)
                     {
                         throw new Exception(retornoImpressaoDocumento.mensagemResposta);
                     }

@@ -10,5 +10,14 @@ namespace DAL.Repositorio.FuncaoSchema
             this.nome = "fnc_documentoeletronico_exportar_xml";
             this.parametros = new object[] { pTipoDocumento, pChaveAcesso, pFinalidade };
         }
+
+        /// <summary>
+        /// The same with the sequence of the stored XML (0 = the latest) and the kind of XML.
+        /// </summary>
+        public DocumentoEletronicoExportarXml(int pTipoDocumento, string pChaveAcesso, int pFinalidade, int pSequencia, string pTipoXml)
+        {
+            this.nome = "fnc_documentoeletronico_exportar_xml";
+            this.parametros = new object[] { pTipoDocumento, pChaveAcesso, pFinalidade, pSequencia, pTipoXml };
+        }
     }
 }
