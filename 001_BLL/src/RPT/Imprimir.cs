@@ -291,17 +291,15 @@ namespace BLL.RPT
                             }
                             // From here on caminhoPastaImpressao holds the full path of the
                             // exported file, not the folder; the export and the File.ReadAllBytes
-                            // call below both rely on that. The folder path is recomputed only
-                            // once per call, so a second RPT in the same request combines onto the
-                            // first file path.
-                            caminhoPastaImpressao = System.IO.Path.Combine(caminhoPastaImpressao, nomeArquivoGerado);
+                            // call below both rely on that. It is rebuilt from caminhoPasta for
+                            // each RPT of the request.
+                            caminhoPastaImpressao = System.IO.Path.Combine(caminhoPasta, "Impressao", nomeArquivoGerado);
                             Util.Arquivo.TryDeleteFile(caminhoPastaImpressao);
 
                             //nome do arquivo do que é carregado na memoria do crystal
                             nomeArquivoTemporario = (System.IO.Path.GetFileNameWithoutExtension(relatorio.nomeRelatorio.ToUpper())) + DateTime.Now.ToString("ssfff") + System.IO.Path.GetExtension(relatorio.nomeRelatorio);
-                            // Like the export path, caminhoPastaRPT becomes a file path here and
-                            // is not reset for the next RPT in the loop.
-                            caminhoPastaRPT = System.IO.Path.Combine(caminhoPastaRPT, nomeArquivoTemporario);
+                            // Like the export path, caminhoPastaRPT becomes a file path here.
+                            caminhoPastaRPT = System.IO.Path.Combine(caminhoPasta, "Impressao", "RPT", nomeArquivoTemporario);
 
                             Util.Arquivo.gravarArquivo(caminhoPastaRPT, relatorioUpload.conteudoArquivo);
                         }
@@ -663,7 +661,7 @@ namespace BLL.RPT
                                     Logger.Logger.error(this.ToString(), "Uma Impressora default deve ser definida nas impressoras do windows", connectionInfos);
                                     if (printDocument != null && printDocument.PrinterSettings != null)
                                     {
-                                        Logger.Logger.debug(this.ToString(), printDocument.PrinterSettings.PrintFileName, printDocument.PrinterSettings.PaperSizes.ToString());
+                                        Logger.Logger.debug(this.ToString(), printDocument.PrinterSettings.PrintFileName, printDocument.PrinterSettings.PrinterName);
                                     }
                                 }
                             }
