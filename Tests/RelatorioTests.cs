@@ -101,6 +101,34 @@ namespace Tests
         }
 
         [Fact]
+        public void conexaoOdbcUsaODriverUnicodeComPortaEOServidorSemPorta()
+        {
+            string pasta = Path.Combine(Path.GetTempPath(), "odbc-j5-" + System.Guid.NewGuid());
+            Directory.CreateDirectory(pasta);
+            File.WriteAllText(Path.Combine(pasta, "odbcinst.ini"), "[ODBC]\nTrace=No\n[PostgreSQL ANSI]\nDriver=psqlodbca.so\n[PostgreSQL Unicode]\nDriver=psqlodbcw.so\n");
+            string anterior = System.Environment.GetEnvironmentVariable("ODBCSYSINI");
+            System.Environment.SetEnvironmentVariable("ODBCSYSINI", pasta);
+            try
+            {
+                File.WriteAllText(Path.Combine(pasta, "modelo.rpt"), "modelo");
+                var relatorio = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                relatorio.Load(Path.Combine(pasta, "modelo.rpt"));
+
+                var comPorta = BLL.RPT.Imprimir.SetOdbcConnection(relatorio, new ConexaoBancoDados { servidor = "db", porta = "5433", banco = "base", usuario = "eu" });
+                Assert.Same(relatorio, comPorta);
+                Assert.Equal("Driver={PostgreSQL Unicode};Server=db;Port=5433;|base|eu|", string.Join("|", relatorio.DataSourceConnections[0].ServerName, relatorio.DataSourceConnections[0].DatabaseName, relatorio.DataSourceConnections[0].UserID, relatorio.DataSourceConnections[0].Password));
+
+                BLL.RPT.Imprimir.SetOdbcConnection(relatorio, new ConexaoBancoDados { servidor = "db2", banco = "base", usuario = "eu", senha = "pw" });
+                Assert.Equal("db2|pw", relatorio.DataSourceConnections[0].ServerName + "|" + relatorio.DataSourceConnections[0].Password);
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("ODBCSYSINI", anterior);
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        [Fact]
         public void mergeDePdfsGuardadosSomaAsPaginasNaOrdemPedida()
         {
             var repositorio = new DAL.Repositorio.Arquivo.ArquivoBinario();
