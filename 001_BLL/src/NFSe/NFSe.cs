@@ -1,0 +1,60 @@
+using System.ComponentModel;
+using System.Configuration;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Web.Services;
+using System.Web.Services.Description;
+using System.Web.Services.Protocols;
+
+namespace BLL.NFSe
+{
+    /// <summary>
+    /// SOAP client of the NFS-e web service (NFSe.asmx); Url is set by the caller.
+    /// </summary>
+    [DesignerCategory("code")]
+    [WebServiceBinding(Name = "NFSeSoap", Namespace = "http://tempuri.org/")]
+    public class NFSe : SoapHttpClientProtocol
+    {
+        /// <summary>
+        /// Under Mono, reading the web services configuration starts System.Web's HttpRuntime, which
+        /// puts the web configuration system in place of the application's: the application's
+        /// connection strings and settings would no longer be seen. HttpRuntime is started here
+        /// and the application's configuration system put back (a no-op elsewhere).
+        /// </summary>
+        static NFSe()
+        {
+            MethodInfo trocaConfiguracao = typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            FieldInfo configuracaoAtual = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            if (trocaConfiguracao != null && configuracaoAtual != null)
+            {
+                object configuracaoAplicacao = configuracaoAtual.GetValue(null);
+                RuntimeHelpers.RunClassConstructor(typeof(System.Web.HttpRuntime).TypeHandle);
+                if (configuracaoAplicacao != null && configuracaoAtual.GetValue(null) != configuracaoAplicacao)
+                {
+                    trocaConfiguracao.Invoke(null, new object[] { configuracaoAplicacao });
+                }
+            }
+        }
+
+        /// <summary>
+        /// The DANFS-e (PDF) of the NFS-e with these keys.
+        /// </summary>
+        [SoapDocumentMethod("http://tempuri.org/GerarDANFSe", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElement(DataType = "base64Binary")]
+        public byte[] GerarDANFSe(int grupo, int empresa, int filial, int unidade, int diferenciadorNumero, int serie, int numeroSequencia)
+        {
+            object[] resultado = Invoke("GerarDANFSe", new object[] { grupo, empresa, filial, unidade, diferenciadorNumero, serie, numeroSequencia });
+            return (byte[])resultado[0];
+        }
+
+        /// <summary>
+        /// The XML sent to the municipality for the NFS-e with these keys.
+        /// </summary>
+        [SoapDocumentMethod("http://tempuri.org/PegarXmlEnvioPrefeitura", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public string PegarXmlEnvioPrefeitura(int grupo, int empresa, int filial, int unidade, int diferenciadorNumero, int serie, int numeroSequencia)
+        {
+            object[] resultado = Invoke("PegarXmlEnvioPrefeitura", new object[] { grupo, empresa, filial, unidade, diferenciadorNumero, serie, numeroSequencia });
+            return (string)resultado[0];
+        }
+    }
+}
