@@ -25,20 +25,6 @@ create table if not exists ixlanor.xmlsimconsulta (
 );
 
 -- Suppliers and other registrations (Model.Cadastro), keyed by CNPJ, CPF or code.
-create table if not exists public.cadastro (
-    codigo text primary key,
-    tipocadastro text,
-    razaosocial text,
-    nomefantasia text,
-    inscricaoestadual text,
-    pais text,
-    uf text,
-    cidade text,
-    email text,
-    fornecedor int not null default 0,
-    dtinc timestamp not null default now(),
-    dtalt timestamp
-);
 -- columns of this file on a table created earlier
 alter table public.cadastro add column if not exists tipocadastro text;
 alter table public.cadastro add column if not exists razaosocial text;
@@ -54,23 +40,6 @@ alter table public.cadastro add column if not exists dtalt timestamp;
 
 -- Pickups and the events the document API reports on them (acao 1 associate, 2 pass, 3 carry out,
 -- 4 finish); situacao is the last acao.
-create table if not exists public.coleta (
-    grupo int,
-    empresa int,
-    filial int,
-    unidade int,
-    diferenciadornumero int,
-    serie int,
-    numero int,
-    veiculo text,
-    carreta1 text,
-    carreta2 text,
-    carreta3 text,
-    motorista text,
-    situacao int not null default 0,
-    dtalt timestamp,
-    primary key (grupo, empresa, filial, unidade, diferenciadornumero, serie, numero)
-);
 -- columns of this file on a table created earlier
 alter table public.coleta add column if not exists veiculo text;
 alter table public.coleta add column if not exists carreta1 text;
