@@ -175,7 +175,7 @@ namespace BLL {
             {
 
                 DAL.Repositorio.OcorrenciaEmailConfiguracao ocorrencia = new DAL.Repositorio.OcorrenciaEmailConfiguracao(trx);
-                OcorrenciaEmailConfiguracao ocorrenciaEmailConfiguracao = new OcorrenciaEmailConfiguracao()
+                Model.OcorrenciaEmailConfiguracao ocorrenciaEmailConfiguracao = new Model.OcorrenciaEmailConfiguracao()
                 {
                     grupo = ocorrenciaFilaEmail.grupo,
                     empresa = ocorrenciaFilaEmail.empresa,
@@ -247,10 +247,7 @@ namespace BLL {
 
             foreach (Match match in matches)
             {
-                // One entry is added per match, and each entry is a full copy of the text with
-                // only that match wrapped in an anchor. Two links give two full copies, not one
-                // text with both links wrapped.
-                urls.Add(txt.Replace(match.Value, "<a href='"+match.Value+"'>"+ match.Value + "</a>"));
+                urls.Add(match.Value);
             }
 
             return urls;
@@ -694,15 +691,13 @@ namespace BLL {
                 string conteudoEmail = ocorrenciaFilaEmail.emailConteudo;
                 string assuntoEmail = ocorrenciaFilaEmail.emailAssunto;
 
-                // Each entry from getLink is the whole body with one link wrapped, not the bare
-                // link, so the checks below look for both configured fragments anywhere in that
-                // text. With URLIXLANOR empty, nothing is sent and the body keeps its original
-                // links.
+                // Only links holding both configured fragments are encrypted. With URLIXLANOR empty,
+                // nothing is sent and the body keeps its original links.
                 foreach (var url in getLink(conteudoEmail))
                 {
                     if (Logger.Logger.buscaParametro("URLIXLANOR") != "" && url.like("%" + Logger.Logger.buscaParametro("URLIXLANOR") + "%") && url.like("%" + Logger.Logger.buscaParametro("URLIXLANORANONIMO") + "%"))
                     {
-                        RestCliente client = new RestCliente(Logger.Logger.buscaParametro("URLIXLANOR") +"/web/services/cryptoprovider.svc/rest/",MetodoEnvio.GET, "application/json", "EncryptUrl");
+                        RestCliente client = new RestCliente(Logger.Logger.buscaParametro("URLIXLANOR") +"/web/services/cryptoprovider.svc/rest/",MetodoEnvio.POST, "application/json", "EncryptUrl");
                         client.postDados = "{url:"+url+"} ";
                         
                         RestRetorno retorno = client.MakeRequest();
@@ -852,7 +847,7 @@ namespace BLL {
             arquivoBin.dtinc = DateTime.Now;
             arquivoBin.grupo = grupo;
             arquivoBin.empresa = empresa;
-            arquivoBin.filial = unidade;
+            arquivoBin.filial = filial;
             arquivoBin.unidade = unidade;
             arquivoBin.serie = serie;
             arquivoBin.cnpjCpfCodigoEmissor = cnpjCpfCodigoEmissor;

@@ -9,7 +9,7 @@ namespace BLL
         /// </summary>
         public List<string> colunasSQL(string query)
         {
-            using (DAL.ITransacao transacao = new DAL.Transacao())
+            using (DAL.ITransacao transacao = new DAL.Transacao().begin())
             {
                 List<string> retorno = null;
 

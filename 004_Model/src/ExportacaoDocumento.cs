@@ -12,7 +12,7 @@ namespace Model
         public int unidade { get; set; }
         public String descricao { get; set; }
         public int tipoExportacao { get; set; }
-        public String idRelatorio_id { get; set; }
+        public long? idRelatorio_id { get; set; }
         public String tipoArquivo { get; set; }
         public String nomeArquivo { get; set; }
         public int sequenciaArquivo { get; set; }

@@ -4,12 +4,16 @@ using System.Text;
 namespace Model
 {
     /// <summary>
-    /// Named parameter of a document export schedule.
+    /// Named parameter of a document export schedule; ordem gives the order in which the values
+    /// are passed to the generator.
     /// </summary>
     public class ExportacaoDocumentoHorarioParametro : Model.Base.IModel
     {
         public long id { get; set; }
         public long idExportacaoDocumentoHorario_id { get; set; }
+        public int ordem { get; set; }
+        public String nome { get; set; }
+        public String valor { get; set; }
 
         public String keyToString()
         {

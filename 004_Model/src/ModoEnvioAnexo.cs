@@ -6,6 +6,7 @@ namespace Model
     public enum ModoEnvioAnexo
     {
         ANEXO = 1,
-        CORPOEMAIL = 2
+        CORPOEMAIL = 2,
+        Link = 3
     }
 }

@@ -136,7 +136,7 @@ namespace BLL.RPT
                 string caminhoPastaRPT = "";
                 string caminhoPastaImpressao = "";
 
-                retorno.situacaoProcessamentoDocumentos = Model.RPT.SituacaoProcessamento.Sucesso;
+                retorno.situacaoProcessamentoDocumentos = Model.RPT.SituacaoProcessamento.ObtidoSucesso;
 
                 // A null request is the only case rejected before any folder is created.
                 if (solicitacaoImpressao == null)
@@ -198,7 +198,7 @@ namespace BLL.RPT
 
                     RetornoImpressaoDocumento retornoImpressaoDocumento = new RetornoImpressaoDocumento();
 
-                    retornoImpressaoDocumento.situacaoProcessamentoDocumento = Model.RPT.SituacaoProcessamentoDocumento.Processado;
+                    retornoImpressaoDocumento.situacaoProcessamentoDocumento = Model.RPT.SituacaoProcessamentoDocumento.ObtidoSucesso;
                     Model.Arquivo.TipoPapelImpressora tipoPapelImpressora = null;
 
                     // The entry is added before processing, so a failing RPT still shows up in the
@@ -221,7 +221,7 @@ namespace BLL.RPT
                         }
 
                         // A missing template sets only the overall message and status; the
-                        // per-document entry stays marked Processado.
+                        // per-document entry stays marked ObtidoSucesso.
                         if (relatorioUpload == null)
                         {
                             if (!rpt.idRelatorioUpload.Equals(0))
@@ -291,17 +291,15 @@ namespace BLL.RPT
                             }
                             // From here on caminhoPastaImpressao holds the full path of the
                             // exported file, not the folder; the export and the File.ReadAllBytes
-                            // call below both rely on that. The folder path is recomputed only
-                            // once per call, so a second RPT in the same request combines onto the
-                            // first file path.
-                            caminhoPastaImpressao = System.IO.Path.Combine(caminhoPastaImpressao, nomeArquivoGerado);
+                            // call below both rely on that. It is rebuilt from caminhoPasta for
+                            // each RPT of the request.
+                            caminhoPastaImpressao = System.IO.Path.Combine(caminhoPasta, "Impressao", nomeArquivoGerado);
                             Util.Arquivo.TryDeleteFile(caminhoPastaImpressao);
 
                             //nome do arquivo do que é carregado na memoria do crystal
                             nomeArquivoTemporario = (System.IO.Path.GetFileNameWithoutExtension(relatorio.nomeRelatorio.ToUpper())) + DateTime.Now.ToString("ssfff") + System.IO.Path.GetExtension(relatorio.nomeRelatorio);
-                            // Like the export path, caminhoPastaRPT becomes a file path here and
-                            // is not reset for the next RPT in the loop.
-                            caminhoPastaRPT = System.IO.Path.Combine(caminhoPastaRPT, nomeArquivoTemporario);
+                            // Like the export path, caminhoPastaRPT becomes a file path here.
+                            caminhoPastaRPT = System.IO.Path.Combine(caminhoPasta, "Impressao", "RPT", nomeArquivoTemporario);
 
                             Util.Arquivo.gravarArquivo(caminhoPastaRPT, relatorioUpload.conteudoArquivo);
                         }
@@ -663,7 +661,7 @@ namespace BLL.RPT
                                     Logger.Logger.error(this.ToString(), "Uma Impressora default deve ser definida nas impressoras do windows", connectionInfos);
                                     if (printDocument != null && printDocument.PrinterSettings != null)
                                     {
-                                        Logger.Logger.debug(this.ToString(), printDocument.PrinterSettings.PrintFileName, printDocument.PrinterSettings.PaperSizes.ToString());
+                                        Logger.Logger.debug(this.ToString(), printDocument.PrinterSettings.PrintFileName, printDocument.PrinterSettings.PrinterName);
                                     }
                                 }
                             }
@@ -674,7 +672,7 @@ namespace BLL.RPT
                             // The text export is CSV with an empty quote delimiter and CRLF as the
                             // separator, so each field lands on its own line. Report and group
                             // sections are exported in isolation.
-                            if (rpt.tipoArquivo == Model.RPT.tipoGeracao.Texto)
+                            if (rpt.tipoArquivo == Model.RPT.tipoGeracao.TEXTO)
                             {
                                 var delimitador = "\r\n";
 
@@ -786,7 +784,7 @@ namespace BLL.RPT
 
                             // The success message is written only while no earlier RPT has set an
                             // error status.
-                            if (retorno.situacaoProcessamentoDocumentos == Model.RPT.SituacaoProcessamento.Sucesso)
+                            if (retorno.situacaoProcessamentoDocumentos == Model.RPT.SituacaoProcessamento.ObtidoSucesso)
                             {
                                 retorno.mensagemResposta = "Arquivo(s) gerado(s) com sucesso";
                             }
@@ -897,14 +895,14 @@ namespace BLL.RPT
         /// filial, unidade, diferenciadorNumero, serie, then numeroSequencia. OrderBy is stable, so
         /// ties keep their input order.
         /// </summary>
-        public void Merge(string caminhoNovoArquivoPDF, List<ArquivoBinario> arquivosOrigem, bool pOrderTipoInclusao = false)
+        public void Merge(string caminhoNovoArquivoPDF, List<Model.Arquivo.ArquivoBinario> arquivosOrigem, bool pOrderTipoInclusao = false)
         {
             using (var fs = new FileStream(caminhoNovoArquivoPDF, FileMode.Create))
             {
                 var document = new Document();
                 var pdfCopy = new PdfCopy(document, fs);
                 document.Open();
-                List<ArquivoBinario> lstArquivoBinario;
+                List<Model.Arquivo.ArquivoBinario> lstArquivoBinario;
 
                 if (pOrderTipoInclusao)
                 {

@@ -32,6 +32,10 @@ namespace Model.Arquivo
         public int? tipoarmazenamento { get; set; }
         public int? idconfiguracaoarmazenamento { get; set; }
         public string caminhoarmazenamento { get; set; }
+        /// <summary>
+        /// How the file came in; Imprimir.Merge can order the files by it.
+        /// </summary>
+        public int? tipoinclusao { get; set; }
 
         public string keyToString()
         {

@@ -26,7 +26,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
             // -- inicia transacao
             ITransacao trans = new Transacao().begin();
 
-            DAL.Repositorio.LoteExportacaoEdi ignrRepLoteExportacaoEdi = null;
+            DAL.Repositorio.LoteExportacaoEdi ignrRepLoteExportacaoEdi = new DAL.Repositorio.LoteExportacaoEdi();
             Model.LoteExportacaoEdi loteExportacaoEdi = new Model.LoteExportacaoEdi();
             // Sequence 0 means that no batch was recorded for this run.
             loteExportacaoEdi.sequencia = 0;

@@ -341,7 +341,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                                 arquivoBinario.id = (long)arquivoBinarioRepositorio.sequence();
                                 arquivoBinario.grupo = exportacaoDocumento.grupo;
                                 arquivoBinario.empresa = exportacaoDocumento.empresa;
-                                arquivoBinario.filial = exportacaoDocumento.unidade;
+                                arquivoBinario.filial = exportacaoDocumento.filial;
                                 arquivoBinario.unidade = exportacaoDocumento.unidade;
                                 arquivoBinario.nomeArquivo = Path.GetFileNameWithoutExtension(arquivoExportacao.nomeArquivo);
                                 arquivoBinario.extensao = Path.GetExtension(arquivoExportacao.nomeArquivo).Replace(".", string.Empty);
@@ -450,6 +450,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
 
                             var exportacaoArquivoArquivoBinario = new Model.Arquivo.ExportacaoArquivoArquivoBinario();
                             exportacaoArquivoArquivoBinario.idExportacaoArquivo = exportacaoArquivo.id;
+                            exportacaoArquivoArquivoBinario.idArquivoBinario = arquivoBinario.id;
                             exportacaoArquivoArquivoBinario = exportacaoArquivoArquivoBinarioRepositorio.inserir(exportacaoArquivoArquivoBinario);
 
 
@@ -515,7 +516,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
         /// on success. regerar is cleared whatever the outcome, so a failed regeneration is not
         /// retried automatically.
         /// </summary>
-        public void GravaRegeracaoArquivoExportacao(ExportacaoDocumento exportacaoDocumento, ExportacaoDocumentoDestinoHorarioStatus exportacaoDocumentoDestinoHorarioStatus, ArquivoExportacao arquivoExportacao)
+        public void GravaRegeracaoArquivoExportacao(ExportacaoDocumento exportacaoDocumento, Model.ExportacaoDocumentoDestinoHorarioStatus exportacaoDocumentoDestinoHorarioStatus, ArquivoExportacao arquivoExportacao)
         {
             using (var tran = new DAL.Transacao().begin())
             {
@@ -582,7 +583,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                             arquivoBinario.id = (long)arquivoBinarioRepositorio.sequence();
                             arquivoBinario.grupo = exportacaoDocumento.grupo;
                             arquivoBinario.empresa = exportacaoDocumento.empresa;
-                            arquivoBinario.filial = exportacaoDocumento.unidade;
+                            arquivoBinario.filial = exportacaoDocumento.filial;
                             arquivoBinario.unidade = exportacaoDocumento.unidade;
                             arquivoBinario.nomeArquivo = Path.GetFileNameWithoutExtension(arquivoExportacao.nomeArquivo);
                             arquivoBinario.extensao = Path.GetExtension(arquivoExportacao.nomeArquivo).Replace(".", string.Empty);
@@ -663,6 +664,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
 
                         var exportacaoArquivoArquivoBinario = new Model.Arquivo.ExportacaoArquivoArquivoBinario();
                         exportacaoArquivoArquivoBinario.idExportacaoArquivo = exportacaoArquivo.id;
+                        exportacaoArquivoArquivoBinario.idArquivoBinario = arquivoBinario.id;
                         exportacaoArquivoArquivoBinario = exportacaoArquivoArquivoBinarioRepositorio.inserir(exportacaoArquivoArquivoBinario);
 
                         exportacaoDocumentoDestinoHorarioStatus.idExportacaoArquivo_id = exportacaoArquivo.id;

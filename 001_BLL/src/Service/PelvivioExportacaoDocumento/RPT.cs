@@ -1,4 +1,3 @@
-using BLL.Service.PelvivioArquivo;
 using BLL.WebRPT;
 using DAL;
 using Model;
@@ -272,7 +271,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
         /// parameter values saved with that status record, and its stored file name, in place of
         /// the schedule's current ones.
         /// </summary>
-        public ArquivoExportacao regerarArquivo2(ExportacaoDocumento exportacaoDocumento, ExportacaoDocumentoDestinoHorarioStatus exportacaoDocumentoDestinoHorarioStatus)
+        public ArquivoExportacao regerarArquivo2(ExportacaoDocumento exportacaoDocumento, Model.ExportacaoDocumentoDestinoHorarioStatus exportacaoDocumentoDestinoHorarioStatus)
         {
             ArquivoExportacao arquivoExportacao = new ArquivoExportacao();
             Logger.Logger.debug(ToString(), "inicio da Geração do RPT", null);
@@ -598,7 +597,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                         // format agree.
                         if (Path.GetExtension(nomeArquivo).ToUpper() != ".PDF")
                         {
-                            RPTNovo.tipoArquivo = tipoGeracao.TXT;
+                            RPTNovo.tipoArquivo = tipoGeracao.TEXTO;
                         }
                         else
                         {
@@ -615,7 +614,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                         // Two levels of status are checked: the request as a whole, then the
                         // single document. Either one failing raises an exception with that
                         // level's message.
-                        if (resultado.situacaoProcessamentoDocumentos != SituacaoProcessamento.SUCESSO)
+                        if (resultado.situacaoProcessamentoDocumentos != SituacaoProcessamento.ObtidoSucesso)
                         {
                             throw new Exception(resultado.mensagemResposta);
                         }
@@ -624,7 +623,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                         // document is examined.
                         var retornoImpressaoDocumento = resultado.retornoImpressaoDocumento.FirstOrDefault();
 
-                        if (retornoImpressaoDocumento.situacaoProcessamentoDocumento != SituacaoProcessamentoDocumento.SUCESSO)
+                        if (retornoImpressaoDocumento.situacaoProcessamentoDocumento != SituacaoProcessamentoDocumento.ObtidoSucesso)
                         {
                             throw new Exception(retornoImpressaoDocumento.mensagemResposta);
                         }
@@ -708,7 +707,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
         /// parameters and file name. An existing EDI lot on the status is reused; otherwise a new
         /// lot is created.
         /// </summary>
-        public override ArquivoExportacao regerarArquivo(ExportacaoDocumento exportacaoDocumento, ExportacaoDocumentoDestinoHorarioStatus exportacaoDocumentoDestinoHorarioStatus)
+        public override ArquivoExportacao regerarArquivo(ExportacaoDocumento exportacaoDocumento, Model.ExportacaoDocumentoDestinoHorarioStatus exportacaoDocumentoDestinoHorarioStatus)
         {
             ArquivoExportacao arquivoExportacao = new ArquivoExportacao();
             Logger.Logger.debug(ToString(), "inicio da Geração do RPT", null);
@@ -832,7 +831,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                     // was derived above.
                     if (Path.GetExtension(exportacaoDocumentoDestinoHorarioStatus.nomeArquivo).ToUpper() != ".PDF")
                     {
-                        RPTNovo.tipoArquivo = tipoGeracao.TXT;
+                        RPTNovo.tipoArquivo = tipoGeracao.TEXTO;
                     }
                     else
                     {
@@ -846,14 +845,14 @@ namespace BLL.Service.PelvivioExportacaoDocumento
 
                     // Both the request-level and the document-level status must be SUCCESS before
                     // the bytes are used.
-                    if (resultado.situacaoProcessamentoDocumentos != SituacaoProcessamento.SUCESSO)
+                    if (resultado.situacaoProcessamentoDocumentos != SituacaoProcessamento.ObtidoSucesso)
                     {
                         throw new Exception(resultado.mensagemResposta);
                     }
 
                     var retornoImpressaoDocumento = resultado.retornoImpressaoDocumento.FirstOrDefault();
 
-                    if (retornoImpressaoDocumento.situacaoProcessamentoDocumento != SituacaoProcessamentoDocumento.SUCESSO)
+                    if (retornoImpressaoDocumento.situacaoProcessamentoDocumento != SituacaoProcessamentoDocumento.ObtidoSucesso)
                     {
                         throw new Exception(retornoImpressaoDocumento.mensagemResposta);
                     }

@@ -16,6 +16,14 @@ namespace DAL.Repositorio.Arquivo
         }
 
         /// <summary>
+        /// The stored file with that id; null when there is none.
+        /// </summary>
+        public Model.Arquivo.ArquivoBinario buscaPorId(long id)
+        {
+            return get(id);
+        }
+
+        /// <summary>
         /// Next id of arquivo.arquivobinario.
         /// </summary>
         public long sequence()
