@@ -54,7 +54,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                 // The batch is inserted before the try block and is not given the transaction, so
                 // a later rollback does not undo it. The catch block deletes it explicitly
                 // instead.
-                loteExportacaoEdiService.Incluir(loteExportacaoEdi);
+                ignrRepLoteExportacaoEdi.Inserir(loteExportacaoEdi);
                 didArquivoExportacao.idLoteExportacaoEDI = loteExportacaoEdi.sequencia;
             }
 
