@@ -60,12 +60,12 @@ namespace DAL.Repositorio
         }
 
         /// <summary>
-        /// Unlike insert, this checks existence through key(); false covers both a missing record
-        /// and a failed update.
+        /// The existence check keeps nothing loaded, so the record given is the one saved; false
+        /// covers both a missing record and a failed update.
         /// </summary>
         public Boolean Alterar(Model.LoteExportacaoEdiRegistro pLoteExportacaoEdiRegistro)
         {
-            if (get(pLoteExportacaoEdiRegistro.key()) != null)
+            if (System.Data.Entity.QueryableExtensions.AsNoTracking(getAll()).Any(x => x.Grupo == pLoteExportacaoEdiRegistro.Grupo && x.Empresa == pLoteExportacaoEdiRegistro.Empresa && x.Sequencia == pLoteExportacaoEdiRegistro.Sequencia && x.SequenciaRegistro == pLoteExportacaoEdiRegistro.SequenciaRegistro))
             {
                 try
                 {
