@@ -231,6 +231,26 @@ namespace Tests
         }
 
         [Fact]
+        public void webRptRegeraComOsParametrosGuardadosNoLoteDaExecucao()
+        {
+            gravaDocumento(6109, 1, "REL.csv", 1, "7", "cliente", "ATUAL");
+            gravaDestino(61091, 6109, 2, ", diretoriodestino", ", '/saida'");
+            Banco.executa("insert into public.loteexportacaoedi (grupo, empresa, sequencia, filial, unidade, usuarioinclusao, tamanhoarquivo, ediexportacao, origem, tipogeracao, situacao) values (609, 1, 77, 2, 3, 7, 0, 0, 3, 1, 1)");
+            Banco.executa("insert into public.exportacaodocumentodestinohorariostatus (id, dtinc, dthoraexecucao, idexportacaodocumentodestino, idexportacaodocumentohorario, nomearquivo, grupoloteexportacaoedi, idloteexportacaoedi, situacaoarquivo, regerar, visualizado) values (6109, now(), '2026-01-15 08:00', 61091, 6109, 'REL5.csv', 609, 77, 2, 2, 2)");
+            Banco.executa("insert into public.exportacaodocumentodestinohorariostatusparametro (idexportdocdesthorstat, nome, valor) values (6109, 'cliente', 'GUARDADO')");
+            var status = new DAL.Repositorio.ExportacaoDocumentoDestinoHorarioStatus().get(6109L);
+
+            ArquivoExportacao arquivo = new RPT().regerarArquivo2(new DAL.Repositorio.ExportacaoDocumento().get(6109L), status);
+
+            Assert.False(arquivo.erro, arquivo.erroImportacao);
+            Assert.Equal("REL5.csv|609|77", arquivo.nomeArquivo + "|" + arquivo.grupoLoteExportacaoEDI + "|" + arquivo.idLoteExportacaoEDI);
+            string texto = ServidoresExportacao.textoPdf(arquivo.arquivo.ToArray());
+            Assert.Contains("REL5.txt", texto);
+            Assert.Contains("cliente = GUARDADO", texto);
+            Assert.Equal(1L, valor("select count(*) from public.loteexportacaoedi where grupo = 609"));
+        }
+
+        [Fact]
         public void webRptForaDoArApagaOLoteEDizOndeTentou()
         {
             gravaDocumento(6108, 1, "REL.pdf", 1, "7");
