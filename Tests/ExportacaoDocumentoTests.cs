@@ -107,6 +107,8 @@ namespace Tests
             gravaDocumento(6101, 1, "REL{SEQUENCIA}_{DATA}.pdf", 1, "7", "cliente", "ACME", "lote", "L{LOTE}");
             gravaDestino(61011, 6101, 1, ", emaildestinatario, emailassunto, emailtexto, emailmodoenvioanexo", ", 'cliente@acme', 'Arquivo {NOMEARQUIVO}', 'Segue {nomearquivo} de {DATA}', 1");
             gravaDestino(61012, 6101, 2, ", diretoriodestino", ", '/saida/acme'");
+            gravaDestino(61013, 6101, 5, ", wsurlenvio, wsmetodoenvio", ", 'http://parceiro/api', 2");
+            Banco.executa("insert into public.exportacaodocumentodestinoparametro (id, idexportacaodocumentodestino, nome, valor) values (61013, 61013, 'arquivo', '{NOMEARQUIVO}-{LOTE}')");
 
             executa(6101, horario, false);
 
@@ -114,9 +116,10 @@ namespace Tests
             Assert.Equal(horario, valor("select dtultimageracao from public.exportacaodocumentohorario where id = 6101"));
             long lote = (long)valor("select sequencia from public.loteexportacaoedi where grupo = 601 and nomearquivo = 'REL5_20260115.pdf'");
             string status = " from public.exportacaodocumentodestinohorariostatus s where s.idexportacaodocumentohorario = 6101";
-            Assert.Equal("REL5_20260115.pdf|1|2|1|6101|61011|601|" + lote + ",REL5_20260115.pdf|1|2|1|6101|61011|601|" + lote,
-                valor("select string_agg(concat_ws('|', nomearquivo, situacaoarquivo, regerar, visualizado, idrelatorio, idrelatorioupload, grupoloteexportacaoedi, idloteexportacaoedi), ',')" + status));
-            Assert.Equal("cliente=ACME,lote=L" + lote + ",cliente=ACME,lote=L" + lote, valor("select string_agg(p.nome || '=' || p.valor, ',' order by p.id) from public.exportacaodocumentodestinohorariostatusparametro p where p.idexportdocdesthorstat in (select id" + status + ")"));
+            Assert.Equal("3|REL5_20260115.pdf|1|2|1|6101|61011|601|" + lote,
+                valor("select count(*) || '|' || string_agg(distinct concat_ws('|', nomearquivo, situacaoarquivo, regerar, visualizado, idrelatorio, idrelatorioupload, grupoloteexportacaoedi, idloteexportacaoedi), ',')" + status));
+            Assert.Equal("cliente=ACME,lote=L" + lote, valor("select string_agg(distinct p.nome || '=' || p.valor, ',') from public.exportacaodocumentodestinohorariostatusparametro p where p.idexportdocdesthorstat in (select id" + status + ")"));
+            Assert.Equal("5|http://parceiro/api|2|arquivo=REL5_20260115-" + lote, valor("select concat_ws('|', e.tipoenvio, e.wsurlenvio, e.wsmetodoenvio, (select p.nome || '=' || p.valor from arquivo.exportacaoarquivoparametro p where p.idexportacaoarquivo = e.id)) from arquivo.exportacaoarquivo e where e.id = (select s.idexportacaoarquivo" + status + " and s.idexportacaodocumentodestino = 61013)"));
             Assert.Equal("Arquivo REL5_20260115|Segue REL5_20260115 de 20260115|cliente@acme", valor("select concat_ws('|', e.emailassunto, e.emailconteudo, e.emaildestinatario) from arquivo.exportacaoarquivo e where e.id = (select s.idexportacaoarquivo" + status + " and s.idexportacaodocumentodestino = 61011)"));
             Assert.Equal("/saida/acme|2|601|2|3", valor("select concat_ws('|', e.diretorioexportacao, e.tipoenvio, e.grupo, e.filial, e.unidade) from arquivo.exportacaoarquivo e where e.id = (select s.idexportacaoarquivo" + status + " and s.idexportacaodocumentodestino = 61012)"));
             Assert.Equal(1L, valor("select count(distinct b.idarquivobinario) from arquivo.exportacaoarquivoarquivobinario b where b.idexportacaoarquivo in (select s.idexportacaoarquivo" + status + ")"));

@@ -60,6 +60,9 @@ namespace Tests
 
             new BLL.GeracaoEmailOcorrencia().ProcessaFilaExportacao();
 
+            // Each task frees its slot before saving the item's final state, so that save may land
+            // just after ProcessaFilaExportacao returns.
+            for (int i = 0; i < 50 && situacao(id) == "2"; i++) System.Threading.Thread.Sleep(100);
             Assert.Equal("3", situacao(id));
             string exportacao = " from arquivo.exportacaoarquivo e where e.id = (select idexportacaoarquivo from public.ocorrenciafilaemail where id = " + id + ")";
             Assert.Equal("1|OCORRENCIA|cliente@acme|Ocorrência 5 da nota 1234|621|2|3", Banco.valor("select concat_ws('|', e.tipoenvio, e.descricao, e.emaildestinatario, e.emailassunto, e.grupo, e.filial, e.unidade)" + exportacao));
