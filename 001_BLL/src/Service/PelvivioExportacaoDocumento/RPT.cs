@@ -1,4 +1,3 @@
-using BLL.Service.PelvivioArquivo;
 using BLL.WebRPT;
 using DAL;
 using Model;
@@ -272,7 +271,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
         /// parameter values saved with that status record, and its stored file name, in place of
         /// the schedule's current ones.
         /// </summary>
-        public ArquivoExportacao regerarArquivo2(ExportacaoDocumento exportacaoDocumento, ExportacaoDocumentoDestinoHorarioStatus exportacaoDocumentoDestinoHorarioStatus)
+        public ArquivoExportacao regerarArquivo2(ExportacaoDocumento exportacaoDocumento, Model.ExportacaoDocumentoDestinoHorarioStatus exportacaoDocumentoDestinoHorarioStatus)
         {
             ArquivoExportacao arquivoExportacao = new ArquivoExportacao();
             Logger.Logger.debug(ToString(), "inicio da Geração do RPT", null);
@@ -708,7 +707,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
         /// parameters and file name. An existing EDI lot on the status is reused; otherwise a new
         /// lot is created.
         /// </summary>
-        public override ArquivoExportacao regerarArquivo(ExportacaoDocumento exportacaoDocumento, ExportacaoDocumentoDestinoHorarioStatus exportacaoDocumentoDestinoHorarioStatus)
+        public override ArquivoExportacao regerarArquivo(ExportacaoDocumento exportacaoDocumento, Model.ExportacaoDocumentoDestinoHorarioStatus exportacaoDocumentoDestinoHorarioStatus)
         {
             ArquivoExportacao arquivoExportacao = new ArquivoExportacao();
             Logger.Logger.debug(ToString(), "inicio da Geração do RPT", null);
