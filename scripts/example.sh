@@ -10,5 +10,5 @@ fi
 export MONO_EVENTLOG_TYPE="local:${TMPDIR:-/tmp}/transporte-eventlog"
 scripts/db.sh start
 trap 'scripts/db.sh stop' EXIT
-dotnet build example/Example.csproj -v:q -nologo -clp:ErrorsOnly
+dotnet build example/Example.csproj -v:q -nologo -clp:ErrorsOnly -clp:NoSummary
 mono example/bin/Debug/net48/Example.exe "$@"
