@@ -1,7 +1,4 @@
 using System.ComponentModel;
-using System.Configuration;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Web.Services;
 using System.Web.Services.Description;
 using System.Web.Services.Protocols;
@@ -16,24 +13,12 @@ namespace BLL.NFSe
     public class NFSe : SoapHttpClientProtocol
     {
         /// <summary>
-        /// Under Mono, reading the web services configuration starts System.Web's HttpRuntime, which
-        /// puts the web configuration system in place of the application's: the application's
-        /// connection strings and settings would no longer be seen. HttpRuntime is started here
-        /// and the application's configuration system put back (a no-op elsewhere).
+        /// Keeps the application's configuration in place when the web services configuration is
+        /// first read (see Util.Configuracao).
         /// </summary>
         static NFSe()
         {
-            MethodInfo trocaConfiguracao = typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.Static | BindingFlags.NonPublic);
-            FieldInfo configuracaoAtual = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
-            if (trocaConfiguracao != null && configuracaoAtual != null)
-            {
-                object configuracaoAplicacao = configuracaoAtual.GetValue(null);
-                RuntimeHelpers.RunClassConstructor(typeof(System.Web.HttpRuntime).TypeHandle);
-                if (configuracaoAplicacao != null && configuracaoAtual.GetValue(null) != configuracaoAplicacao)
-                {
-                    trocaConfiguracao.Invoke(null, new object[] { configuracaoAplicacao });
-                }
-            }
+            Util.Configuracao.preservaConfiguracaoAplicacao();
         }
 
         /// <summary>
