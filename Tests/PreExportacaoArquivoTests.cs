@@ -118,5 +118,16 @@ namespace Tests
             Assert.Equal(new[] { "pasta=/x", "usuario=u" }, parametros.Select(x => x.nome + "=" + x.valor).OrderBy(x => x).ToArray());
             Assert.Equal(1L, Banco.valor("select count(*) from arquivo.exportacaoarquivolog where idexportacaoarquivo = " + id + " and mensagem = 'enviado por e-mail' and dtinc is not null"));
         }
+
+        [Fact]
+        public void exportacaoMarcadaComoEnviadaPeloObjetoDoChamador()
+        {
+            long id = Convert.ToInt64(Banco.valor("insert into arquivo.exportacaoarquivo (tipoinclusao, emailenviaurlanexo, envioarquivook, obrigatorioanexoemail, bloqueado, emailfinalidadeenvio, wstipoclient, grupo) values (2, 2, 2, 0, 2, 0, 3, 5) returning id"));
+
+            bool alterado = new DAL.Repositorio.Arquivo.ExportacaoArquivo().alterar(new Model.Arquivo.ExportacaoArquivo() { id = id, grupo = 5, envioArquivoOk = 1, dtEnvio = new DateTime(2026, 12, 13, 10, 30, 0) });
+
+            Assert.True(alterado);
+            Assert.Equal("1|2026-12-13 10:30:00", Banco.valor("select envioarquivook || '|' || dtenvio from arquivo.exportacaoarquivo where id = " + id));
+        }
     }
 }

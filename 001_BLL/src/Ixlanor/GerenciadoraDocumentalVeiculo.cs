@@ -14,7 +14,7 @@ namespace BLL.Ixlanor
         public void Atualizar(Model.Ixlanor.GerenciadoraDocumentalVeiculo pGerenciadoraDocumentalVeiculo)
         {
             using (var repositorio = new DAL.Repositorio.Ixlanor.GerenciadoraDocumentalVeiculo())
-                repositorio.updateAll(pGerenciadoraDocumentalVeiculo);
+                repositorio.alterar(pGerenciadoraDocumentalVeiculo);
         }
 
         public Model.Ixlanor.GerenciadoraDocumentalVeiculo Incluir(Model.Ixlanor.GerenciadoraDocumentalVeiculo pGerenciadoraDocumentalVeiculo)

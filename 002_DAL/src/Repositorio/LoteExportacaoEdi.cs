@@ -65,7 +65,7 @@ namespace DAL.Repositorio
         /// </summary>
         public Boolean Alterar(Model.LoteExportacaoEdi loteExportacaoEdi)
         {
-            if (System.Data.Entity.QueryableExtensions.AsNoTracking(getAll()).Any(x => x.grupo == loteExportacaoEdi.grupo && x.empresa == loteExportacaoEdi.empresa && x.sequencia == loteExportacaoEdi.sequencia))
+            if (get(loteExportacaoEdi.key()) != null)
             {
                 try
                 {

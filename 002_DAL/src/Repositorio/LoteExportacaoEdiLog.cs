@@ -66,7 +66,7 @@ namespace DAL.Repositorio
         /// </summary>
         public Boolean Alterar(Model.LoteExportacaoEdiLog pLoteExportacaoEdiLog)
         {
-            if (System.Data.Entity.QueryableExtensions.AsNoTracking(getAll()).Any(x => x.Grupo == pLoteExportacaoEdiLog.Grupo && x.Empresa == pLoteExportacaoEdiLog.Empresa && x.Sequencia == pLoteExportacaoEdiLog.Sequencia && x.SequenciaLog == pLoteExportacaoEdiLog.SequenciaLog))
+            if (get(pLoteExportacaoEdiLog.key()) != null)
             {
                 try
                 {

@@ -70,12 +70,12 @@ namespace DAL.Repositorio
         }
 
         /// <summary>
-        /// The existence check keeps nothing loaded, so the record given is the one saved; false
-        /// covers both a missing record and a failed update.
+        /// Unlike insert, this checks existence through key(); false covers both a missing record
+        /// and a failed update.
         /// </summary>
         public Boolean Alterar(Model.LoteExportacaoEdiRegistro pLoteExportacaoEdiRegistro)
         {
-            if (System.Data.Entity.QueryableExtensions.AsNoTracking(getAll()).Any(x => x.Grupo == pLoteExportacaoEdiRegistro.Grupo && x.Empresa == pLoteExportacaoEdiRegistro.Empresa && x.Sequencia == pLoteExportacaoEdiRegistro.Sequencia && x.SequenciaRegistro == pLoteExportacaoEdiRegistro.SequenciaRegistro))
+            if (get(pLoteExportacaoEdiRegistro.key()) != null)
             {
                 try
                 {

@@ -157,7 +157,15 @@ namespace DAL.Repositorio.Base
 
         public void updateAll(TEntity obj)
         {
-            this.trx.getContext().Entry<TEntity>(obj).State = EntityState.Modified;
+            //quando o contexto ja carregou outra instancia com a mesma chave, copia os valores para ela
+            ObjectContext objectContext = ((IObjectContextAdapter)this.trx.getContext()).ObjectContext;
+            System.Data.Entity.Core.Metadata.Edm.EntitySet entitySet = objectContext.CreateObjectSet<TEntity>().EntitySet;
+            ObjectStateEntry carregado;
+            if (this.trx.getContext().Entry<TEntity>(obj).State == EntityState.Detached
+                && objectContext.ObjectStateManager.TryGetObjectStateEntry(objectContext.CreateEntityKey(entitySet.EntityContainer.Name + "." + entitySet.Name, obj), out carregado))
+                carregado.ApplyCurrentValues(obj);
+            else
+                this.trx.getContext().Entry<TEntity>(obj).State = EntityState.Modified;
             this.autoCommit();
             salvaAlteracao("update", obj);
         }
