@@ -60,11 +60,11 @@ namespace Tests
         [Fact]
         public void nomeDeOcorrenciaGravaUmaOcorrenciaPorNotaEGuardaAImagem()
         {
-            RetornoProcessamentoArquivo retorno = importa(arquivo("91_05052024_" + Chave + ".png", Convert.FromBase64String(Png)));
+            RetornoProcessamentoArquivo retorno = importa(arquivo("91_15072025_" + Chave + ".png", Convert.FromBase64String(Png)));
 
             Assert.Equal(SituacaoArquivo.WARNIGS, retorno.situacaoArquivo);
-            Assert.Equal("7001 91 6 2024-05-05 00:00:00 1 1|7002 91 6 2024-05-05 00:00:00 2 1", Banco.valor("select string_agg(numeronotafiscal || ' ' || ocorrencia || ' ' || tipodocumento || ' ' || dtocorrencia || ' ' || (parametrosadicionais->>'serienotafiscalocorreauto') || ' ' || tipoinclusao, '|' order by numeronotafiscal) from public.ocorrencia where grupo = 405"));
-            Assert.Equal("91_05052024_" + Chave, Banco.valor("select nomearquivo from arquivo.arquivobinario where id = " + retorno.idArquivoBinario));
+            Assert.Equal("7001 91 6 2025-07-15 00:00:00 1 1|7002 91 6 2025-07-15 00:00:00 2 1", Banco.valor("select string_agg(numeronotafiscal || ' ' || ocorrencia || ' ' || tipodocumento || ' ' || dtocorrencia || ' ' || (parametrosadicionais->>'serienotafiscalocorreauto') || ' ' || tipoinclusao, '|' order by numeronotafiscal) from public.ocorrencia where grupo = 405"));
+            Assert.Equal("91_15072025_" + Chave, Banco.valor("select nomearquivo from arquivo.arquivobinario where id = " + retorno.idArquivoBinario));
         }
 
         [Fact]

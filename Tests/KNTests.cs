@@ -161,7 +161,12 @@ namespace Tests
             documentoAP(704, 7101, null);
             Banco.executa("insert into public.deparaacon values (704, 1, '22333444000155', 'CR7101')");
 
-            List<DadosXmlExportacao> arquivos = new ProcessamentoAP().GerarXmlAP(704, 1, 1, 0, 0, Inicio, Fim, Model.TipoExportacao.SFTP, "/kn/ap", Ambiente.Normal, GerarComErro.Normal);
+            // Under pt-BR, the culture of the servers, the function's "100.00" still reads as 100.00.
+            var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+            List<DadosXmlExportacao> arquivos;
+            try { arquivos = new ProcessamentoAP().GerarXmlAP(704, 1, 1, 0, 0, Inicio, Fim, Model.TipoExportacao.SFTP, "/kn/ap", Ambiente.Normal, GerarComErro.Normal); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = cultura; }
 
             var arquivo = Assert.Single(arquivos);
             Assert.Matches(@"^AVAAP_\d{12}_INV7101\.xml$", arquivo.NomeArquivo);

@@ -390,9 +390,9 @@ namespace BLL.KN
 
             decimal valREF;
             valREF = new decimal();
-            // If parsing fails, valREF stays 0. Parsing follows the current culture's decimal
+            // If parsing fails, valREF stays 0. Parsing follows the invariant culture's decimal
             // separator.
-            decimal.TryParse(pAPInterface.LCYAmount, out valREF);
+            decimal.TryParse(pAPInterface.LCYAmount, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out valREF);
 
             // Convert.ToDateTime throws on text it cannot read as a date, and the exception
             // reaches the caller. Null gives DateTime.MinValue.

@@ -52,7 +52,7 @@ namespace BLL.PelvivioImportacao
                             switch (nomearquivo.Count())
                             {
                                 case 3:
-                                    // The date part is rebuilt as dd/MM/yyyy for DateTime.Parse
+                                    // The date part is rebuilt as dd/MM/yyyy for DateTime.ParseExact
                                     // below. For example, "05032024" becomes "05/03/2024". A part
                                     // shorter than 8 characters, or a key part shorter than 44,
                                     // makes Substring throw, and the catch rolls back the
@@ -84,11 +84,11 @@ namespace BLL.PelvivioImportacao
                                         string dadosOcorrencia = "{\"serienotafiscalocorreauto\" : \"" + nota.SerieNotaFiscal + "\"}";
 
                                         ImportacaoEdi importacaoEdi = new ImportacaoEdi();
-                                        // int.Parse of the type and DateTime.Parse of the date
+                                        // int.Parse of the type and DateTime.ParseExact of the date
                                         // throw on malformed names. That exception undoes every
                                         // occurrence already written in this transaction.
                                         importacaoEdi.GravarOcorrencia(doc.Grupo, doc.Empresa, doc.Filial, doc.Unidade, doc.DiferenciadorNumeroSequencia, doc.Serie, doc.NumeroSequencia,
-                                              nota.NumeroNotaFiscal, filial, unidade, null, 6, doc.cnpjCpfCodigoPagadorFrete, int.Parse(tipoOcorrencia), null, datarecebimento, null, null, null, DateTime.Parse(dataOcorrencia),
+                                              nota.NumeroNotaFiscal, filial, unidade, null, 6, doc.cnpjCpfCodigoPagadorFrete, int.Parse(tipoOcorrencia), null, datarecebimento, null, null, null, DateTime.ParseExact(dataOcorrencia, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture),
                                               null, null, filial, unidade, null, 1, null, null, DateTime.Now, dadosOcorrencia,1,2);
 
                                     }
