@@ -54,7 +54,7 @@ namespace Tests
         {
             Banco.executa("update public.ocorrenciafilaemail set situacaoemail = 4 where situacaoemail in (1, 2)");
             configura(621, "select 'ACME' as cliente, {? PARAM numerosequenciadocumentoorigem}::int * 2 as dobro where {? PARAM grupodocumentoorigem} = 621", 1, "null");
-            string link = servidores.criptografia.Url + "/anonimo/posicao/ABC1234";
+            string link = servidores.criptografia.Url + "/anonimo/rel/7?via=2";
             long id = enfileira(621, "Ocorrência {? PARAM ocorrencia} da nota {? PARAM numerosequenciadocumentoorigem}",
                 "Cliente {? QUERY cliente}: veja " + link + " e {? QUERY dobro}", 1, "canhoto", "um", "foto", "dois");
 

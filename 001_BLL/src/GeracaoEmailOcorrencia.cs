@@ -704,10 +704,9 @@ namespace BLL {
 
                         if (retorno.situacao == SituacaoRetorno.Sucesso) {
                             JObject result = JObject.Parse(retorno.retorno);
-                            // The replaced text is used as a regular expression pattern, so its
-                            // characters are read as regex syntax. A failed or unsuccessful call
-                            // leaves the body as it was.
-                            conteudoEmail = Regex.Replace(conteudoEmail, url, (string)result["absoluteUrl"], RegexOptions.IgnoreCase);
+                            // The link is escaped, so it is matched as literal text. A failed or
+                            // unsuccessful call leaves the body as it was.
+                            conteudoEmail = Regex.Replace(conteudoEmail, Regex.Escape(url), (string)result["absoluteUrl"], RegexOptions.IgnoreCase);
                         }
                         
                     }
