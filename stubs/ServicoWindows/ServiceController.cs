@@ -2,8 +2,10 @@
 // (System.ServiceProcess.ServiceController.GetServices, ServiceName, Status), written for this
 // project: under Mono GetServices throws, there being no service manager. Declared in namespace BLL,
 // so the unchanged call in 001_BLL/src/Cliente.cs binds here while BLL references this assembly;
-// GetServices lists the services registered with registra, with the status given there.
+// GetServices hands on to the real service manager where it answers (on Windows), and only where
+// it throws lists the services registered with registra, with the status given there.
 using System.Collections.Generic;
+using System.Linq;
 using System.ServiceProcess;
 
 namespace BLL
@@ -29,9 +31,16 @@ namespace BLL
 
         public static ServiceController[] GetServices()
         {
-            lock (servicos)
+            try
             {
-                return servicos.ToArray();
+                return System.ServiceProcess.ServiceController.GetServices().Select(s => new ServiceController() { ServiceName = s.ServiceName, Status = s.Status }).ToArray();
+            }
+            catch (System.Exception)
+            {
+                lock (servicos)
+                {
+                    return servicos.ToArray();
+                }
             }
         }
     }
