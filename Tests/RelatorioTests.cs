@@ -113,10 +113,14 @@ namespace Tests
                 File.WriteAllText(Path.Combine(pasta, "modelo.rpt"), "modelo");
                 var relatorio = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 relatorio.Load(Path.Combine(pasta, "modelo.rpt"));
+                var subrelatorio = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                subrelatorio.Load(Path.Combine(pasta, "modelo.rpt"));
+                relatorio.Subreports.Add(subrelatorio);
 
                 var comPorta = BLL.RPT.Imprimir.SetOdbcConnection(relatorio, new ConexaoBancoDados { servidor = "db", porta = "5433", banco = "base", usuario = "eu" });
                 Assert.Same(relatorio, comPorta);
                 Assert.Equal("Driver={PostgreSQL Unicode};Server=db;Port=5433;|base|eu|", string.Join("|", relatorio.DataSourceConnections[0].ServerName, relatorio.DataSourceConnections[0].DatabaseName, relatorio.DataSourceConnections[0].UserID, relatorio.DataSourceConnections[0].Password));
+                Assert.Equal("Driver={PostgreSQL Unicode};Server=db;Port=5433;|base|eu|", string.Join("|", subrelatorio.DataSourceConnections[0].ServerName, subrelatorio.DataSourceConnections[0].DatabaseName, subrelatorio.DataSourceConnections[0].UserID, subrelatorio.DataSourceConnections[0].Password));
 
                 BLL.RPT.Imprimir.SetOdbcConnection(relatorio, new ConexaoBancoDados { servidor = "db2", banco = "base", usuario = "eu", senha = "pw" });
                 Assert.Equal("db2|pw", relatorio.DataSourceConnections[0].ServerName + "|" + relatorio.DataSourceConnections[0].Password);

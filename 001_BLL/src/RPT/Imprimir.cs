@@ -102,7 +102,7 @@ namespace BLL.RPT
             {
                 var ss = (ReportDocument)subreport;
 
-                foreach (CrystalDecisions.Shared.IConnectionInfo connection in report.DataSourceConnections)
+                foreach (CrystalDecisions.Shared.IConnectionInfo connection in ss.DataSourceConnections)
                 {
                     if (!string.IsNullOrEmpty(conexao.porta))
                     {
