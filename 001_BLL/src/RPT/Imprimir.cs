@@ -558,12 +558,12 @@ namespace BLL.RPT
 
                                             i++;
                                         }
-                                        // Only when the name already exists is the default paper
-                                        // saved in papeltemp and the form re-registered with the
+                                        // When the name is not found yet, the default paper is
+                                        // saved in papeltemp and the form is registered with the
                                         // stored width and height, after which the lookup is
-                                        // repeated. A name that was not found falls through to the
+                                        // repeated. A name still not found falls through to the
                                         // printer's default size.
-                                        if (libera)
+                                        if (!libera)
                                         {
                                             //adiciona um tamanho novo baseado no valor default
                                             papeltemp = printDocument.PrinterSettings.DefaultPageSettings.PaperSize;
@@ -761,11 +761,11 @@ namespace BLL.RPT
                             cryRpt.ReportClientDocument.RowsetController.GetSQLStatement(groupPath, out selectCommand);
 
                             // When a custom form was registered, the saved default paper is
-                            // registered back as the default printer's default form. Its height is
-                            // passed as the width argument and its width as the height argument.
+                            // registered back as the default printer's default form, with its own
+                            // width and height.
                             if (papeltemp != null)
                             {
-                                addCustomPaperSize(papeltemp.PaperName, float.Parse(papeltemp.Height.ToString()), float.Parse(papeltemp.Width.ToString()), true);
+                                addCustomPaperSize(papeltemp.PaperName, float.Parse(papeltemp.Width.ToString()), float.Parse(papeltemp.Height.ToString()), true);
                             }
 
                             byte[] b = File.ReadAllBytes(caminhoPastaImpressao);
