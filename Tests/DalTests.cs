@@ -1,5 +1,6 @@
 using System;
 using System.Data.Entity;
+using System.Linq;
 using System.Data.Entity.Core.Metadata.Edm;
 using System.Data.Entity.Core.Objects;
 using System.Data.Entity.Infrastructure;
@@ -126,6 +127,29 @@ namespace Tests
             Assert.Equal(2, xml.inserir(documento(1)).sequencia);
             Assert.Equal(1, xml.inserir(documento(2)).sequencia);
             Assert.Equal(3L, Banco.valor("select count(*) from public.xmldocumentoeletronico where grupo = 74"));
+        }
+
+        [Fact]
+        public void executaSQLLevaOsValoresComoParametros()
+        {
+            Banco.executa("delete from public.fluxoprovisao where grupo = 75");
+            using (var repositorio = new DAL.Repositorio.FluxoProvisao())
+            {
+                repositorio.executaSemRetornoSQL("insert into public.fluxoprovisao (grupo, empresa, sequencia, descricao) values ({0}, 1, 1, {1})", new object[] { 75, "caixa d'água" });
+                Assert.Equal("caixa d'água", repositorio.executaSQL<string>("select descricao from public.fluxoprovisao where grupo = {0} and descricao = {1}", new object[] { 75, "caixa d'água" }).Single());
+            }
+        }
+
+        [Fact]
+        public void parametroDoLoteCarregaOLote()
+        {
+            Banco.executa("delete from public.loteexportacaoedi_parametro where grupo = 76; delete from public.loteexportacaoedi where grupo = 76");
+            Banco.executa("insert into public.loteexportacaoedi (grupo, empresa, sequencia, filial, unidade, usuarioinclusao, nomearquivo, tamanhoarquivo, ediexportacao, origem, tipogeracao, situacao) values (76, 1, 5, 1, 1, 1, 'lote5.txt', 0, 0, 0, 0, 0)");
+            Banco.executa("insert into public.loteexportacaoedi_parametro (grupo, empresa, sequencia, sequenciaparametro, nome, valor) values (76, 1, 5, 1, 'DESTINO', 'ftp')");
+            using (var repositorio = new DAL.Repositorio.LoteExportacaoEdiParametro())
+            {
+                Assert.Equal("lote5.txt", repositorio.get(76, 1, 5L, 1).sequencia.nomeArquivo);
+            }
         }
 
         [Fact]

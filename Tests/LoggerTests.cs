@@ -108,7 +108,25 @@ namespace Tests
 
             object valor = parametros.retornaValor(parametros.consultaParametro(906), 906, FormatoCampo.DateTime, "DATA", "data", "2026-01-01");
 
-            Assert.Equal("2026-01-01", valor);
+            Assert.Equal(new DateTime(2026, 1, 1), valor);
+        }
+
+        [Fact]
+        public void atualizacaoDeServicoDesconhecidoChegaAoChamador()
+        {
+            Banco.executa("delete from manutencao.gerenciamentoservico where codigoservico = 908");
+            var servicos = new Logger.BLL.GerenciamentoServico();
+            Assert.ThrowsAny<Exception>(() => servicos.atualiza(908, "descrição", "Nenhum", "1.0"));
+            Assert.ThrowsAny<Exception>(() => servicos.atualizaStatus(908, Status.ComErro));
+        }
+
+        [Fact]
+        public void repositorioDescartadoNaoFechaATransacaoCompartilhada()
+        {
+            registra(907, "Compartilhada");
+            var trx = new Logger.DAL.Transacao();
+            using (new Logger.DAL.Repositorio.GerenciamentoServico(trx)) { }
+            Assert.Equal("Compartilhada", new Logger.DAL.Repositorio.GerenciamentoServico(trx).get(907).nome);
         }
     }
 }

@@ -19,10 +19,9 @@ namespace Model
         public String descricao { get; set; }
         public String valor { get; set; }
         /// <summary>
-        /// This navigation property is typed as the log entry while sequencia_id carries only the
-        /// batch sequence, so it does not hold the full four-part log key.
+        /// The batch the parameter belongs to, by grupo, empresa and sequencia_id.
         /// </summary>
-        public virtual LoteExportacaoEdiLog sequencia { get; set; }
+        public virtual LoteExportacaoEdi sequencia { get; set; }
 
         
 

@@ -33,8 +33,7 @@ namespace DAL.Mapping
             Property(t => t.nome).HasColumnName("nome");
             Property(t => t.descricao).HasColumnName("descricao");
             Property(t => t.valor).HasColumnName("valor");
-            // sequencia names a log entry but sequencia_id holds only the batch number: no relationship.
-            Ignore(t => t.sequencia);
+            HasRequired(t => t.sequencia).WithMany().HasForeignKey(t => new { t.grupo, t.empresa, t.sequencia_id });
         }
     }
 }

@@ -64,7 +64,7 @@ namespace DAL.Repositorio
 
         /// <summary>
         /// Loads the default payment settings for one shipping document. It returns null when the
-        /// function yields no row, and the caller dereferences the result without checking.
+        /// function yields no row.
         /// </summary>
         public Model.FuncaoSchema.BuscaDadosPef buscaDadosPef(int tipoDocumento, int grupo, int empresa, int filial, int unidade, int diferenciadorNumero, int? serie, int numero)
         {
@@ -112,6 +112,8 @@ namespace DAL.Repositorio
             // inside one transaction.
             PagamentoEletronicoFrete pagamentoEletronicoFreteDAL = new PagamentoEletronicoFrete(trx);
             Model.FuncaoSchema.BuscaDadosPef buscaDadosPef = pagamentoEletronicoFreteDAL.buscaDadosPef(tipoDocumento, grupo, empresa, filial, unidade, diferenciadorNumero, serie, numero);
+            // Without default settings nothing is issued; int.MinValue, as when the issue returns no row.
+            if (buscaDadosPef == null) { return int.MinValue; }
 
             Model.FuncaoSchema.Entrada.EmitirPEF emitirPEF = new Model.FuncaoSchema.Entrada.EmitirPEF
             {
@@ -171,15 +173,14 @@ namespace DAL.Repositorio
             Model.PagamentoEletronicoFrete pef = pagamentoEletronicoFreteDAL.get(grupo, empresa, pagamentoeletronicofrete);
 
             // The favored type is converted to a string to build the key. A null
-            // CodInternoTipoFavorecidoAdiantamento becomes the empty string, and the lookup result
-            // is then dereferenced without a null check.
+            // CodInternoTipoFavorecidoAdiantamento becomes the empty string, which finds no entry.
             Model.AdministradoraPefTipoFavorecido administradoraPefTipoFavorecido = new Model.AdministradoraPefTipoFavorecido
             { codigo_id = buscaDadosPef.codigoadministradorapef ?? 0, tipoFavorecido = buscaDadosPef.CodInternoTipoFavorecidoAdiantamento.ToString() };
             administradoraPefTipoFavorecido = new DAL.Repositorio.AdministradoraPefTipoFavorecido(trx).get(administradoraPefTipoFavorecido.key());
             // The balance payee is always the owner; only the advance payee switches to the driver
-            // when the administrator's favored type is Motorista.
+            // when the administrator's favored type is Motorista; without an entry it is the owner.
             pef.cnpjCpfCodigoFavorecido = cnpjCpfCodigoProprietario;
-            if (administradoraPefTipoFavorecido.codigoInterno == (int)Model.Enums.TipoFavorecido.Motorista) { pef.cnpjCpfCodigoFavorecidoAdiantamento_id = cnpjCpfCodigoMotorista; }
+            if (administradoraPefTipoFavorecido != null && administradoraPefTipoFavorecido.codigoInterno == (int)Model.Enums.TipoFavorecido.Motorista) { pef.cnpjCpfCodigoFavorecidoAdiantamento_id = cnpjCpfCodigoMotorista; }
             else { pef.cnpjCpfCodigoFavorecidoAdiantamento_id = cnpjCpfCodigoProprietario; }
             pef.numeroCiot = numeroCiot;
             pef.veiculo = placa;

@@ -58,7 +58,9 @@ namespace Logger.BLL
                 repositorio.update(gerenciadorServico);
             }
             catch (Exception)
-            { }
+            {
+                throw;
+            }
         }
 
         /// <summary>
@@ -72,8 +74,8 @@ namespace Logger.BLL
             try
             {
                 global::Logger.DAL.Repositorio.GerenciamentoServico repositorio = new DAL.Repositorio.GerenciamentoServico();
-                // An unknown code makes the next line throw, and the catch below ignores that
-                // failure.
+                // An unknown code makes the next line throw, and the catch below passes that
+                // failure on to the caller.
                 global::Logger.Model.GerenciamentoServico gerenciadorServico = repositorio.get(codigo);
                 gerenciadorServico.status = status;
                 // A status change also counts as an execution, so the last-run time moves forward
@@ -82,7 +84,9 @@ namespace Logger.BLL
                 repositorio.update(gerenciadorServico);
             }
             catch (Exception)
-            { }
+            {
+                throw;
+            }
         }
     }
 }

@@ -103,9 +103,9 @@ namespace Logger.BLL
                 // code is set.
                 WindowsEventLog.Evento(Logger.service.codigo != 0 ? Logger.service.nome : "Logger", Logger.service.codigo != 0 ? Logger.service.nome : "Logger", ex, EventLogEntryType.Error);
 
-                // On a conversion failure the caller gets the default as a string, not the
-                // requested type, so a cast to that type can fail.
-                retorno = valorPadrao;
+                // On a conversion failure the caller gets the default converted to the requested
+                // type; a default that does not convert either comes back as the string.
+                retorno = valor != valorPadrao ? retornaValor(new List<Model.GerenciamentoServicoParametro>() { new Model.GerenciamentoServicoParametro() { nomeParametro = nomeParametro, valorParametro = valorPadrao } }, codigoServico, formatoCampo, nomeParametro, descricaoParametro, valorPadrao, visivel) : valorPadrao;
             }
 
 

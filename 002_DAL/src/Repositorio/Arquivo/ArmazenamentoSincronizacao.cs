@@ -64,6 +64,7 @@ namespace DAL.Repositorio.Arquivo
             catch (Exception e)
             {
                 Logger.Logger.error(ToString(), e);
+                throw new Exception(e.Message);
             }
             return registro;
         }

@@ -263,17 +263,8 @@ namespace DAL.Repositorio.Base
 
         public List<T> executaSQL<T>(String str, object[] parametro)
         {
-            StringBuilder str2 = new StringBuilder();
-            if (parametro != null)
-            {
-                str2.AppendFormat(str, parametro);
-            }
-            else
-            {
-                str2.Append(str);
-            }
-
-            List<T> list = this.trx.getContext().Database.SqlQuery<T>(str2.ToString()).ToList<T>();
+            //cada {0}, {1}.. do texto vira o parametro @p0, @p1.. com o valor correspondente
+            List<T> list = this.trx.getContext().Database.SqlQuery<T>(str, parametro ?? new object[0]).ToList<T>();
             this.autoCommit();
             return list;
         }
@@ -286,17 +277,8 @@ namespace DAL.Repositorio.Base
 
         public void executaSemRetornoSQL(string str, object[] parametro)
         {
-            StringBuilder str2 = new StringBuilder();
-            if (parametro != null)
-            {
-                str2.AppendFormat(str, parametro);
-            }
-            else
-            {
-                str2.Append(str);
-            }
-
-            this.trx.getContext().Database.ExecuteSqlCommand(str2.ToString());
+            //cada {0}, {1}.. do texto vira o parametro @p0, @p1.. com o valor correspondente
+            this.trx.getContext().Database.ExecuteSqlCommand(str, parametro ?? new object[0]);
             this.autoCommit();
         }
 

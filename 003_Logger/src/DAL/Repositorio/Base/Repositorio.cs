@@ -13,6 +13,7 @@ namespace Logger.DAL.Repositorio.Base
     public abstract class Repositorio<TEntity> : IDisposable, Base.IRepositorio<TEntity> where TEntity : class
     {
         public Base.ITransacao trx;
+        private bool trxPropria;
 
         /// <summary>
         /// Sharing a transaction lets several repositories write through the same context, as
@@ -25,11 +26,12 @@ namespace Logger.DAL.Repositorio.Base
 
         /// <summary>
         /// Without a transaction argument, each repository owns a fresh Transacao, and Dispose
-        /// releases it.
+        /// releases it; a shared one is left to its owner.
         /// </summary>
         public Repositorio()
         {
             this.trx = new Transacao();
+            this.trxPropria = true;
         }
 
         public TEntity get(params object[] key)
@@ -176,6 +178,11 @@ namespace Logger.DAL.Repositorio.Base
         #endregion
         public void Dispose()
         {
+            if (!this.trxPropria)
+            {
+                return;
+            }
+
             if (this.trx != null)
             {
                 this.trx.Dispose();
