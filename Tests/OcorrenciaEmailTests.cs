@@ -87,7 +87,7 @@ namespace Tests
             long semResultado = enfileira(624, "a", "b", 2);
             configura(625, "select 1 as um", 2, "now() + interval '1 day'");
             string outroLink = "http://outro.servidor/anonimo/x";
-            long semZip = enfileira(625, "{? PARAM desconhecido}", "ver " + outroLink, 2, "a", "A", "b", "B");
+            long semZip = enfileira(625, "{? PARAM desconhecido}{? PARAM cnpjcpfcodigoemissordocumentoorigem}", "ver " + outroLink, 2, "a", "A", "b", "B");
 
             new BLL.GeracaoEmailOcorrencia().TestProcessaFilaExportacao();
 
@@ -99,6 +99,26 @@ namespace Tests
             Assert.Equal("{? PARAM desconhecido}|ver " + outroLink, Banco.valor("select concat_ws('|', emailassunto, emailconteudo) from arquivo.exportacaoarquivo where id = " + exportacao));
             Assert.Equal("a.pdf,b.pdf", Banco.valor("select string_agg(nomearquivo, ',' order by nomearquivo) from arquivo.exportacaoarquivoarquivobinario where idexportacaoarquivo = " + exportacao));
             Assert.Equal(2, new BLL.OcorrenciaFilaEmailArquivoBinario().buscaTodosPorId(semZip).Count);
+        }
+
+        [Fact]
+        public void chamadaEntreDoisLotesVoltaSemProcessarAFila()
+        {
+            Banco.executa("update public.ocorrenciafilaemail set situacaoemail = 4 where situacaoemail in (1, 2)");
+            Banco.executa("delete from public.ocorrenciaemailconfiguracao where grupo = 627");
+            long[] ids = { enfileira(627, "a", "b", 2), enfileira(627, "a", "b", 2), enfileira(627, "a", "b", 2) };
+            var geracao = new BLL.GeracaoEmailOcorrencia();
+
+            // NUMEROTHREAD is 2: the first two items (no configuration, so they fail at once) make
+            // the first batch, and the pass then waits two seconds before fetching the third.
+            var passagem = System.Threading.Tasks.Task.Run(() => geracao.ProcessaFilaExportacao());
+            for (int i = 0; i < 40 && (situacao(ids[0])[0] != '4' || situacao(ids[1])[0] != '4'); i++) System.Threading.Thread.Sleep(20);
+            geracao.ProcessaFilaExportacao();
+
+            Assert.Equal("1", situacao(ids[2]));
+            passagem.Wait();
+            for (int i = 0; i < 50 && situacao(ids[2]) == "2"; i++) System.Threading.Thread.Sleep(100);
+            Assert.Equal("4|{ \"999\" : \"Erro ao buscar configuração, nenhuma configuração encontrada\"}", situacao(ids[2]));
         }
 
         [Fact]

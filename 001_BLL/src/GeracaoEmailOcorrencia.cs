@@ -24,17 +24,11 @@ namespace BLL {
         private static object runningTasksLock = new object();
 
         /// <summary>
-        /// The counter is changed under the shared lock. The stopped flag is cleared once at least
-        /// one task is counted, which blocks new calls to ProcessaFilaExportacao.
+        /// The counter is changed under the shared lock.
         /// </summary>
         private void AddTask() {
             lock (runningTasksLock) {
                 runningTasks++;
-            }
-
-            if (runningTasks > 0)
-            {
-                _stoped = false;
             }
         }
 
@@ -51,8 +45,7 @@ namespace BLL {
         }
 
         /// <summary>
-        /// Never lets the count go below zero. When it reaches zero the job is marked stopped, so
-        /// the next call may run.
+        /// Never lets the count go below zero.
         /// </summary>
         private void RemoveTask() {
             lock (runningTasksLock) {
@@ -60,17 +53,18 @@ namespace BLL {
                     runningTasks--;
                 }
             }
-            if (runningTasks <= 0) {
-                _stoped = true;
-            }
         }
 
         public void ProcessaFilaExportacao() {
 
-            // Re-entry guard: while earlier tasks are still counted, a new call returns at once
-            // instead of starting a second pass over the same queue.
-            if (!_stoped) {
-                return;
+            // Re-entry guard: while a pass runs, between batches too, a new call returns at once
+            // instead of starting a second pass over the same queue. The flag is tested and set
+            // under the lock, and set back when the pass ends.
+            lock (runningTasksLock) {
+                if (!_stoped) {
+                    return;
+                }
+                _stoped = false;
             }
 
             try {
@@ -154,6 +148,7 @@ namespace BLL {
 
                 } while (lista?.Count > 0);
 
+                _stoped = true;
             }
             catch (Exception ex) {
                 // On any failure outside the per-item handling, the counter and the flag are reset
@@ -557,7 +552,7 @@ namespace BLL {
                         }
                     case "cnpjcpfcodigoemissordocumentoorigem":
                         {
-                            textoAlteracao = textoAlteracao.Replace("{? PARAM cnpjcpfcodigoemissordocumentoorigem}", ocorrenciaFilaEmail.cnpjCpfCodigoEmissorDocumentoOrigem.ToString());
+                            textoAlteracao = textoAlteracao.Replace("{? PARAM cnpjcpfcodigoemissordocumentoorigem}", ocorrenciaFilaEmail.cnpjCpfCodigoEmissorDocumentoOrigem == null ? "" : ocorrenciaFilaEmail.cnpjCpfCodigoEmissorDocumentoOrigem);
                             break;
                         }
                     case "dtemissaodocumentoorigem":
@@ -647,8 +642,7 @@ namespace BLL {
             foreach (var item in linha)
             {
                 // Column names are matched exactly as the query returns them, including case. A
-                // null column value makes ToString throw, and the whole message is then marked as
-                // an exception.
+                // null column value comes as DBNull, which is written as an empty string.
                 textoAlteracao = textoAlteracao.Replace("{? QUERY " + item.Key + "}", item.Value.ToString() );
             }
             
