@@ -20,6 +20,10 @@ namespace Tests
             servidor.adicionaInfracao(infracao("70000000003", "JTA7A03", "AIT7030", hoje.AddDays(-1)));
             servidor.adicionaInfracao(infracao("70000000004", "JTA7A09", "AIT7040", hoje.AddDays(-2)));
             servidor.adicionaInfracao(infracao("70000000005", "JTA7A05", "AIT7050", hoje.AddDays(-400)));
+            Servidores.Smartec.Infracao semHora = infracao("70000000006", "JTA7A06", "AIT7060", hoje.AddDays(-3));
+            semHora.hora = "";
+            servidor.adicionaInfracao(semHora);
+            servidor.adicionaInfracao(infracao("70000000006", "JTA7A06", "AIT7061", hoje.AddDays(-4)));
         }
 
         private static Servidores.Smartec.Infracao infracao(string renavam, string placa, string ait, DateTime data)
@@ -70,7 +74,7 @@ namespace Tests
         [Fact]
         public void errosDeCadaVeiculoSeJuntamNoRetorno()
         {
-            frota(1, 2, 4, 5);
+            frota(1, 2, 4, 5, 6);
 
             retIntegracaoVeiculo retorno = new Smartec().ImportarInfracao(708, 1, 701, Token, null);
 
@@ -78,7 +82,8 @@ namespace Tests
             Assert.Contains("RENAVAM 70000000002: Renavam 70000000002 não localizado.", retorno.mensagem);
             Assert.Contains("Infração AIT7040: veículo de placa JTA7A09 não cadastrado.", retorno.mensagem);
             Assert.DoesNotContain("70000000005", retorno.mensagem);
-            Assert.Equal("AIT7001,AIT7002,AIT7003", Banco.valor("select string_agg(ait, ',' order by ait) from ixlanor.infracaotransito_registro where grupo = 708"));
+            Assert.Contains("Infração AIT7060: ", retorno.mensagem);
+            Assert.Equal("AIT7001,AIT7002,AIT7003,AIT7061", Banco.valor("select string_agg(ait, ',' order by ait) from ixlanor.infracaotransito_registro where grupo = 708"));
 
             retIntegracaoVeiculo tokenErrado = new Smartec().ImportarInfracao(707, 1, 701, "outro", 30);
             Assert.Contains("RENAVAM 70000000001: Token inválido.", tokenErrado.mensagem);

@@ -1,7 +1,8 @@
 // Replacement for the Smartec traffic-fines web service (POST {Url}/api/Infracoes), written for
 // this project. It keeps the fines a test gives it (adicionaInfracao) and answers a query
 // {Renavam, DataPesquisa "dd/MM/yyyy", Token, ...} with the fines of that RENAVAM committed on or
-// after that date, as a JSON array (dates dd/MM/yyyy, time HH:mm, values in the Brazilian format).
+// after that date, as a JSON array (dates dd/MM/yyyy, time HH:mm or the text the test gives,
+// values in the Brazilian format).
 // A bad token, an unknown RENAVAM or a bad date are answered with status 400 and
 // [{"IdErro": n, "Message": "..."}].
 using System;
@@ -37,6 +38,10 @@ namespace Servidores
             public string ait { get; set; }
             public string codigoOrgao { get; set; }
             public string boleto { get; set; }
+            /// <summary>
+            /// Time of the fine as the service sends it, when not that of data (e.g. empty).
+            /// </summary>
+            public string hora { get; set; }
         }
 
         private static readonly CultureInfo brasil = new CultureInfo("pt-BR");
@@ -109,7 +114,7 @@ namespace Servidores
                         ["placa"] = i.placa,
                         ["renavam"] = i.renavam,
                         ["data_infracao"] = i.data.ToString("dd/MM/yyyy", brasil),
-                        ["hora_infracao"] = i.data.ToString("HH:mm", brasil),
+                        ["hora_infracao"] = i.hora ?? i.data.ToString("HH:mm", brasil),
                         ["vencimento_infracao"] = i.vencimento.ToString("dd/MM/yyyy", brasil),
                         ["codigo_infracao"] = i.codigo.ToString(brasil),
                         ["descricao"] = i.descricao,

@@ -136,28 +136,37 @@ namespace BLL.IntegracaoVeiculo.Smartec
             InfracaoTransitoRegistroProcessarImportacao infracaoTransitoRegistro = null;
             CultureInfo cultura = new CultureInfo("pt-BR");
 
-            // Each returned fine is stored on its own; a parse failure on any field throws out of
-            // this method instead of being added to the messages.
+            // Each returned fine is stored on its own; a field that cannot be read adds that fine's
+            // message and the next fine is still stored.
             foreach (var result in new JavaScriptSerializer().Deserialize<List<retImportarInfracao>>(pJsonRetorno))
             {
-                infracaoTransitoRegistro = new Veiculo().infracaoTransitoRegistroProcessarImportacao(
-                                               grupo,
-                                               empresa,
-                                               result.placa,
-                                               result.renavam,
-                                               Convert.ToDateTime(DateTime.Parse(result.data_infracao, cultura).Add(TimeSpan.Parse(result.hora_infracao)), cultura),
-                                               Convert.ToDateTime(DateTime.Parse(result.vencimento_infracao, cultura), cultura),
-                                               Convert.ToInt32(result.codigo_infracao, cultura),
-                                               result.descricao,
-                                               Convert.ToDecimal(result.valor_a_pagar, cultura),
-                                               Convert.ToDecimal(result.valor_com_desconto, cultura),
-                                               Convert.ToDecimal(result.desconto_perdido, cultura),
-                                               result.local_infracao,
-                                               result.municipio,
-                                               result.guia,
-                                               result.ait,
-                                               result.codigo_orgao,
-                                               result.boleto);
+                try
+                {
+                    infracaoTransitoRegistro = new Veiculo().infracaoTransitoRegistroProcessarImportacao(
+                                                   grupo,
+                                                   empresa,
+                                                   result.placa,
+                                                   result.renavam,
+                                                   Convert.ToDateTime(DateTime.Parse(result.data_infracao, cultura).Add(TimeSpan.Parse(result.hora_infracao)), cultura),
+                                                   Convert.ToDateTime(DateTime.Parse(result.vencimento_infracao, cultura), cultura),
+                                                   Convert.ToInt32(result.codigo_infracao, cultura),
+                                                   result.descricao,
+                                                   Convert.ToDecimal(result.valor_a_pagar, cultura),
+                                                   Convert.ToDecimal(result.valor_com_desconto, cultura),
+                                                   Convert.ToDecimal(result.desconto_perdido, cultura),
+                                                   result.local_infracao,
+                                                   result.municipio,
+                                                   result.guia,
+                                                   result.ait,
+                                                   result.codigo_orgao,
+                                                   result.boleto);
+                }
+                catch (Exception ex)
+                {
+                    retorno.erro = true;
+                    retorno.mensagem += retorno.mensagem != null ? Environment.NewLine + $"Infração {result.ait}: {ex.Message}" : $"Infração {result.ait}: {ex.Message}";
+                    continue;
+                }
 
                 if (infracaoTransitoRegistro != null && infracaoTransitoRegistro.erro)
                 {
@@ -166,11 +175,10 @@ namespace BLL.IntegracaoVeiculo.Smartec
                 }
             }
 
-            // Only the last registration result's message goes to the debug log, although all
-            // error messages are kept in the result.
+            // All error messages of this reply go to the debug log.
             if (retorno.erro)
             {
-                Logger.Logger.debug(this.ToString(), infracaoTransitoRegistro.mensagem, null);
+                Logger.Logger.debug(this.ToString(), retorno.mensagem, null);
             }
             return retorno;
         }
