@@ -78,6 +78,29 @@ namespace Tests
         }
 
         [Fact]
+        public void cadaValidacaoFixaSoAEmpresaDoSeuTokenNaSuaThread()
+        {
+            string outroUpDocs = Convert.ToBase64String(Encoding.UTF8.GetBytes("81100001000105-updocs"));
+            Banco.executa(@"delete from public.empresa where grupo = 811; delete from public.filial where grupo = 811;
+                delete from ixlanor.ixlanorempresaconfiguracao where grupo = 811;
+                insert into public.empresa (grupo, codigo, cnpj, ativoinativo) values (811, 1, '81100001', 1);
+                insert into public.filial (grupo, empresa, codigo, cnpj) values (811, 1, 5, '81100001000105');
+                insert into ixlanor.ixlanorempresaconfiguracao (id, grupo, empresa, tokenacessoupdocs) values (8110, 811, 1, '" + outroUpDocs + "')");
+            var bll = new IxlanorEmpresaConfiguracao();
+
+            Assert.True(bll.validaToken(outroUpDocs, 2));
+            Assert.True(bll.validaToken(TokenServico, 1));
+            Assert.Equal(0, IxlanorEmpresaConfiguracao.filial);
+
+            bool validaNaOutra = false;
+            var outra = new System.Threading.Thread(() => validaNaOutra = new IxlanorEmpresaConfiguracao().validaToken(outroUpDocs, 2));
+            outra.Start();
+            outra.Join();
+            Assert.True(validaNaOutra);
+            Assert.Equal(810, bll.select().grupo);
+        }
+
+        [Fact]
         public void importaECancelaDocumentoDeTerceiro()
         {
             string chave;

@@ -9,8 +9,13 @@ namespace BLL.Ixlanor
 {
     public class IxlanorEmpresaConfiguracao
     {
+        // The company of the last valid token, kept per thread so that concurrent requests do not
+        // see each other's company.
+        [ThreadStatic]
         public static int grupo;
+        [ThreadStatic]
         public static int empresa;
+        [ThreadStatic]
         public static int filial;
 
         public Model.Ixlanor.IxlanorEmpresaConfiguracao select(long empresaConfiguracaoId)
@@ -62,8 +67,7 @@ namespace BLL.Ixlanor
 
                 grupo = empresaModel.grupo_id;
                 empresa = empresaModel.codigo;
-                if (codigoFilial.HasValue)
-                    filial = codigoFilial.Value;
+                filial = codigoFilial ?? 0;
 
                 return true;
             }
