@@ -13,7 +13,7 @@ namespace Tests
     /// <summary>
     /// KN (ACON) accounting export: GL vouchers (EDI 758) and AP invoices (EDI 719) built from the
     /// interface functions, their EDI batches, records and logs, and the queued FTP/SFTP files.
-    /// Groups 701-706 belong to these tests.
+    /// Groups 701-707 belong to these tests.
     /// </summary>
     [Collection("banco")]
     public class KNTests
@@ -114,15 +114,15 @@ namespace Tests
         }
 
         [Fact]
-        public void voucherGLComCampoFaltandoSoSaiComNaoGerarELogaOsErros()
+        public void voucherGLComCampoFaltandoSoSaiComGerarELogaOsErros()
         {
             limpa(702);
             documentoGL(702, 7002, "2024-03-06", null, null, null);
 
-            Assert.Empty(new ProcessaGLVoucher().GerarXml(702, 1, 1, 7002, Inicio, Fim, Model.TipoExportacao.FTP, "/kn/gl", Ambiente.Integracao, GerarComErro.Gerar));
+            Assert.Empty(new ProcessaGLVoucher().GerarXml(702, 1, 1, 7002, Inicio, Fim, Model.TipoExportacao.FTP, "/kn/gl", Ambiente.Integracao, GerarComErro.NaoGerar));
             Assert.Equal(0L, valor("select count(*) from public.loteexportacaoedi where grupo = {0}", 702));
 
-            var arquivo = Assert.Single(new ProcessaGLVoucher().GerarXml(702, 1, 1, 7002, Inicio, Fim, Model.TipoExportacao.Diretorio, "/saida", Ambiente.Integracao, GerarComErro.NaoGerar));
+            var arquivo = Assert.Single(new ProcessaGLVoucher().GerarXml(702, 1, 1, 7002, Inicio, Fim, Model.TipoExportacao.Diretorio, "/saida", Ambiente.Integracao, GerarComErro.Gerar));
 
             long lote = (long)valor("select sequencia from public.loteexportacaoedi where grupo = {0} and situacao = 2 and diretoriodestino = '/saida'", 702);
             Assert.Equal((int)lote, arquivo.SequenciaLog);
@@ -152,6 +152,20 @@ namespace Tests
             long loteCancelamento = (long)valor("select max(sequencia) from public.loteexportacaoedi where grupo = {0}", 703);
             Assert.Equal("C|" + loteCancelamento + "|1", valor("select situacaoenvio || '|' || sequenciacancelamento || '|' || sequenciaregistrocancelamento from public.loteexportacaoedi_registro where grupo = {0} and cancelamentoenviado = 2", 703));
             Assert.Equal("C", valor("select situacaoenvio from public.loteexportacaoedi_registro where grupo = {0} and cancelamentoenviado = 1 and sequencia = " + loteCancelamento, 703));
+        }
+
+        [Fact]
+        public void cancelamentoApontaParaOLoteEORegistroQueCancelam()
+        {
+            limpa(707);
+            var registro = new RegistroEdi { Sequencia = 1, SequenciaRegistro = 1, GrupoDocumento = 7071, EmpresaDocumento = 2, FilialDocumento = 1, UnidadeDocumento = 1,
+                DataEmissao = new DateTime(2024, 3, 5), DiferenciadorNumeroDocumento = 0, SerieDocumento = 1, NumeroSequenciaDocumento = 7007, CancelamentoEnviado = 2, SituacaoEnvio = "E" };
+            new Apoio().GravarLoteRegistro(707, 1, 1, 1, registro);
+            registro.Sequencia = 2; registro.SequenciaRegistro = 3; registro.CancelamentoEnviado = 1; registro.SituacaoEnvio = "C";
+
+            new Apoio().GravarLoteRegistro(707, 1, 1, 1, registro);
+
+            Assert.Equal("C|707|1|2|3", valor("select situacaoenvio || '|' || grupocancelamento || '|' || empresacancelamento || '|' || sequenciacancelamento || '|' || sequenciaregistrocancelamento from public.loteexportacaoedi_registro where grupo = {0} and sequencia = 1", 707));
         }
 
         [Fact]

@@ -244,13 +244,13 @@ namespace BLL.KN
                 Model.LoteExportacaoEdiRegistro registroCancelado = loteExportacaoEdiRegistro.SelectChaveDocumento(registro.GrupoDocumento.Value, registro.EmpresaDocumento.Value, registro.FilialDocumento.Value, registro.UnidadeDocumento.Value, registro.DtEmissaoDocumento.Value, registro.DiferenciadorNumeroDocumento.Value, registro.SerieDocumento.Value, registro.NumeroSequenciaDocumento.Value);
                 if (registroCancelado != null)
                 {
-                    // The earlier record is flagged "C" and points back to this batch, with the
-                    // cancellation registered as record 1 of that batch.
+                    // The earlier record is flagged "C" and points back to the batch and record
+                    // of this cancellation.
                     registroCancelado.SituacaoEnvio = "C";
-                    registroCancelado.GrupoCancelamento = registro.GrupoDocumento;
-                    registroCancelado.EmpresaCancelamento = registro.EmpresaDocumento;
+                    registroCancelado.GrupoCancelamento = registro.Grupo;
+                    registroCancelado.EmpresaCancelamento = registro.Empresa;
                     registroCancelado.SequenciaCancelamento = registro.Sequencia;
-                    registroCancelado.SequenciaRegistroCancelamento = 1;
+                    registroCancelado.SequenciaRegistroCancelamento = registro.SequenciaRegistro;
                     loteExportacaoEdiRegistro.Alterar(registroCancelado);
                 }
             }

@@ -15,8 +15,7 @@ namespace BLL.KN
         List<Model.FuncaoSchema.IntegracaoKNQueryGLVoucherInterface> GetDadosFncGLVoucher(int pGrupo, int pEmpresa
             , int pFilial, string pNumeroDocumento, DateTime pDataInicial, DateTime pDataFinal)
         {
-            // Null is returned when the query throws. The exception is only logged, and GerarXml
-            // then returns an empty list.
+            // A failed query is logged and rethrown, so it is not taken for a period without data.
             List<Model.FuncaoSchema.IntegracaoKNQueryGLVoucherInterface> resultado = null;
             try
             {
@@ -28,6 +27,7 @@ namespace BLL.KN
             catch (Exception ex)
             {
                 Logger.Logger.error(this.ToString(), ex);
+                throw;
             }
             return resultado;
         }
@@ -137,10 +137,10 @@ namespace BLL.KN
                         item.Xml = xDoc;
 
                         var lErros = ValidaXmlGL(xmlGl);
-                        // With NaoGerar, the file is recorded and returned whether or not there
-                        // are errors. With Gerar, a file with any validation error is skipped
+                        // With Gerar, the file is recorded and returned whether or not there
+                        // are errors. With NaoGerar, a file with any validation error is skipped
                         // entirely: no batch, no log and no output.
-                        if (pGerarComErro == Model.Enums.GerarComErro.NaoGerar || (pGerarComErro == Model.Enums.GerarComErro.Gerar && lErros.Count() == 0))
+                        if (pGerarComErro == Model.Enums.GerarComErro.Gerar || (pGerarComErro == Model.Enums.GerarComErro.NaoGerar && lErros.Count() == 0))
                         {
                             // A non-zero return means the batch was recorded with errors, and its
                             // value is the batch sequence used in the warning comment.

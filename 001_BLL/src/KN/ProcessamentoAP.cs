@@ -31,8 +31,7 @@ namespace BLL.KN
         /// </summary>
         public List<ExportaRegistroAP154> GetDadosFncAP(int pGrupo, int pEmpresa, int pFilial, int pTipoDocumento, int pNumeroDocumento, DateTime pDataInicial, DateTime pDataFinal)
         {
-            // Stays null if the query throws. The exception is logged and the caller then returns
-            // an empty list.
+            // A failed query is logged and rethrown, so it is not taken for a period without data.
             List<ExportaRegistroAP154> lstExporta = null;
             try
             {
@@ -44,6 +43,7 @@ namespace BLL.KN
             catch(Exception e)
             {
                 Logger.Logger.error(ToString(), e);
+                throw;
             }
 
             return lstExporta;
@@ -51,7 +51,7 @@ namespace BLL.KN
 
         /// <summary>
         /// Builds one invoice XML per distinct Pk_Documento, in the order the documents first
-        /// appear. The result is empty when the query failed or returned nothing.
+        /// appear. The result is empty when the query returned nothing.
         /// </summary>
         public List<Model.Exportacao.AconKN.DadosXmlExportacao> GerarXmlAP(int pGrupo, int pEmpresa, int pFilial, int pTipoDocumento, int pNumeroDocumento, DateTime pDataInicial, DateTime pDataFinal, Model.TipoExportacao pTipoExportacao, string pCaminhoPastaFtp, Model.Enums.Ambiente pAmbiente, Model.Enums.GerarComErro pGerarComErro)
         {
@@ -63,7 +63,7 @@ namespace BLL.KN
 
             LstExportaRegistro = GetDadosFncAP(pGrupo, pEmpresa, pFilial, pTipoDocumento, pNumeroDocumento, pDataInicial, pDataFinal);
 
-            // A null list means the query failed. Nothing is built and an empty list is returned.
+            // A null list builds nothing, and an empty list is returned.
             if(LstExportaRegistro != null)
             {
                 DateTime dataBase = DateTime.Now;
