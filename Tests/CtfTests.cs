@@ -79,6 +79,7 @@ namespace Tests
             var duplicado = (Model.PreNotaFiscalSimples)retorno.documento.Single(d => d.NumeroSequencia == 1002);
             Assert.Equal(SituacaoDocumento.Atualizado, duplicado.Situacao);
             Assert.Equal(1L, Banco.valor("select count(*) from public.prenotafiscalsimples where grupo = 406 and numerosequencia = 1002"));
+            Assert.Equal("1 0", nota(1002, "situacao || ' ' || cancelado || coalesce(erroimportacao, '')"));
             Assert.Equal("2", nota(1004, "status || ''"));
             Assert.Equal("Fornecedor: F999 não cadastrado |Parametros por tipo de documento não definidos para o CNPJ: F999|Produto padrão da importação não informado", Banco.valor("select string_agg(e.mensagem, '|' order by e.id) from public.prenotafiscalsimpleserro e join public.prenotafiscalsimples p on p.id = e.idnota where p.grupo = 406 and p.numerosequencia = 1004"));
             Assert.Contains("já cadastrada em nota fiscal de entrada normal", nota(1003, "erroimportacao"));
@@ -93,6 +94,29 @@ namespace Tests
             Assert.False(string.IsNullOrEmpty(retorno.erroImportacao));
             Assert.Equal(0L, Banco.valor("select count(*) from public.prenotafiscalsimples where grupo = 406"));
             Assert.Equal(0L, Banco.valor("select count(*) from public.prenotafiscalsimplesitem where grupo = 406"));
+        }
+
+        [Fact]
+        public void reciboSemFornecedorNaoAfetaOsSeguintesDaMesmaPlaca()
+        {
+            Banco.executa("update public.empresaparametro set utilizarcentrocustoedictf = 3 where grupo = 406; delete from public.tipoveiculocentrocusto where tipoveiculo = 1; insert into public.tipoveiculocentrocusto values (1, 1, 2, 66)");
+
+            RetornoProcessamentoArquivo retorno = importa(TipoImportacao.CTF, recibo(null, 1011, new DateTime(2026, 3, 17)), recibo("F406", 1012, new DateTime(2026, 3, 17)), recibo("F406", 1013, new DateTime(2026, 3, 18)));
+            Banco.executa("delete from public.tipoveiculocentrocusto where tipoveiculo = 1");
+
+            Assert.Equal(SituacaoArquivo.NaoEncontrado, retorno.situacaoArquivo);
+            Assert.Contains("Fornecedor não localizado no arquivo;", nota(1011, "erroimportacao"));
+            Assert.Equal("1011:2 M406 1 P406 66|1012:1 M406 1 P406 66|1013:1 M406 1 P406 66", Banco.valor("select string_agg(p.numerosequencia || ':' || p.status || ' ' || p.motorista || ' ' || p.tipofrota || ' ' || p.cnpjcpfcodigoveiculo || ' ' || i.centrocusto, '|' order by p.numerosequencia) from public.prenotafiscalsimples p join public.prenotafiscalsimplesitem i on i.idnota = p.id where p.grupo = 406"));
+        }
+
+        [Fact]
+        public void semCentroDeCustoDoParametroUsaODoAgrupamento()
+        {
+            Banco.executa("update public.veiculo set centrocusto = null where placa = 'ABC4061'");
+
+            importa(TipoImportacao.CTF, recibo("F406", 1014, new DateTime(2026, 3, 19)));
+
+            Assert.Equal(8, Banco.valor("select centrocusto from public.prenotafiscalsimplesitem where grupo = 406"));
         }
 
         [Fact]

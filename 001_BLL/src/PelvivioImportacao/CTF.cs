@@ -64,9 +64,8 @@ namespace BLL.PelvivioImportacao
             ProdutoRepositorio repProdutoRepositorio = new ProdutoRepositorio(trx);
             ProdutoAgrupamentoRepositorio repProdutoAgrupamentoRepositorio = new ProdutoAgrupamentoRepositorio(trx);
             TrajetoRepositorio repTrajeto = new TrajetoRepositorio(trx);
-            // Starts as Aprovado and is only ever switched to ComErro inside the loop; it is
-            // assigned to doc.status before each insert, so each document's stored status depends
-            // on this value at that point.
+            // Set back to Aprovado for each document and switched to ComErro by that document's
+            // errors; it is assigned to doc.status before the insert.
             Status statusImportacao = Status.Aprovado;
 
             string identificadorImportacao = Guid.NewGuid().ToString();
@@ -106,6 +105,7 @@ namespace BLL.PelvivioImportacao
                         List<PreNotaFiscalSimplesErro> erros = new List<PreNotaFiscalSimplesErro>();
                         TipoVeiculoCentroCusto tipoVeiculoCentroCusto = null;
                         Produto produtoCombustivel = null;
+                        statusImportacao = Status.Aprovado;
 
                         doc.Grupo = grupo;
                         doc.Empresa = empresa;
@@ -122,7 +122,7 @@ namespace BLL.PelvivioImportacao
                         // Every pre-invoice from this call shares this GUID. finalizaImportacao
                         // and deleta both act on all rows carrying it.
                         doc.identificadorImportacao = identificadorImportacao;
-                        doc.fornecedor = doc.fornecedor.Trim();
+                        doc.fornecedor = doc.fornecedor?.Trim();
                         doc.executandoImportacao = 1;
                         doc.CnpjCpfCodigoEmissor = doc.fornecedor;
 
@@ -218,60 +218,60 @@ namespace BLL.PelvivioImportacao
                             retorno.situacaoArquivo = SituacaoArquivo.NaoEncontrado;
                         }
 
-                        // The vehicle is reloaded only when the plate changes. As a result, the
-                        // driver, fleet type, location and owner fields below are only filled for
-                        // a document that triggers a reload.
+                        // The vehicle is read again only when the plate changes; the checks and the
+                        // driver, fleet type, location and owner fields below are done for every
+                        // document.
                         if (veiculo == null || veiculo?.placa != doc.veiculo)
                         {
                             veiculo = repVeiculo.get(doc.veiculo);
-                            // A null plate is checked after the lookup, so the message says the
-                            // plate is missing from the file instead of saying the vehicle is not
-                            // registered.
-                            if (doc.veiculo == null)
-                            {
-                                Logger.Logger.debug(ToString(), "Veiculo não localizado no arquivo", null);
-                                erros.Add(new PreNotaFiscalSimplesErro("Veiculo não localizado no arquivo", id, 1, 99));
-                                statusImportacao = Status.ComErro;
-                                doc.ErroImportacao += "Veiculo não localizado no arquivo;";
-                                retorno.situacaoArquivo = SituacaoArquivo.NaoEncontrado;
-                            }
-                            else if (veiculo == null)
-                            {
-                                Logger.Logger.debug(ToString(), "Veiculo não cadastrado no sistema", null);
-                                erros.Add(new PreNotaFiscalSimplesErro("Veiculo não cadastrado no sistema", id, 1, 99));
-                                statusImportacao = Status.ComErro;
-                                doc.ErroImportacao += "Veiculo não cadastrado no sistema;";
-                                retorno.situacaoArquivo = SituacaoArquivo.NaoEncontrado;
-                            }
-                            else
-                            {
-                                tipoVeiculoCentroCusto = repTipoVeiculoCentroCusto.getWhere(x => x.tipoVeiculo_id == veiculo.tipoveiculo && x.empresalocado == veiculo.empresalocado && x.filialLocado == veiculo.filiallocado && veiculo.unidadelocado == veiculo.unidadelocado).FirstOrDefault();
+                        }
+                        // A null plate is checked after the lookup, so the message says the
+                        // plate is missing from the file instead of saying the vehicle is not
+                        // registered.
+                        if (doc.veiculo == null)
+                        {
+                            Logger.Logger.debug(ToString(), "Veiculo não localizado no arquivo", null);
+                            erros.Add(new PreNotaFiscalSimplesErro("Veiculo não localizado no arquivo", id, 1, 99));
+                            statusImportacao = Status.ComErro;
+                            doc.ErroImportacao += "Veiculo não localizado no arquivo;";
+                            retorno.situacaoArquivo = SituacaoArquivo.NaoEncontrado;
+                        }
+                        else if (veiculo == null)
+                        {
+                            Logger.Logger.debug(ToString(), "Veiculo não cadastrado no sistema", null);
+                            erros.Add(new PreNotaFiscalSimplesErro("Veiculo não cadastrado no sistema", id, 1, 99));
+                            statusImportacao = Status.ComErro;
+                            doc.ErroImportacao += "Veiculo não cadastrado no sistema;";
+                            retorno.situacaoArquivo = SituacaoArquivo.NaoEncontrado;
+                        }
+                        else
+                        {
+                            tipoVeiculoCentroCusto = repTipoVeiculoCentroCusto.getWhere(x => x.tipoVeiculo_id == veiculo.tipoveiculo && x.empresalocado == veiculo.empresalocado && x.filialLocado == veiculo.filiallocado && veiculo.unidadelocado == veiculo.unidadelocado).FirstOrDefault();
 
-                                var motorista = "";
+                            var motorista = "";
 
-                                // buscarMotorista 1 takes the driver from the vehicle-driver link,
-                                // and 2 takes it from the manifest at the emission date. Any other
-                                // value leaves the driver as an empty string.
-                                if (empresaParametro != null)
+                            // buscarMotorista 1 takes the driver from the vehicle-driver link,
+                            // and 2 takes it from the manifest at the emission date. Any other
+                            // value leaves the driver as an empty string.
+                            if (empresaParametro != null)
+                            {
+                                if (empresaParametro.buscarMotorista == 1)
                                 {
-                                    if (empresaParametro.buscarMotorista == 1)
-                                    {
-                                        motorista = repVeiculoMotorista.buscaMotorista(grupo, empresa, doc.veiculo);
-                                    }
-                                    else if (empresaParametro.buscarMotorista == 2)
-                                    {
-                                        motorista = repManifesto.buscarMotorista(grupo, empresa, doc.veiculo, (DateTime)doc.DtEmissao);
-                                    }
+                                    motorista = repVeiculoMotorista.buscaMotorista(grupo, empresa, doc.veiculo);
                                 }
-
-                                doc.motorista = motorista;
-                                doc.tipoFrota = veiculo.tipofrota;
-                                doc.empresalocado = veiculo.empresalocado;
-                                doc.filialLocado = veiculo.filiallocado;
-                                doc.unidadeLocado = veiculo.unidadelocado;
-                                doc.cnpjCpfCodigoVeiculo = veiculo.proprietario;
-                                doc.filialproprietaria = veiculo.filial;
+                                else if (empresaParametro.buscarMotorista == 2)
+                                {
+                                    motorista = repManifesto.buscarMotorista(grupo, empresa, doc.veiculo, (DateTime)doc.DtEmissao);
+                                }
                             }
+
+                            doc.motorista = motorista;
+                            doc.tipoFrota = veiculo.tipofrota;
+                            doc.empresalocado = veiculo.empresalocado;
+                            doc.filialLocado = veiculo.filiallocado;
+                            doc.unidadeLocado = veiculo.unidadelocado;
+                            doc.cnpjCpfCodigoVeiculo = veiculo.proprietario;
+                            doc.filialproprietaria = veiculo.filial;
                         }
 
                         int? centroCustoID = null;
@@ -404,9 +404,8 @@ namespace BLL.PelvivioImportacao
                                     item.grupoProduto = agrupamento.grupoProduto_id;
                                     item.subGrupoProduto = agrupamento.subGrupo_id;
                                     item.reduzido = agrupamento.reduzido_id;
-                                    // This cost centre is later overwritten by centroCustoID when
-                                    // the item is filled before insert, so the grouping's cost
-                                    // centre never reaches the saved item.
+                                    // The grouping's cost centre is kept when centroCustoID is
+                                    // null.
                                     item.centroCusto = centroCustoID != null ? centroCustoID : agrupamento.centroCusto_id;
                                     item.basePara = agrupamento.basePara;
                                 }
@@ -454,7 +453,7 @@ namespace BLL.PelvivioImportacao
                         item.sequenciaItem = 1;
                         item.dtinc = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                         item.idNota_id = doc.id;
-                        item.centroCusto = centroCustoID;
+                        item.centroCusto = centroCustoID != null ? centroCustoID : item.centroCusto;
                         item.complementoDescricaoProduto = doc.complementoDescricaoProduto;
                         item.quantidade = doc.quantidadeTotalCombustivel > 0 && doc.quantidadeTotalCombustivel != null ? doc.quantidadeTotalCombustivel : quantidade;
                         // A unit price of zero falls back to the total. For example, a toll with
@@ -477,8 +476,10 @@ namespace BLL.PelvivioImportacao
                     {
                         // The already imported pre-invoice is returned instead of the one read
                         // from the file. It is marked Atualizado and Cancelado 2 and is not
-                        // inserted again.
+                        // inserted again; it is detached first, so the marks are not saved to
+                        // the stored row.
                         var notaDuplicada = repPreNotaFiscalSimples.verificaNotaImportada(doc.fornecedor, doc.NumeroSequencia, (DateTime)doc.DtEmissao, doc.veiculo);
+                        trx.getContext().Entry(notaDuplicada).State = System.Data.Entity.EntityState.Detached;
                         notaDuplicada.Situacao = Model.Enums.SituacaoDocumento.Atualizado;
                         // This message names the cnpjCpfCodigo parameter, not the stored supplier
                         // of the duplicate.
