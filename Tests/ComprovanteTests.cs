@@ -79,7 +79,7 @@ namespace Tests
         }
 
         [Fact]
-        public void nomeSemChaveDocumentoDesconhecidoOuArquivoGrandeSaoErro()
+        public void nomeSemChaveDocumentoDesconhecidoArquivoGrandeOuNaoGuardadoSaoErro()
         {
             RetornoProcessamentoArquivo curto = importa(arquivo("comprovante.png", Convert.FromBase64String(Png)));
             Assert.Equal(SituacaoArquivo.ERROR, curto.situacaoArquivo);
@@ -94,6 +94,12 @@ namespace Tests
             Banco.executa("delete from manutencao.gerenciamentoservico_parametro where codigoservico = 25 and nomeparametro = 'TamanhoArquivoComprovante'");
             Assert.Equal(SituacaoArquivo.ERROR, grande.situacaoArquivo);
             Assert.StartsWith("Tamanho do arquivo informado maior do que o permitido.", grande.erroImportacao);
+
+            Banco.executa("alter table arquivo.arquivobinario add constraint j4_naoguarda check (grupo <> 405) not valid");
+            RetornoProcessamentoArquivo naoGuardado = importa(arquivo(Chave + ".png", Convert.FromBase64String(Png)));
+            Banco.executa("alter table arquivo.arquivobinario drop constraint j4_naoguarda");
+            Assert.Equal(SituacaoArquivo.ERROR, naoGuardado.situacaoArquivo);
+            Assert.Equal("Ocorreu um erro ao salvar o comprovante no arquivo binário.", naoGuardado.erroImportacao);
 
             Assert.Equal(0L, Banco.valor("select count(*) from arquivo.arquivobinario where grupo = 405"));
             Assert.Equal(0L, Banco.valor("select count(*) from public.conhecimento_notafiscal where grupo = 405 and dtcomprovantedigital is not null"));

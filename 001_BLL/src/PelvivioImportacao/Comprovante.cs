@@ -146,10 +146,14 @@ namespace BLL.PelvivioImportacao
                                     retornoProcessamentoArquivo.situacaoArquivo = SituacaoArquivo.WARNIGS;
                                 }
                                 BLL.Arquivo.ArquivoBinario arquivo = new BLL.Arquivo.ArquivoBinario();
-                                // This needs codigoUsuario and TipoDocumento to have values. A
-                                // null in either throws InvalidOperationException, and the catch
-                                // rolls back the import.
-                                arquivo.AtualizaDtComprovanteDigital(doc.codigoUsuario.Value, (int)doc.TipoDocumento.Value, doc.Grupo.Value, doc.Empresa.Value, doc.Filial.Value, doc.Unidade.Value, doc.DiferenciadorNumeroSequencia.Value, doc.Serie.Value, doc.NumeroSequencia.Value);
+                                // The proof date is stamped only when the file was stored. This
+                                // needs codigoUsuario and TipoDocumento to have values. A null in
+                                // either throws InvalidOperationException, and the catch rolls
+                                // back the import.
+                                if (arquivoDigitalizado.HasValue)
+                                {
+                                    arquivo.AtualizaDtComprovanteDigital(doc.codigoUsuario.Value, (int)doc.TipoDocumento.Value, doc.Grupo.Value, doc.Empresa.Value, doc.Filial.Value, doc.Unidade.Value, doc.DiferenciadorNumeroSequencia.Value, doc.Serie.Value, doc.NumeroSequencia.Value);
+                                }
 
                                 retornoProcessamentoArquivo.grupo = doc.Grupo;
                                 retornoProcessamentoArquivo.empresa = doc.Empresa;
