@@ -12,15 +12,17 @@ namespace BLL
         }
         public void atualizar(Model.AboutValsalio aboutValsalio)
         {
-            DAL.Repositorio.AboutValsalio repositorioAboutValsalio = new DAL.Repositorio.AboutValsalio();
-            Model.AboutValsalio aboutValsalioUpdate = repositorioAboutValsalio.getAll().FirstOrDefault();
-            aboutValsalioUpdate.dataUltimaVerificacaoNorveTor = aboutValsalio.dataUltimaVerificacaoNorveTor;
-            repositorioAboutValsalio.update(aboutValsalioUpdate);
+            using (DAL.Repositorio.AboutValsalio repositorioAboutValsalio = new DAL.Repositorio.AboutValsalio())
+            {
+                Model.AboutValsalio aboutValsalioUpdate = repositorioAboutValsalio.getAll().FirstOrDefault();
+                aboutValsalioUpdate.dataUltimaVerificacaoNorveTor = aboutValsalio.dataUltimaVerificacaoNorveTor;
+                repositorioAboutValsalio.update(aboutValsalioUpdate);
+            }
         }
         public bool login(string usuario, string senha)
         {
-            DAL.Repositorio.AboutValsalio repositorioAboutValsalio = new DAL.Repositorio.AboutValsalio();
-            return repositorioAboutValsalio.getWhere(x => x.usuarioNorveTor == usuario && x.senhaNorveTor == senha).FirstOrDefault() != null ? true : false;
+            using (DAL.Repositorio.AboutValsalio repositorioAboutValsalio = new DAL.Repositorio.AboutValsalio())
+                return repositorioAboutValsalio.getWhere(x => x.usuarioNorveTor == usuario && x.senhaNorveTor == senha).FirstOrDefault() != null ? true : false;
         }
 
         public Model.FuncaoSchema.Saida.GoogleAPIGeocodeProcessar GoogleAPIGeocodeProcessar(int pUsuario, int pGrupo, int pEmpresa, int pIdGoogleApiGeocode, string pOrigem, string pMetodo, string pComplemento, string pComputador)

@@ -28,12 +28,12 @@ namespace BLL
         }
 
         /// <summary>
-        /// Forwards all arguments unchanged to the bank statement routine. The repository created
-        /// here is not disposed.
+        /// Forwards all arguments unchanged to the bank statement routine.
         /// </summary>
         public Model.FuncaoSchema.Ixlanor.ExtratoBancarioProcessarImportacaoArquivoEdi extratoBancarioProcessarImportacaoArquivoEdi(int? usuario, long? id, long? idArquivoEdiImportado, string parametrosAdicionais)
         {
-            return new DAL.Repositorio.ImportacaoEdi().extratoBancarioProcessarImportacaoArquivoEdi(usuario, id, idArquivoEdiImportado, parametrosAdicionais);
+            using (var repositorio = new DAL.Repositorio.ImportacaoEdi())
+                return repositorio.extratoBancarioProcessarImportacaoArquivoEdi(usuario, id, idArquivoEdiImportado, parametrosAdicionais);
         }
 
         /// <summary>
@@ -41,7 +41,8 @@ namespace BLL
         /// </summary>
         public Model.FuncaoSchema.Ixlanor.DebitoDiretoAutorizadoProcessarImportacaoArquivoEdi debitoDiretoAutorizadoProcessarImportacaoArquivoEdi(int? usuario, long? id, long? idArquivoEdiImportado, string parametrosAdicionais)
         {
-            return new DAL.Repositorio.ImportacaoEdi().debitoDiretoAutorizadoProcessarImportacaoArquivoEdi(usuario, id, idArquivoEdiImportado, parametrosAdicionais);
+            using (var repositorio = new DAL.Repositorio.ImportacaoEdi())
+                return repositorio.debitoDiretoAutorizadoProcessarImportacaoArquivoEdi(usuario, id, idArquivoEdiImportado, parametrosAdicionais);
         }
 
         /// <summary>
@@ -49,7 +50,8 @@ namespace BLL
         /// </summary>
         public Model.FuncaoSchema.Ixlanor.ContaCorrenteProcessarImportacaoArquivoEdi contaCorrenteProcessarImportacaoArquivoEdi(int? usuario, long? id, long? idArquivoEdiImportado, string parametrosAdicionais)
         {
-            return new DAL.Repositorio.ImportacaoEdi().contaCorrenteProcessarImportacaoArquivoEdi(usuario, id, idArquivoEdiImportado, parametrosAdicionais);
+            using (var repositorio = new DAL.Repositorio.ImportacaoEdi())
+                return repositorio.contaCorrenteProcessarImportacaoArquivoEdi(usuario, id, idArquivoEdiImportado, parametrosAdicionais);
         }
 
         /// <summary>
@@ -58,7 +60,8 @@ namespace BLL
         /// </summary>
         public Model.FuncaoSchema.Ixlanor.XmlEmissaoNotaFiscalEntradaProcessarVinculoEdi xmlEmissaoNotaFiscalEntradaProcessarVinculoEdi(int? usuario, long? idArquivoEdi, int? tipoOperacao, string parametrosAdicionais)
         {
-            return new DAL.Repositorio.ImportacaoEdi().xmlEmissaoNotaFiscalEntradaProcessarVinculoEdi(usuario, idArquivoEdi, tipoOperacao, parametrosAdicionais);
+            using (var repositorio = new DAL.Repositorio.ImportacaoEdi())
+                return repositorio.xmlEmissaoNotaFiscalEntradaProcessarVinculoEdi(usuario, idArquivoEdi, tipoOperacao, parametrosAdicionais);
         }
 
         /// <summary>
@@ -67,7 +70,8 @@ namespace BLL
         /// </summary>
         public Model.FuncaoSchema.Ixlanor.ArquivoEdiProcessarImportacao arquivoEdiProcessarImportacao(int? usuario, long? idImportacaoEdi, long? idArquivoEdi, long? idRegistro, string parametrosAdicionais)
         {
-            return new DAL.Repositorio.ImportacaoEdi().arquivoEdiProcessarImportacao(usuario, idImportacaoEdi, idArquivoEdi, idRegistro, parametrosAdicionais);
+            using (var repositorio = new DAL.Repositorio.ImportacaoEdi())
+                return repositorio.arquivoEdiProcessarImportacao(usuario, idImportacaoEdi, idArquivoEdi, idRegistro, parametrosAdicionais);
         }
 
         /// <summary>

@@ -11,8 +11,8 @@ namespace BLL.Integracao
     {
         public List<Model.Integracao.CadastroIntegracao> buscar()
         {
-            var repositorio = new DAL.Repositorio.Integracao.CadastroIntegracao();
-            return repositorio.buscarTodos();
+            using (var repositorio = new DAL.Repositorio.Integracao.CadastroIntegracao())
+                return repositorio.buscarTodos();
         }
 
         /// <summary>
