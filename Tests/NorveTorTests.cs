@@ -86,6 +86,7 @@ namespace Tests
             Assert.Equal(0L, Banco.valor("select count(*) from public.clienteservico where idcliente = 830"));
             Assert.False(new BLL.Cliente().login("hub830", "errada"));
             Assert.Equal("Sem Login", new BLL.Cliente().atualizaCliente(new BLL.NorveTor.Entrada.Cliente() { usuario = "hub830", senha = "errada" }));
+            Assert.Equal(0L, Banco.valor("select count(*) from pg_locks where relation = 'public.cliente'::regclass and pid <> pg_backend_pid()"));
         }
 
         [Fact]
@@ -108,6 +109,20 @@ namespace Tests
             Assert.Equal("2", Banco.valor("select resultado from public.clientecomando where id = 8302"));
             Assert.Equal(2L, Banco.valor("select count(*) from manutencao.gerenciamentoservico where descricao = 'via hub'"));
             Assert.Empty(new BLL.ClienteComando().buscaComando(new BLL.NorveTor.Entrada.Cliente() { usuario = "hub830", senha = "x" }));
+        }
+
+        [Fact]
+        public void comandoComErroDevolveOErroEOsOutrosSaoExecutados()
+        {
+            var comandos = new List<BLL.NorveTor.Entrada.ComandoSQL>() {
+                new BLL.NorveTor.Entrada.ComandoSQL() { id = 8304, tipoComando = 1, comando = "select nome from manutencao.gerenciamentoservio" },
+                new BLL.NorveTor.Entrada.ComandoSQL() { id = 8305, tipoComando = 1, comando = "select nome from manutencao.gerenciamentoservico where codigoservico = 832" } };
+
+            var resultados = new BLL.ClienteComando().executaComando(comandos);
+
+            Assert.Equal(new long[] { 8304, 8305 }, resultados.Select(r => r.id));
+            Assert.Contains("gerenciamentoservio", resultados[0].resultado.Single());
+            Assert.Equal(new[] { "NtEdi" }, resultados[1].resultado);
         }
 
         [Fact]

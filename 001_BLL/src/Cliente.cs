@@ -18,8 +18,8 @@ namespace BLL
     {
         public bool login(string usuario, string senha)
         {
-            DAL.Repositorio.Cliente repositorioCliente = new DAL.Repositorio.Cliente();
-            return repositorioCliente.getWhere(x => x.usuario == usuario && x.senha == senha).FirstOrDefault() != null ? true : false;
+            using (DAL.Repositorio.Cliente repositorioCliente = new DAL.Repositorio.Cliente())
+                return repositorioCliente.getWhere(x => x.usuario == usuario && x.senha == senha).FirstOrDefault() != null ? true : false;
         }
 
         public string atualizaCliente(NorveTor.Entrada.Cliente cliente)
@@ -35,6 +35,7 @@ namespace BLL
                 if (clienteUpdate == null)
                 {
                     Logger.Logger.error(this.ToString(), string.Format("Não foi encontrado um cliente com Usuario {0} ", cliente.usuario));
+                    transacao.rollback();
                     return "Sem Login";
                 }
                 DAL.Repositorio.ClienteAmbiente repositorioClienteAmbiente = new DAL.Repositorio.ClienteAmbiente(transacao);

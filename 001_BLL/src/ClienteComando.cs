@@ -45,7 +45,17 @@ namespace BLL
                 DAL.Repositorio.ClienteComando repositorioClientecomando = new DAL.Repositorio.ClienteComando();
                 foreach (NorveTor.Entrada.ComandoSQL comandoSQL in comandoSQLList)
                 {
-                    List<string> resultado = repositorioClientecomando.executaComandoCliente(comandoSQL.tipoComando, comandoSQL.comando);
+                    List<string> resultado;
+                    try
+                    {
+                        resultado = repositorioClientecomando.executaComandoCliente(comandoSQL.tipoComando, comandoSQL.comando);
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failed command gives its error as its result; the others still run.
+                        Logger.Logger.error(this.ToString(), ex);
+                        resultado = new List<string>() { ex.Message };
+                    }
                     NorveTor.Entrada.ResultadoComandoSQL resultadoComandoSQL = new ResultadoComandoSQL();
                     resultadoComandoSQL.id = comandoSQL.id;
                     resultadoComandoSQL.resultado = resultado;
