@@ -102,6 +102,19 @@ namespace Tests
         }
 
         [Fact]
+        public void exportacaoQueNaoSeGravaDeixaAFilaComProblema()
+        {
+            Banco.executa("delete from public.xmldocumentoeletronico where grupo = 5 and chaveacesso = 'CTE58'; insert into public.xmldocumentoeletronico (grupo, empresa, filial, sequencia, dtinc, tipoinclusao, chaveacesso, conteudoxml, cancelardocumentoidee, tipodocumento) values (5, 1, 1, 3, now(), 1, 'CTE58', '<cteProc>v1</cteProc>', 2, 6)");
+            fila(5204, "tipodocumento, numerosequencia, tipoenvio, diretorioexportacao, identificadordownload, agruparpdf, compactar", "6, 58, 2, '/saida', 'dl5204', 1, 2");
+            documento(5204, 52041, "tipodocumentogerar, tipodocumento, numerosequencia, chaveacesso, finalidadexml", "2, 6, 58, 'CTE58', 1");
+
+            new BLL.Arquivo.PreExportacaoArquivo().TestProcessaFilaPreExportacaoArquivo();
+
+            Assert.Equal("3|", Banco.valor("select concat_ws('|', situacao, coalesce(idexportacaoarquivo::text, '')) from arquivo.preexportacaoarquivo where id = 5204"));
+            Assert.Equal(0L, Banco.valor("select count(*) from manutencao.logservico where codigoservico = 514 and contexto like 'System.NullReferenceException%'"));
+        }
+
+        [Fact]
         public void entregaDaExportacaoListaMarcaParametrosERegistraLog()
         {
             long id = Convert.ToInt64(Banco.valor("insert into arquivo.exportacaoarquivo (tipoinclusao, emailenviaurlanexo, envioarquivook, obrigatorioanexoemail, bloqueado, emailfinalidadeenvio, wstipoclient, grupo) values (2, 2, 2, 0, 2, 0, 3, 5) returning id"));

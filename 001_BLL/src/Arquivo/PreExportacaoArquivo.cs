@@ -99,6 +99,7 @@ namespace BLL.Arquivo
                         System.Threading.Tasks.Task.Factory.StartNew(() =>
                         {
                             DAL.Repositorio.Arquivo.PreExportacaoArquivo preExportacaoArquivoRepositorio = new DAL.Repositorio.Arquivo.PreExportacaoArquivo();
+                            bool tarefaLiberada = false;
                             try
                             {
                                 var situacao = preExportacaoArquivo.situacao;
@@ -113,17 +114,19 @@ namespace BLL.Arquivo
                                 // count reaches zero, _stoped turns true and the next poll can
                                 // start a new batch while this task is still recording its export.
                                 RemoveTask();
+                                tarefaLiberada = true;
                                 // Components are generated first and then checked. When
                                 // verificaFila reports nothing outstanding for this item, the
-                                // export record is written and its id is stored on the item. When
+                                // export record is written and its id is stored on the item; if
+                                // it cannot be written, the item is marked ProblemaGeracao. When
                                 // it reports something, the whole item is marked ProblemaGeracao,
                                 // so one failed component blocks the export of every file in the
                                 // item.
                                 if (!preExportacaoArquivoRepositorio.verificaFila(preExportacaoArquivo.id))
                                 {
                                     var exportacaoArquivo = GravaArquivoExportacao(preExportacaoArquivo);
-                                    preExportacaoArquivo.situacao = SituacaoPreDocumento.Gerado;
-                                    preExportacaoArquivo.idExportacaoArquivo = exportacaoArquivo.id;
+                                    preExportacaoArquivo.situacao = exportacaoArquivo == null ? SituacaoPreDocumento.ProblemaGeracao : SituacaoPreDocumento.Gerado;
+                                    preExportacaoArquivo.idExportacaoArquivo = exportacaoArquivo?.id;
                                     preExportacaoArquivo.dtAlt = DateTime.Now;
                                     preExportacaoArquivoRepositorio.update(preExportacaoArquivo);
                                 }
@@ -143,10 +146,10 @@ namespace BLL.Arquivo
                             catch (Exception e)
                             {
                                 // Any failure leaves the item as ProblemaGeracao and frees its
-                                // slot.
+                                // slot, unless it was already freed above.
                                 preExportacaoArquivo.situacao = SituacaoPreDocumento.ProblemaGeracao;
                                 preExportacaoArquivoRepositorio.update(preExportacaoArquivo);
-                                RemoveTask();
+                                if (!tarefaLiberada) RemoveTask();
                                 Logger.Logger.error(ToString(), e);
                             }
                         });
@@ -1051,8 +1054,8 @@ namespace BLL.Arquivo
                             if (!preExportacaoArquivoRepositorio.verificaFila(preExportacaoArquivo.id))
                             {
                                 var exportacaoArquivo = GravaArquivoExportacao(preExportacaoArquivo);
-                                preExportacaoArquivo.situacao = SituacaoPreDocumento.Gerado;
-                                preExportacaoArquivo.idExportacaoArquivo = exportacaoArquivo.id;
+                                preExportacaoArquivo.situacao = exportacaoArquivo == null ? SituacaoPreDocumento.ProblemaGeracao : SituacaoPreDocumento.Gerado;
+                                preExportacaoArquivo.idExportacaoArquivo = exportacaoArquivo?.id;
                                 preExportacaoArquivo.dtAlt = DateTime.Now;
                                 preExportacaoArquivoRepositorio.update(preExportacaoArquivo);
                             }
