@@ -34,6 +34,22 @@ namespace Tests
             return Convert.ToInt32(Banco.valor("insert into manutencao.googleapigeocode (chaveapigoogle, urlgoogleapidirections, limitediario) values ('" + chave + "', '" + servidor.Url + "', " + (limiteDiario?.ToString() ?? "null") + ") returning id"));
         }
 
+        /// <summary>
+        /// Latitudes of the returned route, without the repeat where one leg ends and the next starts.
+        /// </summary>
+        private static List<double> latitudes(RetornoCercaEletronica retorno)
+        {
+            var lista = new List<double>();
+            foreach (double latitude in JArray.Parse(retorno.pontos).Select(p => Math.Round((double)p["Latitude"], 5)))
+            {
+                if (lista.Count == 0 || lista[lista.Count - 1] != latitude)
+                {
+                    lista.Add(latitude);
+                }
+            }
+            return lista;
+        }
+
         private static long usos(int idChave, string metodo)
         {
             return (long)Banco.valor("select count(*) from manutencao.googleapigeocode_consumo where idgoogleapigeocode = " + idChave + " and metodo = '" + metodo + "' and origem = 'IxlaNorWS' and usuario = 1");
@@ -131,14 +147,42 @@ namespace Tests
             RetornoCercaEletronica janelas = new CercaEletronica().calcularCercaRota(pontos);
 
             Assert.False(janelas.erro);
-            var rota = JArray.Parse(janelas.pontos).Select(p => Math.Round((double)p["Latitude"], 5)).ToList();
-            Assert.Empty(esperados.Except(rota));
+            Assert.Equal(esperados, latitudes(janelas));
             Assert.Equal(2L, usos(id, "realizarRequest"));
 
             var invalidos = new List<PontoCercaEletronica> { new PontoCercaEletronica { latitude = -23.0, longitude = -46.0 }, new PontoCercaEletronica { latitude = 95.0, longitude = -46.0 }, new PontoCercaEletronica { latitude = -23.2, longitude = -46.0 } };
             RetornoCercaEletronica erro = new CercaEletronica().calcularCercaRota(invalidos);
             Assert.True(erro.erro);
             Assert.Equal("NOT_FOUNDThe point '95,-46' could not be found.", erro.mensagemErro);
+
+            // A point not found in a window before the last one fails the route too.
+            invalidos = Enumerable.Range(0, 28).Select(i => new PontoCercaEletronica { latitude = i == 5 ? 95.0 : -23.0 - i / 100.0, longitude = -46.0 }).ToList();
+            erro = new CercaEletronica().calcularCercaRota(invalidos);
+            Assert.True(erro.erro);
+            Assert.Equal("NOT_FOUNDThe point '95,-46' could not be found.", erro.mensagemErro);
+        }
+
+        [Fact]
+        public void cercaEletronicaComMuitosPontosOuSemChave()
+        {
+            int id = chave("chave-muitos", null);
+            foreach (int quantidade in new[] { 48, 50 })
+            {
+                List<PontoCercaEletronica> pontos = Enumerable.Range(0, quantidade).Select(i => new PontoCercaEletronica { latitude = -23.0 - i / 100.0, longitude = -46.0 }).ToList();
+                var esperados = pontos.Select(p => Math.Round(p.latitude, 5)).ToList();
+
+                RetornoCercaEletronica retorno = new CercaEletronica().calcularCercaRota(pontos);
+
+                Assert.False(retorno.erro);
+                Assert.Equal(esperados, latitudes(retorno));
+            }
+            // 48 points: windows of 23 and 23 waypoints; 50 points: 23, 23 and 2.
+            Assert.Equal(5L, usos(id, "realizarRequest"));
+
+            Banco.executa("update manutencao.googleapigeocode set ativoinativo = 0");
+            RetornoCercaEletronica semChave = new CercaEletronica().calcularCercaRota(new List<PontoCercaEletronica> { new PontoCercaEletronica { latitude = -23.0, longitude = -46.0 }, new PontoCercaEletronica { latitude = -23.1, longitude = -46.0 } });
+            Assert.True(semChave.erro);
+            Assert.Equal("Processo Abortado! Ocorreu um erro ao carregar ou atualizar o consumo do Google APIGeocode.", semChave.mensagemErro);
         }
     }
 }

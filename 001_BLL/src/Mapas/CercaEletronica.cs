@@ -34,6 +34,11 @@ namespace BLL.Mapas
             {
                 DirectionsRequest directionsRequest = realizarRequest(pontoOrigem, pontoFim, waypoints);
 
+                if (directionsRequest == null)
+                {
+                    return new RetornoCercaEletronica { erro = true, mensagemErro = "Processo Abortado! Ocorreu um erro ao carregar ou atualizar o consumo do Google APIGeocode." };
+                }
+
                 directions2 = GoogleMaps.Directions.Query(directionsRequest);
 
                 adicionarPontosRota(locationsRetorno, directions2);
@@ -41,6 +46,7 @@ namespace BLL.Mapas
                 return processaResult(locationsRetorno, directions2);
             }
            
+            string pontoFinal = pontoFim;
             bool Loop = true;
             int SkipedPoints = 0;
             int windowSkip = 0;
@@ -48,22 +54,33 @@ namespace BLL.Mapas
 
             while (Loop)
             {
-                if (waypoints.Count(s => s != null) > MaxWindowPoints && totalWaypoints > SkipedPoints)
+                if (waypointsOrig.Skip(SkipedPoints).Count(s => s != null) > MaxWindowPoints && totalWaypoints > SkipedPoints)
                 {
                     
                     if (windowQtd != 0)
                     {
-                        pontoOrigem = waypoints[windowSkip - 1];
-                        pontoFim = waypoints.Skip((windowSkip + MaxWindowPoints) + 1).Take(1).ToString();
+                        pontoOrigem = waypointsOrig[windowSkip - 1];
                     }
 
-                    waypoints = waypoints.Skip(windowSkip).Take(MaxWindowPoints).ToArray();
+                    // Each window ends at its own last point, where the next one starts.
+                    pontoFim = waypointsOrig[windowSkip + MaxWindowPoints - 1];
+                    waypoints = waypointsOrig.Skip(windowSkip).Take(MaxWindowPoints - 1).ToArray();
 
                     windowSkip += MaxWindowPoints;
 
                     DirectionsRequest directionsRequest = realizarRequest(pontoOrigem, pontoFim, waypoints);
 
+                    if (directionsRequest == null)
+                    {
+                        return new RetornoCercaEletronica { erro = true, mensagemErro = "Processo Abortado! Ocorreu um erro ao carregar ou atualizar o consumo do Google APIGeocode." };
+                    }
+
                     directions2 = GoogleMaps.Directions.Query(directionsRequest);
+
+                    if (!directions2.StatusStr.Equals("OK"))
+                    {
+                        return processaResult(locationsRetorno, directions2);
+                    }
 
                     adicionarPontosRota(locationsRetorno, directions2);
 
@@ -74,7 +91,7 @@ namespace BLL.Mapas
                     continue;
                 }               
 
-                if (waypoints.Count(s => s != null) == 0 || totalWaypoints < SkipedPoints)
+                if (waypoints.Count(s => s != null) == 0 || totalWaypoints <= SkipedPoints)
                 {
                     Loop = false;
                     break;
@@ -82,13 +99,18 @@ namespace BLL.Mapas
 
                 if (windowQtd != 0)
                 {
-                    pontoOrigem = waypoints[windowSkip - 1];
+                    pontoOrigem = waypointsOrig[windowSkip - 1];
                 }
 
                 waypoints = waypointsOrig.Skip(SkipedPoints).Take(totalWaypoints - SkipedPoints).ToArray();
-                pontoFim = waypoints[waypoints.Length - 1];
+                pontoFim = pontoFinal;
 
                 DirectionsRequest directionsRequest2 = realizarRequest(pontoOrigem, pontoFim, waypoints);
+
+                if (directionsRequest2 == null)
+                {
+                    return new RetornoCercaEletronica { erro = true, mensagemErro = "Processo Abortado! Ocorreu um erro ao carregar ou atualizar o consumo do Google APIGeocode." };
+                }
 
                 directions2 = GoogleMaps.Directions.Query(directionsRequest2);
 
@@ -225,8 +247,8 @@ namespace BLL.Mapas
             pontosRota.RemoveAt(pontosRota.Count - 1);
             pontosRota.RemoveAt(0);
 
-            waypoints = new string[30];
-            waypointsOrig = new string[30];
+            waypoints = new string[pontosRota.Count];
+            waypointsOrig = new string[pontosRota.Count];
 
             var cnt = 0;
             foreach (var item in pontosRota)
