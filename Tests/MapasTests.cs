@@ -110,11 +110,33 @@ namespace Tests
                 new PontoRoteirizacaoTrajeto { latitude = -23.9, longitude = -46.6, origem = origem }
             };
 
+            var esperadas = new[] { entregas[1], entregas[0], entregas[2] };
+
             List<PontoRoteirizacaoTrajeto> retorno = new Mapas().roteirizacaoTrajeto(new List<SolicitacaoRoteirizacaoTrajeto> { new SolicitacaoRoteirizacaoTrajeto { entregas = entregas } });
 
-            Assert.Equal(new[] { -23.6, -23.8, -23.9 }, retorno.Select(p => p.latitude));
+            // The deliveries themselves come back, the last one too.
+            Assert.Equal(esperadas, retorno);
             Assert.Equal(new[] { 1, 2, 3 }, retorno.Select(p => p.ordem));
             Assert.Equal(1L, usos(id, "ordenaPontoRota"));
+
+            // An origin that is also the destination: every delivery is routed from it, then back to it.
+            var volta = new OrigemRoteirizacaoTrajeto { latitude = -23.5, longitude = -46.6, destino = true };
+            var circuito = new List<PontoRoteirizacaoTrajeto>
+            {
+                new PontoRoteirizacaoTrajeto { latitude = -23.8, longitude = -46.6, origem = volta },
+                new PontoRoteirizacaoTrajeto { latitude = -23.6, longitude = -46.6, origem = volta },
+                new PontoRoteirizacaoTrajeto { latitude = -23.9, longitude = -46.6, origem = volta }
+            };
+            esperadas = new[] { circuito[1], circuito[0], circuito[2] };
+
+            retorno = new Mapas().roteirizacaoTrajeto(new List<SolicitacaoRoteirizacaoTrajeto> { new SolicitacaoRoteirizacaoTrajeto { entregas = circuito } });
+
+            Assert.Equal(esperadas, retorno.Take(3));
+            Assert.Equal(new[] { -23.5, -46.6 }, new[] { retorno[3].latitude, retorno[3].longitude });
+
+            // A point the service cannot find fails the whole ordering.
+            var invalidas = new List<PontoRoteirizacaoTrajeto> { new PontoRoteirizacaoTrajeto { latitude = 95.0, longitude = -46.6, origem = origem }, new PontoRoteirizacaoTrajeto { latitude = -23.9, longitude = -46.6, origem = origem } };
+            Assert.Null(new Mapas().roteirizacaoTrajeto(new List<SolicitacaoRoteirizacaoTrajeto> { new SolicitacaoRoteirizacaoTrajeto { entregas = invalidas } }));
         }
 
         [Fact]

@@ -118,7 +118,7 @@ namespace BLL.Mapas
         {
             List<PontoRoteirizacaoTrajeto> pontosTrajetoOrdenado = new List<PontoRoteirizacaoTrajeto>();         
             
-            List<PontoRoteirizacaoTrajeto> pontosTrajetoClone = pontosTrajetoEntrada.entregas;            
+            List<PontoRoteirizacaoTrajeto> pontosTrajetoClone = new List<PontoRoteirizacaoTrajeto>(pontosTrajetoEntrada.entregas);            
 
             List<PontoRoteirizacaoTrajeto> pontosTrajeto = pontosTrajetoEntrada.entregas;
 
@@ -129,15 +129,15 @@ namespace BLL.Mapas
             if (pontosTrajeto[0].origem.destino)
             {
                 pontoFim = pontosTrajeto[0].origem.latitude.ToString().Replace(",", ".") + "," + pontosTrajeto[0].origem.longitude.ToString().Replace(",", ".");
-                pontoOrigem = pontosTrajeto[0].latitude.ToString().Replace(",", ".") + "," + pontosTrajeto[0].longitude.ToString().Replace(",", ".");
+                pontoOrigem = pontoFim;
             }
             else
             {
                 pontoOrigem = pontosTrajeto[0].origem.latitude.ToString().Replace(",", ".") + "," + pontosTrajeto[0].origem.longitude.ToString().Replace(",", ".");
                 pontoFim = pontosTrajeto[pontosTrajeto.Count - 1].latitude.ToString().Replace(",", ".") + "," + pontosTrajeto[pontosTrajeto.Count - 1].longitude.ToString().Replace(",", ".");
-            }
 
-            pontosTrajeto.RemoveAt(pontosTrajeto.Count - 1);            
+                pontosTrajeto.RemoveAt(pontosTrajeto.Count - 1);            
+            }
 
             string chaveApiGoogle = null;
 
@@ -221,6 +221,12 @@ namespace BLL.Mapas
                     {                       
                         pontosTrajetoOrdenado.Add(buscaIndexPonto(leg.EndLocation.Latitude, leg.EndLocation.Longitude, pontosTrajetoClone));
                     }
+                }
+                else
+                {
+                    Logger.Logger.error("ordenaPontoRota", directions.StatusStr + " " + directions.ErrorMessage);
+
+                    return null;
                 }
             }
             catch (Exception e)
