@@ -99,6 +99,21 @@ namespace Tests
         }
 
         [Fact]
+        public void distanciaSemRotaOuSemRedeDevolveOErro()
+        {
+            chave("chave-sem-rota", null);
+            MapaDistanciaTempo semRota = DirectionsProxy.getDistance(-23.0, -23.0, -46.0, -46.0);
+            Assert.Equal(0, semRota.distancia);
+            Assert.Equal("Google cannot find road route", semRota.erro);
+
+            int id = chave("chave-sem-rede", null);
+            Banco.executa("update manutencao.googleapigeocode set urlgoogleapidirections = 'http://127.0.0.1:1' where id = " + id);
+            MapaDistanciaTempo semRede = DirectionsProxy.getDistance(-23.0, -22.0, -46.0, -46.0);
+            Assert.Equal(0, semRede.distancia);
+            Assert.NotNull(semRede.erro);
+        }
+
+        [Fact]
         public void roteirizacaoOrdenaAsEntregasPelaRotaOtimizada()
         {
             int id = chave("chave-rota", null);

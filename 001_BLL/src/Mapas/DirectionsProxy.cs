@@ -122,7 +122,7 @@ namespace BLL.Mapas
                         }
                     }
 
-                    if (routes != null)
+                    if (routes != null && routes.routes.Count > 0)
                     {
                         double distance = routes.routes[0].legs[0].distance.value / 1000.00;
                         int duration = routes.routes[0].legs[0].duration.value;
@@ -144,7 +144,7 @@ namespace BLL.Mapas
                         throw new Exception("Unable to get location from google");
                     }
                 }
-                catch
+                catch (Exception e)
                 {
                     counter++;                    
 
@@ -156,7 +156,7 @@ namespace BLL.Mapas
                     
                     mapaDistanciaTempo.distancia = 0;
                     mapaDistanciaTempo.tempo = 0;
-                    mapaDistanciaTempo.erro = routes?.error_message;
+                    mapaDistanciaTempo.erro = routes?.error_message ?? e.Message;
 
                     return mapaDistanciaTempo;
 
