@@ -34,6 +34,22 @@ namespace Tests
             return Convert.ToInt32(Banco.valor("insert into manutencao.googleapigeocode (chaveapigoogle, urlgoogleapidirections, limitediario) values ('" + chave + "', '" + servidor.Url + "', " + (limiteDiario?.ToString() ?? "null") + ") returning id"));
         }
 
+        /// <summary>
+        /// Latitudes of the returned route, without the repeat where one leg ends and the next starts.
+        /// </summary>
+        private static List<double> latitudes(RetornoCercaEletronica retorno)
+        {
+            var lista = new List<double>();
+            foreach (double latitude in JArray.Parse(retorno.pontos).Select(p => Math.Round((double)p["Latitude"], 5)))
+            {
+                if (lista.Count == 0 || lista[lista.Count - 1] != latitude)
+                {
+                    lista.Add(latitude);
+                }
+            }
+            return lista;
+        }
+
         private static long usos(int idChave, string metodo)
         {
             return (long)Banco.valor("select count(*) from manutencao.googleapigeocode_consumo where idgoogleapigeocode = " + idChave + " and metodo = '" + metodo + "' and origem = 'IxlaNorWS' and usuario = 1");
@@ -83,6 +99,21 @@ namespace Tests
         }
 
         [Fact]
+        public void distanciaSemRotaOuSemRedeDevolveOErro()
+        {
+            chave("chave-sem-rota", null);
+            MapaDistanciaTempo semRota = DirectionsProxy.getDistance(-23.0, -23.0, -46.0, -46.0);
+            Assert.Equal(0, semRota.distancia);
+            Assert.Equal("Google cannot find road route", semRota.erro);
+
+            int id = chave("chave-sem-rede", null);
+            Banco.executa("update manutencao.googleapigeocode set urlgoogleapidirections = 'http://127.0.0.1:1' where id = " + id);
+            MapaDistanciaTempo semRede = DirectionsProxy.getDistance(-23.0, -22.0, -46.0, -46.0);
+            Assert.Equal(0, semRede.distancia);
+            Assert.NotNull(semRede.erro);
+        }
+
+        [Fact]
         public void roteirizacaoOrdenaAsEntregasPelaRotaOtimizada()
         {
             int id = chave("chave-rota", null);
@@ -94,11 +125,33 @@ namespace Tests
                 new PontoRoteirizacaoTrajeto { latitude = -23.9, longitude = -46.6, origem = origem }
             };
 
+            var esperadas = new[] { entregas[1], entregas[0], entregas[2] };
+
             List<PontoRoteirizacaoTrajeto> retorno = new Mapas().roteirizacaoTrajeto(new List<SolicitacaoRoteirizacaoTrajeto> { new SolicitacaoRoteirizacaoTrajeto { entregas = entregas } });
 
-            Assert.Equal(new[] { -23.6, -23.8, -23.9 }, retorno.Select(p => p.latitude));
+            // The deliveries themselves come back, the last one too.
+            Assert.Equal(esperadas, retorno);
             Assert.Equal(new[] { 1, 2, 3 }, retorno.Select(p => p.ordem));
             Assert.Equal(1L, usos(id, "ordenaPontoRota"));
+
+            // An origin that is also the destination: every delivery is routed from it, then back to it.
+            var volta = new OrigemRoteirizacaoTrajeto { latitude = -23.5, longitude = -46.6, destino = true };
+            var circuito = new List<PontoRoteirizacaoTrajeto>
+            {
+                new PontoRoteirizacaoTrajeto { latitude = -23.8, longitude = -46.6, origem = volta },
+                new PontoRoteirizacaoTrajeto { latitude = -23.6, longitude = -46.6, origem = volta },
+                new PontoRoteirizacaoTrajeto { latitude = -23.9, longitude = -46.6, origem = volta }
+            };
+            esperadas = new[] { circuito[1], circuito[0], circuito[2] };
+
+            retorno = new Mapas().roteirizacaoTrajeto(new List<SolicitacaoRoteirizacaoTrajeto> { new SolicitacaoRoteirizacaoTrajeto { entregas = circuito } });
+
+            Assert.Equal(esperadas, retorno.Take(3));
+            Assert.Equal(new[] { -23.5, -46.6 }, new[] { retorno[3].latitude, retorno[3].longitude });
+
+            // A point the service cannot find fails the whole ordering.
+            var invalidas = new List<PontoRoteirizacaoTrajeto> { new PontoRoteirizacaoTrajeto { latitude = 95.0, longitude = -46.6, origem = origem }, new PontoRoteirizacaoTrajeto { latitude = -23.9, longitude = -46.6, origem = origem } };
+            Assert.Null(new Mapas().roteirizacaoTrajeto(new List<SolicitacaoRoteirizacaoTrajeto> { new SolicitacaoRoteirizacaoTrajeto { entregas = invalidas } }));
         }
 
         [Fact]
@@ -131,14 +184,42 @@ namespace Tests
             RetornoCercaEletronica janelas = new CercaEletronica().calcularCercaRota(pontos);
 
             Assert.False(janelas.erro);
-            var rota = JArray.Parse(janelas.pontos).Select(p => Math.Round((double)p["Latitude"], 5)).ToList();
-            Assert.Empty(esperados.Except(rota));
+            Assert.Equal(esperados, latitudes(janelas));
             Assert.Equal(2L, usos(id, "realizarRequest"));
 
             var invalidos = new List<PontoCercaEletronica> { new PontoCercaEletronica { latitude = -23.0, longitude = -46.0 }, new PontoCercaEletronica { latitude = 95.0, longitude = -46.0 }, new PontoCercaEletronica { latitude = -23.2, longitude = -46.0 } };
             RetornoCercaEletronica erro = new CercaEletronica().calcularCercaRota(invalidos);
             Assert.True(erro.erro);
             Assert.Equal("NOT_FOUNDThe point '95,-46' could not be found.", erro.mensagemErro);
+
+            // A point not found in a window before the last one fails the route too.
+            invalidos = Enumerable.Range(0, 28).Select(i => new PontoCercaEletronica { latitude = i == 5 ? 95.0 : -23.0 - i / 100.0, longitude = -46.0 }).ToList();
+            erro = new CercaEletronica().calcularCercaRota(invalidos);
+            Assert.True(erro.erro);
+            Assert.Equal("NOT_FOUNDThe point '95,-46' could not be found.", erro.mensagemErro);
+        }
+
+        [Fact]
+        public void cercaEletronicaComMuitosPontosOuSemChave()
+        {
+            int id = chave("chave-muitos", null);
+            foreach (int quantidade in new[] { 48, 50 })
+            {
+                List<PontoCercaEletronica> pontos = Enumerable.Range(0, quantidade).Select(i => new PontoCercaEletronica { latitude = -23.0 - i / 100.0, longitude = -46.0 }).ToList();
+                var esperados = pontos.Select(p => Math.Round(p.latitude, 5)).ToList();
+
+                RetornoCercaEletronica retorno = new CercaEletronica().calcularCercaRota(pontos);
+
+                Assert.False(retorno.erro);
+                Assert.Equal(esperados, latitudes(retorno));
+            }
+            // 48 points: windows of 23 and 23 waypoints; 50 points: 23, 23 and 2.
+            Assert.Equal(5L, usos(id, "realizarRequest"));
+
+            Banco.executa("update manutencao.googleapigeocode set ativoinativo = 0");
+            RetornoCercaEletronica semChave = new CercaEletronica().calcularCercaRota(new List<PontoCercaEletronica> { new PontoCercaEletronica { latitude = -23.0, longitude = -46.0 }, new PontoCercaEletronica { latitude = -23.1, longitude = -46.0 } });
+            Assert.True(semChave.erro);
+            Assert.Equal("Processo Abortado! Ocorreu um erro ao carregar ou atualizar o consumo do Google APIGeocode.", semChave.mensagemErro);
         }
     }
 }
