@@ -49,6 +49,20 @@ namespace Tests
         }
 
         [Fact]
+        public void registroQueNaoPodeSerGravadoEDesfeitoEAvisadoAoChamador()
+        {
+            var integracoes = new BLL.Manutencao.IntegracaoIntechLog_Veiculo();
+            integracoes.incluirAtualizarRegistro(new Model.Manutencao.IntegracaoIntechlog_Veiculo() { Id = 1505, placaveiculo = "JOA1501", Acao = 1, Situacao = 0, DtInc = new DateTime(2025, 1, 1) });
+
+            // Without the plate (required) neither the update of a stored row nor an insert can be saved.
+            Assert.ThrowsAny<Exception>(() => integracoes.incluirAtualizarRegistro(new Model.Manutencao.IntegracaoIntechlog_Veiculo() { Id = 1505, Acao = 1, Situacao = 1, DtInc = new DateTime(2025, 1, 1) }));
+            Assert.ThrowsAny<Exception>(() => integracoes.incluirAtualizarRegistro(new Model.Manutencao.IntegracaoIntechlog_Veiculo() { Id = 1506, Acao = 1, Situacao = 0, DtInc = new DateTime(2025, 1, 1) }));
+            Assert.ThrowsAny<Exception>(() => new BLL.Manutencao.IntegracaoIntechLog_Motorista_Cliente_Fornecedor().incluirAtualizarRegistro(new Model.Manutencao.IntegracaoIntechlog_Motorista_Cliente_Fornecedor() { Id = 1505, Vinculo = 2, Acao = 1, Situacao = 0, DtInc = new DateTime(2025, 1, 1) }));
+
+            Assert.Equal("1505 JOA1501 0", Banco.valor("select string_agg(id || ' ' || placaveiculo || ' ' || situacao, ',') from manutencao.integracaointechlog_veiculo where id in (1505, 1506)"));
+        }
+
+        [Fact]
         public void registroDoMotoristaClienteFornecedorDevolveOsDadosDoCadastro()
         {
             var integracoes = new BLL.Manutencao.IntegracaoIntechLog_Motorista_Cliente_Fornecedor();

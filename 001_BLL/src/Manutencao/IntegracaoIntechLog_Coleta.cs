@@ -42,8 +42,8 @@ namespace BLL.Manutencao
                 {
                     try
                     {
-                        // The lookup is made outside the transaction through a fresh repository.
-                        var obj = (new DAL.Repositorio.Manutencao.IntegracaoIntechLog_Coleta() as Repositorio<Model.Manutencao.IntegracaoIntechLog_coleta>)?.get(pIntegracaoIntechLog_Coleta.key());
+                        // The lookup is made inside the transaction through its repository.
+                        var obj = (_IntegracaoInLogColeta as Repositorio<Model.Manutencao.IntegracaoIntechLog_coleta>)?.get(pIntegracaoIntechLog_Coleta.key());
 
                         if (obj != null)
                         {
@@ -54,28 +54,31 @@ namespace BLL.Manutencao
                             catch (Exception e)
                             {
                                 Logger.Logger.error(ToString(), e);
+                                throw;
                             }
                         }
                         else
                         {
                             try
                             {
-                                _IntegracaoInLogColeta.inserir(pIntegracaoIntechLog_Coleta);
+                                _IntegracaoInLogColeta.insert(pIntegracaoIntechLog_Coleta);
                             }
                             catch (Exception e)
                             {
                                 Logger.Logger.error(ToString(), e);
+                                throw;
                             }
                         }
 
-                        // Commits even when the insert or update threw, since that error was
-                        // caught and logged above; the caller gets no exception.
+                        // Reached only when the write succeeded; a failed write is passed on to
+                        // the catch below, which rolls back.
                         trans.commit();
                     }
                     catch (Exception e)
                     {
                         trans.rollback();
                         Logger.Logger.error(ToString(), e);
+                        throw;
                     }
 
                 }
@@ -92,7 +95,10 @@ namespace BLL.Manutencao
 
             try
             {
-                _IntegracaoIntechlogColetaSelect = new DAL.Repositorio.Manutencao.IntegracaoIntechLog_Coleta().FncIntegracaoIntechlogColetaSelect(pIdIntegracao);
+                using (var _IntegracaoInLogColeta = new DAL.Repositorio.Manutencao.IntegracaoIntechLog_Coleta())
+                {
+                    _IntegracaoIntechlogColetaSelect = _IntegracaoInLogColeta.FncIntegracaoIntechlogColetaSelect(pIdIntegracao);
+                }
             }
             catch (Exception e)
             {

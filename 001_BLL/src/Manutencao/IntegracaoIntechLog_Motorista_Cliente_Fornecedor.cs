@@ -31,7 +31,7 @@ namespace BLL.Manutencao
 
         /// <summary>
         /// Inserts the record if its key is absent, otherwise updates it, in one transaction;
-        /// errors are logged and not rethrown.
+        /// an error is logged, rolled back and passed on to the caller.
         /// </summary>
         public void incluirAtualizarRegistro(Model.Manutencao.IntegracaoIntechlog_Motorista_Cliente_Fornecedor pIntegracaoIntechlog_Mot_Cli_For)
         {
@@ -42,9 +42,8 @@ namespace BLL.Manutencao
                 {
                     try
                     {
-                        // The existence check runs outside the transaction, through a separate
-                        // repository.
-                        var obj = (new DAL.Repositorio.Manutencao.IntegracaoIntechlog_Motorista_Cliente_Fornecedor() as Repositorio<Model.Manutencao.IntegracaoIntechlog_Motorista_Cliente_Fornecedor>)?.get(pIntegracaoIntechlog_Mot_Cli_For.key());
+                        // The existence check runs inside the transaction, through its repository.
+                        var obj = (_IntegracaoInLogColeta as Repositorio<Model.Manutencao.IntegracaoIntechlog_Motorista_Cliente_Fornecedor>)?.get(pIntegracaoIntechlog_Mot_Cli_For.key());
 
                         if (obj != null)
                         {
@@ -55,28 +54,31 @@ namespace BLL.Manutencao
                             catch (Exception e)
                             {
                                 Logger.Logger.error(ToString(), e);
+                                throw;
                             }
                         }
                         else
                         {
                             try
                             {
-                                _IntegracaoInLogColeta.inserir(pIntegracaoIntechlog_Mot_Cli_For);
+                                _IntegracaoInLogColeta.insert(pIntegracaoIntechlog_Mot_Cli_For);
                             }
                             catch (Exception e)
                             {
                                 Logger.Logger.error(ToString(), e);
+                                throw;
                             }
                         }
 
-                        // Reached even if the write failed, because that exception is already
-                        // handled above.
+                        // Reached only when the write succeeded; a failed write is passed on to
+                        // the catch below, which rolls back.
                         trans.commit();
                     }
                     catch (Exception e)
                     {
                         trans.rollback();
                         Logger.Logger.error(ToString(), e);
+                        throw;
                     }
 
                 }
@@ -92,7 +94,10 @@ namespace BLL.Manutencao
 
             try
             {
-                _IntegracaoIntechlogColetaSelect = new DAL.Repositorio.Manutencao.IntegracaoIntechlog_Motorista_Cliente_Fornecedor().FncIntegracaoIntechlogMotCliForSelect(pIdIntegracao);
+                using (var _IntegracaoInLogMotCliFor = new DAL.Repositorio.Manutencao.IntegracaoIntechlog_Motorista_Cliente_Fornecedor())
+                {
+                    _IntegracaoIntechlogColetaSelect = _IntegracaoInLogMotCliFor.FncIntegracaoIntechlogMotCliForSelect(pIdIntegracao);
+                }
             }
             catch (Exception e)
             {
@@ -112,7 +117,10 @@ namespace BLL.Manutencao
 
             try
             {
-                ListaIntegracaoIntechlog = new DAL.Repositorio.Manutencao.IntegracaoIntechlog_Motorista_Cliente_Fornecedor().FncIntegracaoIntechlogCadastrosPendeteEnvio();
+                using (var _IntegracaoInLogMotCliFor = new DAL.Repositorio.Manutencao.IntegracaoIntechlog_Motorista_Cliente_Fornecedor())
+                {
+                    ListaIntegracaoIntechlog = _IntegracaoInLogMotCliFor.FncIntegracaoIntechlogCadastrosPendeteEnvio();
+                }
             }
             catch (Exception e)
             {

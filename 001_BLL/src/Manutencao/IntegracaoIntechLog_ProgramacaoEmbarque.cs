@@ -31,8 +31,8 @@ namespace BLL.Manutencao
         }
 
         /// <summary>
-        /// Upserts a single schedule by key in one transaction; write errors are logged and the
-        /// commit still runs.
+        /// Upserts a single schedule by key in one transaction; a write error is logged, rolled back
+        /// and passed on to the caller.
         /// </summary>
         public void incluirAtualizarRegistro(Model.Manutencao.IntegracaoIntechLog_ProgramacaoEmbarque pIntegracaoIntechLog_ProgEmb)
         {
@@ -43,8 +43,8 @@ namespace BLL.Manutencao
                 {
                     try
                     {
-                        // The key lookup is made outside the transaction through a new repository.
-                        var obj = (new DAL.Repositorio.Manutencao.IntegracaoIntechLog_ProgramacaoEmbarque() as Repositorio<Model.Manutencao.IntegracaoIntechLog_ProgramacaoEmbarque>)?.get(pIntegracaoIntechLog_ProgEmb.key());
+                        // The key lookup is made inside the transaction through its repository.
+                        var obj = (_IntegracaoInLogColeta as Repositorio<Model.Manutencao.IntegracaoIntechLog_ProgramacaoEmbarque>)?.get(pIntegracaoIntechLog_ProgEmb.key());
 
                         if (obj != null)
                         {
@@ -55,28 +55,31 @@ namespace BLL.Manutencao
                             catch (Exception e)
                             {
                                 Logger.Logger.error(ToString(), e);
+                                throw;
                             }
                         }
                         else
                         {
                             try
                             {
-                                _IntegracaoInLogColeta.inserir(pIntegracaoIntechLog_ProgEmb);
+                                _IntegracaoInLogColeta.insert(pIntegracaoIntechLog_ProgEmb);
                             }
                             catch (Exception e)
                             {
                                 Logger.Logger.error(ToString(), e);
+                                throw;
                             }
                         }
 
-                        // Commit is not skipped on a failed write, because that exception was
-                        // caught and logged above.
+                        // Reached only when the write succeeded; a failed write is passed on to
+                        // the catch below, which rolls back.
                         trans.commit();
                     }
                     catch (Exception e)
                     {
                         trans.rollback();
                         Logger.Logger.error(ToString(), e);
+                        throw;
                     }
 
                 }
@@ -92,7 +95,10 @@ namespace BLL.Manutencao
 
             try
             {
-                _IntegracaoIntechlogProgramacaoEmbarqueSelect = new DAL.Repositorio.Manutencao.IntegracaoIntechLog_ProgramacaoEmbarque().FncIntegracaoIntechLogProgramacaoEmbarqueSelect(pIdIntegracao);
+                using (var _IntegracaoInLogColeta = new DAL.Repositorio.Manutencao.IntegracaoIntechLog_ProgramacaoEmbarque())
+                {
+                    _IntegracaoIntechlogProgramacaoEmbarqueSelect = _IntegracaoInLogColeta.FncIntegracaoIntechLogProgramacaoEmbarqueSelect(pIdIntegracao);
+                }
             }
             catch (Exception e)
             {

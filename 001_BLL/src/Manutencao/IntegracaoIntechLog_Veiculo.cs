@@ -31,7 +31,7 @@ namespace BLL.Manutencao
 
         /// <summary>
         /// Inserts the vehicle record if its key is missing, otherwise updates it, in one
-        /// transaction; errors are logged and not rethrown.
+        /// transaction; an error is logged, rolled back and passed on to the caller.
         /// </summary>
         public void incluirAtualizarRegistro(Model.Manutencao.IntegracaoIntechlog_Veiculo pIntegracaoIntechlog_Veiculo)
         {
@@ -42,8 +42,8 @@ namespace BLL.Manutencao
                 {
                     try
                     {
-                        // The lookup uses a repository outside the transaction.
-                        var obj = (new DAL.Repositorio.Manutencao.IntegracaoIntechlog_Veiculo() as Repositorio<Model.Manutencao.IntegracaoIntechlog_Veiculo>)?.get(pIntegracaoIntechlog_Veiculo.key());
+                        // The lookup uses the transaction's repository.
+                        var obj = (_IntegracaoInLogVeiculo as Repositorio<Model.Manutencao.IntegracaoIntechlog_Veiculo>)?.get(pIntegracaoIntechlog_Veiculo.key());
 
                         if (obj != null)
                         {
@@ -54,28 +54,31 @@ namespace BLL.Manutencao
                             catch (Exception e)
                             {
                                 Logger.Logger.error(ToString(), e);
+                                throw;
                             }
                         }
                         else
                         {
                             try
                             {
-                                _IntegracaoInLogVeiculo.inserir(pIntegracaoIntechlog_Veiculo);
+                                _IntegracaoInLogVeiculo.insert(pIntegracaoIntechlog_Veiculo);
                             }
                             catch (Exception e)
                             {
                                 Logger.Logger.error(ToString(), e);
+                                throw;
                             }
                         }
 
-                        // Runs even after a caught write error, so the caller cannot tell whether
-                        // the save succeeded.
+                        // Reached only when the write succeeded; a failed write is passed on to
+                        // the catch below, which rolls back.
                         trans.commit();
                     }
                     catch (Exception e)
                     {
                         trans.rollback();
                         Logger.Logger.error(ToString(), e);
+                        throw;
                     }
 
                 }
@@ -91,7 +94,10 @@ namespace BLL.Manutencao
 
             try
             {
-                _IntegracaoIntechlogVeiculoSelect = new DAL.Repositorio.Manutencao.IntegracaoIntechlog_Veiculo().FncIntegracaoIntechlogVeiculoSelect(pIdIntegracao);
+                using (var _IntegracaoInLogVeiculo = new DAL.Repositorio.Manutencao.IntegracaoIntechlog_Veiculo())
+                {
+                    _IntegracaoIntechlogVeiculoSelect = _IntegracaoInLogVeiculo.FncIntegracaoIntechlogVeiculoSelect(pIdIntegracao);
+                }
             }
             catch (Exception e)
             {
@@ -111,7 +117,10 @@ namespace BLL.Manutencao
 
             try
             {
-                ListaIntegracaoIntechlog = new DAL.Repositorio.Manutencao.IntegracaoIntechlog_Motorista_Cliente_Fornecedor().FncIntegracaoIntechlogCadastrosPendeteEnvio();
+                using (var _IntegracaoInLogMotCliFor = new DAL.Repositorio.Manutencao.IntegracaoIntechlog_Motorista_Cliente_Fornecedor())
+                {
+                    ListaIntegracaoIntechlog = _IntegracaoInLogMotCliFor.FncIntegracaoIntechlogCadastrosPendeteEnvio();
+                }
             }
             catch (Exception e)
             {
