@@ -56,6 +56,49 @@ namespace Tests
         }
 
         [Fact]
+        public void servicoRepetidoNaListaFicaComOsUltimosValores()
+        {
+            Banco.executa("delete from manutencao.gerenciamentoservico where codigoservico = 1505");
+            var lista = new List<Model.Manutencao.GerenciamentoServico>()
+            {
+                new Model.Manutencao.GerenciamentoServico() { codigoServico = 1505, nome = "Primeiro", tipo = 1, ativoInativo = 1 },
+                new Model.Manutencao.GerenciamentoServico() { codigoServico = 1505, nome = "Segundo", tipo = 1, ativoInativo = 1 }
+            };
+
+            new BLL.Manutencao.GerenciamentoServico().incluirAtualizarRegistros(lista);
+
+            Assert.Equal("Segundo", Banco.valor("select string_agg(nome, ',') from manutencao.gerenciamentoservico where codigoservico = 1505"));
+        }
+
+        [Fact]
+        public void listaComItemQueNaoPodeSerGravadoEDesfeitaEAvisadaAoChamador()
+        {
+            Banco.executa("delete from manutencao.gerenciamentoservico_parametro where codigoservico in (1506, 1507); delete from manutencao.gerenciamentoservico where codigoservico in (1506, 1507, 1508);"
+                + "delete from public.pracapedagio where id in (1506, 1507);"
+                + "insert into manutencao.gerenciamentoservico (codigoservico, nome) values (1506, 'Gravado')");
+
+            // A service needs a name; a parameter needs a registered service; a plaza comes with its list of values.
+            Assert.ThrowsAny<Exception>(() => new BLL.Manutencao.GerenciamentoServico().incluirAtualizarRegistros(new List<Model.Manutencao.GerenciamentoServico>()
+            {
+                new Model.Manutencao.GerenciamentoServico() { codigoServico = 1507, nome = "Novo", tipo = 1, ativoInativo = 1 },
+                new Model.Manutencao.GerenciamentoServico() { codigoServico = 1506, tipo = 1, ativoInativo = 1 }
+            }));
+            Assert.ThrowsAny<Exception>(() => new BLL.Manutencao.GerenciamentoServico_Parametro().incluirAtualizarRegistros(new List<Model.Manutencao.GerenciamentoServico_Parametro>()
+            {
+                new Model.Manutencao.GerenciamentoServico_Parametro() { codigoservico = 1506, nomeparametro = "URL", valorparametro = "nova", formatoparametro = 1, visivel = 1, lista = 2 },
+                new Model.Manutencao.GerenciamentoServico_Parametro() { codigoservico = 1508, nomeparametro = "URL", valorparametro = "nova", formatoparametro = 1, visivel = 1, lista = 2 }
+            }));
+            Assert.ThrowsAny<Exception>(() => new BLL.PracaPedagio().incluirAtualizarRegistros(new List<Model.PracaPedagio>()
+            {
+                new Model.PracaPedagio() { id = 1506, ativoInativo = 1, dtinc = new DateTime(2025, 8, 1) },
+                new Model.PracaPedagio() { id = 1507, ativoInativo = 1, dtinc = new DateTime(2025, 8, 1), pRacaPedagioValor_idpRacaPedagio = null }
+            }));
+
+            Assert.Equal("1506 Gravado", Banco.valor("select string_agg(codigoservico || ' ' || nome, ',') from manutencao.gerenciamentoservico where codigoservico in (1506, 1507)"));
+            Assert.Equal(0L, Banco.valor("select (select count(*) from manutencao.gerenciamentoservico_parametro where codigoservico = 1506) + (select count(*) from public.pracapedagio where id = 1506)"));
+        }
+
+        [Fact]
         public void parametrosDeUmServicoSaoGravadosEBuscadosPeloNome()
         {
             Banco.executa("delete from manutencao.gerenciamentoservico_parametro where codigoservico = 1503; delete from manutencao.gerenciamentoservico where codigoservico = 1503;"

@@ -68,10 +68,10 @@ namespace BLL
 
 
                         //VERIFICAR SE A PRACA DE PEDAGIO JÁ EXISTE NO BANCO
-                        if (new DAL.Repositorio.PracaPedagio().get(_pracaPedagioWS.key()) != null)
+                        if (_repositorio.get(_pracaPedagioWS.key()) != null)
                         {
-                            // A failure on one plaza is only logged; the loop goes on, and that
-                            // plaza's prices are still attempted.
+                            // A failure on one plaza is logged and passed on, so the whole batch
+                            // is rolled back.
                             try
                             {
                                 //ATUALIZAR OS DADOS
@@ -82,6 +82,7 @@ namespace BLL
 
                                 //ENVIAR OCORRENCIA DE ERRO
                                 Logger.Logger.error(this.ToString(), ex);
+                                throw;
 
                             }
 
@@ -91,13 +92,14 @@ namespace BLL
                             try
                             {
                                 //INCLUIR NO BANCO
-                                _repositorio.inserir(_pracaPedagioWS);
+                                _repositorio.insert(_pracaPedagioWS);
                             }
                             catch (Exception ex)
                             {
 
                                 //ENVIAR OCORRENCIA DE ERRO
                                 Logger.Logger.error(this.ToString(), ex);
+                                throw;
                             }
                         }
 
@@ -107,11 +109,11 @@ namespace BLL
                         {
 
                             //VERIFICAR SE EXISTE NO BANCO O VALOR RECUPERADO DA PRACA DE PEDAGIO ATUAL DO FOR.
-                            if (new DAL.Repositorio.PracaPedagioValor().get(_pracaPedagioValor.key()) != null)
+                            if (_repositorioPracaPedagioValor.get(_pracaPedagioValor.key()) != null)
                             {
 
-                                // A failure on one price is only logged, so the batch can still
-                                // commit without it.
+                                // A failure on one price is logged and passed on, so the batch is
+                                // not committed without it.
                                 try
                                 {
 
@@ -123,6 +125,7 @@ namespace BLL
 
                                     //ENVIAR OCORRENCIA DE ERRO
                                     Logger.Logger.error(this.ToString(), ex);
+                                    throw;
                                 }
                             }
                             else
@@ -131,30 +134,31 @@ namespace BLL
                                 try
                                 {
                                     //INCLUIR NO BANCO
-                                    _repositorioPracaPedagioValor.inserir(_pracaPedagioValor);
+                                    _repositorioPracaPedagioValor.insert(_pracaPedagioValor);
                                 }
                                 catch (Exception ex)
                                 {
 
                                     //ENVIAR OCORRENCIA DE ERRO
                                     Logger.Logger.error(this.ToString(), ex);
+                                    throw;
                                 }
                             }
                         }
                     }
 
-                    // Commits only when no exception escaped the loops; per-row errors were
-                    // already caught.
+                    // Commits only when no exception escaped the loops; per-row errors are
+                    // logged and passed on.
                     _transacao.commit();
                 }
                 catch (Exception ex)
                 {
 
-                    // The error is logged and not rethrown, so the caller is never told that the
-                    // batch was rolled back.
+                    // The batch is rolled back and the error is passed on to the caller.
                     _transacao.rollback();
                     //ENVIAR OCORRENCIA DE ERRO
                     Logger.Logger.error(this.ToString(), ex);
+                    throw;
                 }
 
             }

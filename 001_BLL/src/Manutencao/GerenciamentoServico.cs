@@ -19,8 +19,8 @@ namespace BLL.Manutencao
         }
 
         /// <summary>
-        /// Upserts each item by key inside one transaction; a failure on one item is logged and the
-        /// loop moves on to the next item.
+        /// Upserts each item by key inside one transaction; a failure on one item is logged, the
+        /// whole list is rolled back and the exception is passed on to the caller.
         /// </summary>
         public void incluirAtualizarRegistros(List<Model.Manutencao.GerenciamentoServico> gerenciamentoServicoList)
         {
@@ -33,9 +33,9 @@ namespace BLL.Manutencao
                 {
                     foreach (var gerenciamentoServico in gerenciamentoServicoList)
                     {
-                        // The existence check uses a repository built without the transaction, so
-                        // it does not see rows written earlier in this loop.
-                        var obj = (new DAL.Repositorio.Manutencao.GerenciamentoServico() as Repositorio<Model.Manutencao.GerenciamentoServico>)?.get(gerenciamentoServico.key());
+                        // The existence check uses the transaction's repository, so it also sees
+                        // rows written earlier in this loop.
+                        var obj = (_gerenciamentoServico as Repositorio<Model.Manutencao.GerenciamentoServico>)?.get(gerenciamentoServico.key());
 
                         if (obj != null)
                         {
@@ -46,6 +46,7 @@ namespace BLL.Manutencao
                             catch (Exception e)
                             {
                                 Logger.Logger.error(ToString(), e);
+                                throw;
                             }
                             // An existing key is only updated; continue skips the insert below.
                             continue;
@@ -53,21 +54,23 @@ namespace BLL.Manutencao
 
                         try
                         {
-                            _gerenciamentoServico.inserir(gerenciamentoServico);
+                            _gerenciamentoServico.insert(gerenciamentoServico);
                         }
                         catch (Exception e)
                         {
                             Logger.Logger.error(ToString(), e);
+                            throw;
                         }
                     }
-                    // Commit runs even when some items failed, because per-item exceptions are
-                    // caught above and never reach the outer catch.
+                    // Reached only when every item was written; a failed item goes on to the
+                    // outer catch, which rolls the whole list back.
                     trans.commit();
                 }
                 catch (Exception e)
                 {
                     trans.rollback();
                     Logger.Logger.error(ToString(), e);
+                    throw;
                 }
             }
 

@@ -33,8 +33,8 @@ namespace BLL.Manutencao
         }
 
         /// <summary>
-        /// Upserts each version by key in one transaction; per-item errors are logged and the
-        /// remaining items are still processed.
+        /// Upserts each version by key in one transaction; a per-item error is logged, the whole
+        /// list is rolled back and the exception is passed on to the caller.
         /// </summary>
         public void incluirAtualizarRegistros(List<Model.Manutencao.GerenciamentoServicoVersao> gerenciamentoServicoVersaoList)
         {
@@ -47,9 +47,9 @@ namespace BLL.Manutencao
                 {
                     foreach (var gerenciamentoServicoVersao in gerenciamentoServicoVersaoList)
                     {
-                        // The lookup runs outside the transaction, so keys repeated within the
-                        // same list are both seen as new.
-                        var obj = (new DAL.Repositorio.Manutencao.GerenciamentoServicoVersao() as Repositorio<Model.Manutencao.GerenciamentoServicoVersao>)?.get(gerenciamentoServicoVersao.key());
+                        // The lookup runs inside the transaction, so a key repeated within the
+                        // same list is updated the second time.
+                        var obj = (_gerenciamentoServicoVersao as Repositorio<Model.Manutencao.GerenciamentoServicoVersao>)?.get(gerenciamentoServicoVersao.key());
 
                         if (obj != null)
                         {
@@ -60,6 +60,7 @@ namespace BLL.Manutencao
                             catch (Exception e)
                             {
                                 Logger.Logger.error(ToString(), e);
+                                throw;
                             }
                             // Skips the insert once an existing row has been updated.
                             continue;
@@ -67,21 +68,23 @@ namespace BLL.Manutencao
 
                         try
                         {
-                            _gerenciamentoServicoVersao.inserir(gerenciamentoServicoVersao);
+                            _gerenciamentoServicoVersao.insert(gerenciamentoServicoVersao);
                         }
                         catch (Exception e)
                         {
                             Logger.Logger.error(ToString(), e);
+                            throw;
                         }
                     }
-                    // Reached even after item failures, since those are swallowed, so the rows
-                    // that succeeded are committed.
+                    // Reached only when every item was written; an item failure is passed on to
+                    // the outer catch, which rolls the whole list back.
                     trans.commit();
                 }
                 catch (Exception e)
                 {
                     trans.rollback();
                     Logger.Logger.error(ToString(), e);
+                    throw;
                 }
             }
         }

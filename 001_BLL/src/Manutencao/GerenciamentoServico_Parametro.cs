@@ -48,10 +48,9 @@ namespace BLL.Manutencao
                     {
                         foreach (var gerenciamentoServico in gerenciamentoServico_ParametroList)
                         {
-                            // The existence check uses a separate repository without the
-                            // transaction, so inserts made earlier in this loop are not visible to
-                            // it.
-                            var obj = (new DAL.Repositorio.Manutencao.GerenciamentoServico_Parametro() as Repositorio<Model.Manutencao.GerenciamentoServico_Parametro>)?.get(gerenciamentoServico.key());
+                            // The existence check uses the transaction's repository, so inserts
+                            // made earlier in this loop are visible to it.
+                            var obj = (_gerenciamentoServico as Repositorio<Model.Manutencao.GerenciamentoServico_Parametro>)?.get(gerenciamentoServico.key());
 
                             if (obj != null)
                             {
@@ -62,6 +61,7 @@ namespace BLL.Manutencao
                                 catch (Exception e)
                                 {
                                     Logger.Logger.error(ToString(), e);
+                                    throw;
                                 }
                                 // Goes to the next parameter after an update so it is not inserted
                                 // as well.
@@ -70,21 +70,23 @@ namespace BLL.Manutencao
 
                             try
                             {
-                                _gerenciamentoServico.inserir(gerenciamentoServico);
+                                _gerenciamentoServico.insert(gerenciamentoServico);
                             }
                             catch (Exception e)
                             {
                                 Logger.Logger.error(ToString(), e);
+                                throw;
                             }
                         }
-                        // Commits whatever succeeded; per-item exceptions are caught and logged,
-                        // so they never trigger the rollback.
+                        // Commits only when every parameter was written; a per-item exception is
+                        // logged and passed on, so it triggers the rollback.
                         trans.commit();
                     }
                     catch (Exception e)
                     {
                         trans.rollback();
                         Logger.Logger.error(ToString(), e);
+                        throw;
                     }
                 }
             }
