@@ -202,18 +202,26 @@ namespace Tests
         }
 
         [Fact]
-        public void latromiComFalhaApagaOLote()
+        public void latromiSemUsuarioGeraEComFalhaApagaOLote()
         {
-            gravaDocumento(6106, 2, "EDI.txt", 1, "null");
+            gravaDocumento(6106, 2, "EDI.txt", 1, "null", "cliente", "ACME");
             var documento = new DAL.Repositorio.ExportacaoDocumento().get(6106L);
+            var horarioDocumento = new DAL.Repositorio.ExportacaoDocumentoHorario().get(6106L);
 
-            ArquivoExportacao arquivo = new Latromi().gerarArquivo(documento, new DAL.Repositorio.ExportacaoDocumentoHorario().get(6106L), "EDI.txt", false, horario);
+            ArquivoExportacao arquivo = new Latromi().gerarArquivo(documento, horarioDocumento, "EDI.txt", false, horario);
+
+            Assert.False(arquivo.erro, arquivo.erroImportacao);
+            Assert.Equal("000;EDI.txt;606;1;2;3;" + arquivo.idLoteExportacaoEDI + ";{\"cliente\":\"ACME\"}\r\n", Encoding.UTF8.GetString(arquivo.arquivo.ToArray()));
+
+            // A parameter without a name cannot go into the file's parameters.
+            Banco.executa("insert into public.exportacaodocumentohorarioparametro (id, idexportacaodocumentohorario, ordem) values (61069, 6106, 9)");
+            arquivo = new Latromi().gerarArquivo(documento, horarioDocumento, "EDI.txt", false, horario);
 
             Assert.True(arquivo.erro);
             Assert.StartsWith("Ocorreu um erro ao exportar o arquivo ", arquivo.erroImportacao);
             Assert.Null(arquivo.idLoteExportacaoEDI);
             Assert.Null(arquivo.LinkArquivo);
-            Assert.Equal(0L, valor("select count(*) from public.loteexportacaoedi where grupo = 606"));
+            Assert.Equal(1L, valor("select count(*) from public.loteexportacaoedi where grupo = 606"));
         }
 
         [Fact]

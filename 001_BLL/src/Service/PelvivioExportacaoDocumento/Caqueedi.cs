@@ -85,7 +85,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                                                                                    exportacaoDocumento.empresa,
                                                                                    exportacaoDocumento.filial,
                                                                                    exportacaoDocumento.unidade,
-                                                                                   exportacaoDocumento.usuarioInclusao.Value,
+                                                                                   exportacaoDocumento.usuarioInclusao ?? 0,
                                                                                    0,
                                                                                    didArquivoExportacao.idLoteExportacaoEDI,
                                                                                    null,
