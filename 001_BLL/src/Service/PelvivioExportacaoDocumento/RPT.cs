@@ -451,7 +451,8 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                         Logger.Logger.error(ToString(), webex);
                         arquivoExportacao.erroImportacao = "Ocorreu um erro ao exportar o arquivo " + webex.Message;
                     }
-                    if (exportacaoDocumento.geraEdi == 1)
+                    // Only a lot created by this call is deleted; a lot reused from the status stays.
+                    if (exportacaoDocumento.geraEdi == 1 && exportacaoDocumentoDestinoHorarioStatus.idLoteExportacaoEDI == null)
                     {
                         loteExportacaoEdiRep.Deletar(loteExportacaoEdi);
                     }
@@ -465,7 +466,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
             }
             catch (Exception ex)
             {
-                if (exportacaoDocumento.geraEdi == 1 && loteExportacaoEdiRep != null)
+                if (exportacaoDocumento.geraEdi == 1 && loteExportacaoEdiRep != null && exportacaoDocumentoDestinoHorarioStatus.idLoteExportacaoEDI == null)
                 {
                     loteExportacaoEdiRep.Deletar(loteExportacaoEdi);
                 }
@@ -646,11 +647,11 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                     catch (System.Net.WebException webex)
                     {
                         // In this handler the rollback happens before logging and before deleting
-                        // the lot. A connection failure is only logged here and does not set
-                        // erroImportacao.
+                        // the lot. A connection failure is reported as "Falha de conexão".
                         transacao.rollback();
                         if (webex.Status == System.Net.WebExceptionStatus.ConnectFailure)
                         {
+                            arquivoExportacao.erroImportacao = "Falha de conexão: " + webex.Message;
                             Logger.Logger.error(ToString(), "Falha de conexão: " + webex.Message, webex.ToString());
                         }
                         else
@@ -876,6 +877,7 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                 {
                     if (webex.Status == System.Net.WebExceptionStatus.ConnectFailure)
                     {
+                        arquivoExportacao.erroImportacao = "Falha de conexão: " + webex.Message;
                         Logger.Logger.error(ToString(), arquivoExportacao.erroImportacao, webex.ToString());
                     }
                     else
@@ -883,7 +885,8 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                         Logger.Logger.error(ToString(), webex);
                         arquivoExportacao.erroImportacao = "Ocorreu um erro ao exportar o arquivo " + webex.Message;
                     }
-                    if (exportacaoDocumento.geraEdi == 1)
+                    // Only a lot created by this call is deleted; a lot reused from the status stays.
+                    if (exportacaoDocumento.geraEdi == 1 && exportacaoDocumentoDestinoHorarioStatus.idLoteExportacaoEDI == null)
                     {
                         loteExportacaoEdiRep.Deletar(loteExportacaoEdi);
                     }
@@ -899,8 +902,9 @@ namespace BLL.Service.PelvivioExportacaoDocumento
             }
             catch (Exception ex)
             {
-                // The null check covers failures raised before any lot repository was created.
-                if (exportacaoDocumento.geraEdi == 1 && loteExportacaoEdiRep != null)
+                // The null check covers failures raised before any lot repository was created; a
+                // lot reused from the status is kept.
+                if (exportacaoDocumento.geraEdi == 1 && loteExportacaoEdiRep != null && exportacaoDocumentoDestinoHorarioStatus.idLoteExportacaoEDI == null)
                 {
                     loteExportacaoEdiRep.Deletar(loteExportacaoEdi);
                 }
