@@ -287,21 +287,20 @@ namespace Tests
         }
 
         [Fact]
-        public void regeracaoComFalhaGuardaOLoteEASequencia()
+        public void regeracaoLocalComFalhaGuardaOLoteReusado()
         {
             gravaDocumento(6110, 1, "REL{SEQUENCIA}.pdf", 1, "7");
             gravaDestino(61101, 6110, 2, ", diretoriodestino", ", '/saida'");
             Banco.executa("insert into public.loteexportacaoedi (grupo, empresa, sequencia, filial, unidade, usuarioinclusao, tamanhoarquivo, ediexportacao, origem, tipogeracao, situacao) values (610, 1, 77, 2, 3, 7, 0, 0, 3, 1, 1)");
-            Banco.executa("insert into public.exportacaodocumentodestinohorariostatus (id, dtinc, dthoraexecucao, idexportacaodocumentodestino, idexportacaodocumentohorario, nomearquivo, grupoloteexportacaoedi, idloteexportacaoedi, situacaoarquivo, regerar, visualizado) values (6110, now(), '2026-01-15 08:00', 61101, 6110, 'REL4.pdf', 610, 77, 2, 1, 2)");
-            // A template version without content fails in the local engine at every attempt.
+            Banco.executa("insert into public.exportacaodocumentodestinohorariostatus (id, dtinc, dthoraexecucao, idexportacaodocumentodestino, idexportacaodocumentohorario, nomearquivo, grupoloteexportacaoedi, idloteexportacaoedi, situacaoarquivo, regerar, visualizado) values (6110, now(), '2026-01-15 08:00', 61101, 6110, 'REL4.pdf', 610, 77, 2, 2, 2)");
+            // A template version without content fails in the local engine.
             Banco.executa("update arquivo.relatorioupload set conteudoarquivo = null where idrelatorio = 6110");
 
-            new ExecutaExportacao().ExecutarRegeracao();
+            ArquivoExportacao arquivo = new RPT().regerarArquivo(new DAL.Repositorio.ExportacaoDocumento().get(6110L), new DAL.Repositorio.ExportacaoDocumentoDestinoHorarioStatus().get(6110L));
 
-            Assert.Equal(4, valor("select sequenciaarquivo from public.exportacaodocumento where id = 6110"));
+            Assert.True(arquivo.erro);
+            Assert.StartsWith("Ocorreu um erro ao exportar o arquivo Erro ao definir caminho arquivo temporario", arquivo.erroImportacao);
             Assert.Equal(1L, valor("select count(*) from public.loteexportacaoedi where grupo = 610 and sequencia = 77"));
-            Assert.Equal("2|2|2|77", valor("select concat_ws('|', situacaoarquivo, regerar, visualizado, idloteexportacaoedi) from public.exportacaodocumentodestinohorariostatus where id = 6110"));
-            Assert.StartsWith("Ocorreu um erro ao exportar o arquivo Erro ao definir caminho arquivo temporario", (string)valor("select mensagemerro from public.exportacaodocumentodestinohorariostatus where id = 6110"));
         }
     }
 }

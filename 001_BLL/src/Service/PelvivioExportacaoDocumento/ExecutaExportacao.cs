@@ -203,6 +203,14 @@ namespace BLL.Service.PelvivioExportacaoDocumento
                         }
                     }
 
+                    //execução do erro, retornando a sequencia anterior caso retorne erro depois de 30 segundos
+                    if (arquivoExportacao.erro)
+                    {
+                        exportacaoDocumento = exportacaoDocumentoRepositorio.get(exportacaoDocumento.key());
+                        exportacaoDocumento.sequenciaArquivo--;
+                        exportacaoDocumentoRepositorio.update(exportacaoDocumento);
+                    }
+
                     // Each row in the group, usually one per destination, gets its own
                     // transaction. A failure on one row therefore does not undo the rows already
                     // updated.
