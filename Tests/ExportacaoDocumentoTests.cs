@@ -202,18 +202,26 @@ namespace Tests
         }
 
         [Fact]
-        public void latromiComFalhaApagaOLote()
+        public void latromiSemUsuarioGeraEComFalhaApagaOLote()
         {
-            gravaDocumento(6106, 2, "EDI.txt", 1, "null");
+            gravaDocumento(6106, 2, "EDI.txt", 1, "null", "cliente", "ACME");
             var documento = new DAL.Repositorio.ExportacaoDocumento().get(6106L);
+            var horarioDocumento = new DAL.Repositorio.ExportacaoDocumentoHorario().get(6106L);
 
-            ArquivoExportacao arquivo = new Latromi().gerarArquivo(documento, new DAL.Repositorio.ExportacaoDocumentoHorario().get(6106L), "EDI.txt", false, horario);
+            ArquivoExportacao arquivo = new Latromi().gerarArquivo(documento, horarioDocumento, "EDI.txt", false, horario);
+
+            Assert.False(arquivo.erro, arquivo.erroImportacao);
+            Assert.Equal("000;EDI.txt;606;1;2;3;" + arquivo.idLoteExportacaoEDI + ";{\"cliente\":\"ACME\"}\r\n", Encoding.UTF8.GetString(arquivo.arquivo.ToArray()));
+
+            // A parameter without a name cannot go into the file's parameters.
+            Banco.executa("insert into public.exportacaodocumentohorarioparametro (id, idexportacaodocumentohorario, ordem) values (61069, 6106, 9)");
+            arquivo = new Latromi().gerarArquivo(documento, horarioDocumento, "EDI.txt", false, horario);
 
             Assert.True(arquivo.erro);
             Assert.StartsWith("Ocorreu um erro ao exportar o arquivo ", arquivo.erroImportacao);
             Assert.Null(arquivo.idLoteExportacaoEDI);
             Assert.Null(arquivo.LinkArquivo);
-            Assert.Equal(0L, valor("select count(*) from public.loteexportacaoedi where grupo = 606"));
+            Assert.Equal(1L, valor("select count(*) from public.loteexportacaoedi where grupo = 606"));
         }
 
         [Fact]
@@ -254,9 +262,12 @@ namespace Tests
         }
 
         [Fact]
-        public void webRptForaDoArApagaOLoteEDizOndeTentou()
+        public void webRptForaDoArApagaOLoteNovoGuardaOReusadoEDizOndeTentou()
         {
             gravaDocumento(6108, 1, "REL.pdf", 1, "7");
+            gravaDestino(61081, 6108, 2, ", diretoriodestino", ", '/saida'");
+            Banco.executa("insert into public.loteexportacaoedi (grupo, empresa, sequencia, filial, unidade, usuarioinclusao, tamanhoarquivo, ediexportacao, origem, tipogeracao, situacao) values (608, 1, 77, 2, 3, 7, 0, 0, 3, 1, 1)");
+            Banco.executa("insert into public.exportacaodocumentodestinohorariostatus (id, dtinc, dthoraexecucao, idexportacaodocumentodestino, idexportacaodocumentohorario, nomearquivo, grupoloteexportacaoedi, idloteexportacaoedi, situacaoarquivo, regerar, visualizado) values (6108, now(), '2026-01-15 08:00', 61081, 6108, 'REL5.pdf', 608, 77, 2, 2, 2)");
             var fechado = new Servidores.CriptografiaUrl();
             string url = fechado.Url + "/";
             fechado.Dispose();
@@ -266,7 +277,30 @@ namespace Tests
 
             Assert.True(arquivo.erro);
             Assert.Equal("Não foi possivel se conectar no Web Service " + url + "WebRPT.asmx", arquivo.erroImportacao);
-            Assert.Equal(0L, valor("select count(*) from public.loteexportacaoedi where grupo = 608"));
+            Assert.Equal(1L, valor("select count(*) from public.loteexportacaoedi where grupo = 608"));
+
+            arquivo = new RPT().regerarArquivo2(new DAL.Repositorio.ExportacaoDocumento().get(6108L), new DAL.Repositorio.ExportacaoDocumentoDestinoHorarioStatus().get(6108L));
+
+            Assert.True(arquivo.erro);
+            Assert.Null(arquivo.idLoteExportacaoEDI);
+            Assert.Equal(77L, valor("select sequencia from public.loteexportacaoedi where grupo = 608"));
+        }
+
+        [Fact]
+        public void regeracaoLocalComFalhaGuardaOLoteReusado()
+        {
+            gravaDocumento(6110, 1, "REL{SEQUENCIA}.pdf", 1, "7");
+            gravaDestino(61101, 6110, 2, ", diretoriodestino", ", '/saida'");
+            Banco.executa("insert into public.loteexportacaoedi (grupo, empresa, sequencia, filial, unidade, usuarioinclusao, tamanhoarquivo, ediexportacao, origem, tipogeracao, situacao) values (610, 1, 77, 2, 3, 7, 0, 0, 3, 1, 1)");
+            Banco.executa("insert into public.exportacaodocumentodestinohorariostatus (id, dtinc, dthoraexecucao, idexportacaodocumentodestino, idexportacaodocumentohorario, nomearquivo, grupoloteexportacaoedi, idloteexportacaoedi, situacaoarquivo, regerar, visualizado) values (6110, now(), '2026-01-15 08:00', 61101, 6110, 'REL4.pdf', 610, 77, 2, 2, 2)");
+            // A template version without content fails in the local engine.
+            Banco.executa("update arquivo.relatorioupload set conteudoarquivo = null where idrelatorio = 6110");
+
+            ArquivoExportacao arquivo = new RPT().regerarArquivo(new DAL.Repositorio.ExportacaoDocumento().get(6110L), new DAL.Repositorio.ExportacaoDocumentoDestinoHorarioStatus().get(6110L));
+
+            Assert.True(arquivo.erro);
+            Assert.StartsWith("Ocorreu um erro ao exportar o arquivo Erro ao definir caminho arquivo temporario", arquivo.erroImportacao);
+            Assert.Equal(1L, valor("select count(*) from public.loteexportacaoedi where grupo = 610 and sequencia = 77"));
         }
     }
 }
