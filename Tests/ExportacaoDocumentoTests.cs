@@ -90,6 +90,18 @@ namespace Tests
             Banco.executa("insert into public.exportacaodocumentodestino (id, idexportacaodocumento, tipo" + colunas + ") values (" + id + ", " + idDocumento + ", " + tipo + valores + ")");
         }
 
+        /// <summary>
+        /// EDI lot 77 of the document's group and a status of the document's schedule (same id),
+        /// destination id * 10 + 1, that reuses it.
+        /// </summary>
+        private static void gravaStatusComLote77(long id, string nomeArquivo)
+        {
+            long grupo = 600 + id % 100;
+            Banco.executa("insert into public.loteexportacaoedi (grupo, empresa, sequencia, filial, unidade, usuarioinclusao, tamanhoarquivo, ediexportacao, origem, tipogeracao, situacao) values (" + grupo + ", 1, 77, 2, 3, 7, 0, 0, 3, 1, 1)");
+            Banco.executa("insert into public.exportacaodocumentodestinohorariostatus (id, dtinc, dthoraexecucao, idexportacaodocumentodestino, idexportacaodocumentohorario, nomearquivo, grupoloteexportacaoedi, idloteexportacaoedi, situacaoarquivo, regerar, visualizado) values ("
+                + id + ", now(), '2026-01-15 08:00', " + (id * 10 + 1) + ", " + id + ", '" + nomeArquivo + "', " + grupo + ", 77, 2, 2, 2)");
+        }
+
         private static void executa(long id, DateTime slot, bool naoExecutado)
         {
             new ExecutaExportacao().Executar(new Horario() { dataHora = slot }, new DAL.Repositorio.ExportacaoDocumento().get(id),
@@ -246,8 +258,7 @@ namespace Tests
         {
             gravaDocumento(6109, 1, "REL.csv", 1, "7", "cliente", "ATUAL");
             gravaDestino(61091, 6109, 2, ", diretoriodestino", ", '/saida'");
-            Banco.executa("insert into public.loteexportacaoedi (grupo, empresa, sequencia, filial, unidade, usuarioinclusao, tamanhoarquivo, ediexportacao, origem, tipogeracao, situacao) values (609, 1, 77, 2, 3, 7, 0, 0, 3, 1, 1)");
-            Banco.executa("insert into public.exportacaodocumentodestinohorariostatus (id, dtinc, dthoraexecucao, idexportacaodocumentodestino, idexportacaodocumentohorario, nomearquivo, grupoloteexportacaoedi, idloteexportacaoedi, situacaoarquivo, regerar, visualizado) values (6109, now(), '2026-01-15 08:00', 61091, 6109, 'REL5.csv', 609, 77, 2, 2, 2)");
+            gravaStatusComLote77(6109, "REL5.csv");
             Banco.executa("insert into public.exportacaodocumentodestinohorariostatusparametro (idexportdocdesthorstat, nome, valor) values (6109, 'cliente', 'GUARDADO')");
             var status = new DAL.Repositorio.ExportacaoDocumentoDestinoHorarioStatus().get(6109L);
 
@@ -266,8 +277,7 @@ namespace Tests
         {
             gravaDocumento(6108, 1, "REL.pdf", 1, "7");
             gravaDestino(61081, 6108, 2, ", diretoriodestino", ", '/saida'");
-            Banco.executa("insert into public.loteexportacaoedi (grupo, empresa, sequencia, filial, unidade, usuarioinclusao, tamanhoarquivo, ediexportacao, origem, tipogeracao, situacao) values (608, 1, 77, 2, 3, 7, 0, 0, 3, 1, 1)");
-            Banco.executa("insert into public.exportacaodocumentodestinohorariostatus (id, dtinc, dthoraexecucao, idexportacaodocumentodestino, idexportacaodocumentohorario, nomearquivo, grupoloteexportacaoedi, idloteexportacaoedi, situacaoarquivo, regerar, visualizado) values (6108, now(), '2026-01-15 08:00', 61081, 6108, 'REL5.pdf', 608, 77, 2, 2, 2)");
+            gravaStatusComLote77(6108, "REL5.pdf");
             var fechado = new Servidores.CriptografiaUrl();
             string url = fechado.Url + "/";
             fechado.Dispose();
@@ -289,10 +299,9 @@ namespace Tests
         [Fact]
         public void regeracaoLocalComFalhaGuardaOLoteReusado()
         {
-            gravaDocumento(6110, 1, "REL{SEQUENCIA}.pdf", 1, "7");
+            gravaDocumento(6110, 1, "REL.pdf", 1, "7");
             gravaDestino(61101, 6110, 2, ", diretoriodestino", ", '/saida'");
-            Banco.executa("insert into public.loteexportacaoedi (grupo, empresa, sequencia, filial, unidade, usuarioinclusao, tamanhoarquivo, ediexportacao, origem, tipogeracao, situacao) values (610, 1, 77, 2, 3, 7, 0, 0, 3, 1, 1)");
-            Banco.executa("insert into public.exportacaodocumentodestinohorariostatus (id, dtinc, dthoraexecucao, idexportacaodocumentodestino, idexportacaodocumentohorario, nomearquivo, grupoloteexportacaoedi, idloteexportacaoedi, situacaoarquivo, regerar, visualizado) values (6110, now(), '2026-01-15 08:00', 61101, 6110, 'REL4.pdf', 610, 77, 2, 2, 2)");
+            gravaStatusComLote77(6110, "REL4.pdf");
             // A template version without content fails in the local engine.
             Banco.executa("update arquivo.relatorioupload set conteudoarquivo = null where idrelatorio = 6110");
 

@@ -27,6 +27,8 @@ namespace BLL.Mapas
             DirectionsResponse directions2 = null;
             
             int MaxWindowPoints = 23;
+            // What the request returns when realizarRequest could not build it.
+            RetornoCercaEletronica semRequest = new RetornoCercaEletronica { erro = true, mensagemErro = "Processo Abortado! Ocorreu um erro ao carregar ou atualizar o consumo do Google APIGeocode." };
 
             montaRequest(pontos, out locationsRetorno, out pontoOrigem, out pontoFim, out waypoints, out totalWaypoints, out waypointsOrig);
 
@@ -36,7 +38,7 @@ namespace BLL.Mapas
 
                 if (directionsRequest == null)
                 {
-                    return new RetornoCercaEletronica { erro = true, mensagemErro = "Processo Abortado! Ocorreu um erro ao carregar ou atualizar o consumo do Google APIGeocode." };
+                    return semRequest;
                 }
 
                 directions2 = GoogleMaps.Directions.Query(directionsRequest);
@@ -72,7 +74,7 @@ namespace BLL.Mapas
 
                     if (directionsRequest == null)
                     {
-                        return new RetornoCercaEletronica { erro = true, mensagemErro = "Processo Abortado! Ocorreu um erro ao carregar ou atualizar o consumo do Google APIGeocode." };
+                        return semRequest;
                     }
 
                     directions2 = GoogleMaps.Directions.Query(directionsRequest);
@@ -109,7 +111,7 @@ namespace BLL.Mapas
 
                 if (directionsRequest2 == null)
                 {
-                    return new RetornoCercaEletronica { erro = true, mensagemErro = "Processo Abortado! Ocorreu um erro ao carregar ou atualizar o consumo do Google APIGeocode." };
+                    return semRequest;
                 }
 
                 directions2 = GoogleMaps.Directions.Query(directionsRequest2);
